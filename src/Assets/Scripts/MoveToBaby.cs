@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class MoveToBaby : MonoBehaviour
+{
+	public void Start()
+	{
+	}
+	
+	public void Update()
+	{
+	}
+}

@@ -1,0 +1,60 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+public class TextFade : MonoBehaviour
+{
+	public float fadeTime;
+	public bool fadeOnStart;
+	public float fadeDelay;
+	
+	private Text textComp;
+	
+	public void Start()
+	{
+		textComp = GetComponent(typeof(Text)) as Text;
+		
+		if(fadeOnStart)
+		{
+			StartCoroutine(Fade());
+		}
+	}
+	
+	public IEnumerator Fade()
+	{
+		yield return new WaitForSeconds(fadeDelay);
+		
+		if(textComp.color.a <= 0)
+		{
+			float timer = 0;
+			
+			while(timer < fadeTime)
+			{
+				float alpha = timer;
+				Color color = textComp.color;
+				
+				color.a = alpha;
+				textComp.color = color;
+				
+				timer += Time.deltaTime / fadeTime;
+				yield return null;
+			}
+		}
+		else
+		{
+			float timer = fadeTime;
+			
+			while(timer > 0)
+			{
+				float alpha = timer;
+				Color color = textComp.color;
+				
+				color.a = alpha;
+				textComp.color = color;
+				
+				timer -= Time.deltaTime / fadeTime;
+				yield return null;
+			}
+		}
+	}
+}

@@ -1,0 +1,224 @@
+using System;
+using System.Collections;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class Cabinet : MonoBehaviour
+{
+	public Cabinet()
+	{
+		dir = 1;
+	}
+	
+	public float closed;
+	
+	public float open;
+	
+	public bool state;
+	
+	public GameObject cabClose;
+	
+	public GameObject cabOpen;
+	
+	public HingeJoint hinge;
+	
+	public PhotonView netView;
+	
+	public bool locked;
+	
+	public bool dadLocked;
+	
+	public PhotonNetworkManager netManager;
+	
+	public GameObject actionText;
+	
+	public GameObject lockSound;
+
+	public virtual void Start()
+	{
+		netView = (PhotonView) GetComponent<PhotonView>();
+		if (hinge == null)
+			hinge = (HingeJoint) GetComponent<HingeJoint>();
+		actionText = (GameObject) GameObject.Find("ActionText");
+		netManager = (PhotonNetworkManager) GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>();
+		if (rb == null)
+			rb = (Rigidbody) GetComponent<Rigidbody>();
+		if (!stayUnlocked)
+			rb.constraints = (RigidbodyConstraints) RigidbodyConstraints.FreezeAll;
+		startRot = (Quaternion) rb.rotation;
+		startPos = (Vector3) rb.position;
+	}
+
+	public Rigidbody rb;
+	
+	public int dir;
+
+	public virtual void Interact(GameObject inputObj)
+	{
+		Vector3 inputCamLocal = default(Vector3);
+		if (PhotonNetwork.connected)
+		{
+			inputCamLocal = (Vector3) transform.InverseTransformPoint(((Component) Camera.main).transform.position);
+			if (PhotonNetwork.offlineMode)
+			{
+				Vector3 inputCamWorld = default(Vector3);
+				Vector3 dadPos = (Vector3) GameObject.Find("DadCam").transform.position;
+				Vector3 babyPos = (Vector3) GameObject.Find("BabyCam").transform.position;
+				if (Vector3.Distance(dadPos, transform.position) < Vector3.Distance(babyPos, transform.position))
+					inputCamWorld = dadPos;
+				else
+					inputCamWorld = babyPos;
+				inputCamLocal = (Vector3) transform.InverseTransformPoint(inputCamWorld);
+			}
+		}
+		if (PhotonNetwork.connected)
+		{
+			if (!locked || inputCamLocal.y * dir < 0 || netManager.isDad)
+				netView.RPC("RPCInteract", PhotonTargets.All, new object[] {inputCamLocal, netManager.isDad});
+			else
+				actionText.SendMessage("ActionDone", "This Cabinet is Locked");
+		}
+		else if (!locked || inputCamLocal.y * dir < 0 || netManager.isDad)
+		{
+			state = !state;
+			float target = default(float);
+			JointSpring spring = default(JointSpring);
+			float target2 = default(float);
+			JointSpring spring2 = default(JointSpring);
+			if (state)
+			{
+				if (cabOpen)
+					UnityEngine.Object.Instantiate(cabOpen, transform.position, transform.rotation);
+				target = (float) open;
+				spring = hinge.spring;
+				spring.targetPosition = target;
+				hinge.spring = spring;
+				gameObject.tag = "Close";
+			}
+			else
+			{
+				if (cabClose)
+					UnityEngine.Object.Instantiate(cabClose, transform.position, transform.rotation);
+				target2 = (float) closed;
+				spring2 = hinge.spring;
+				spring2.targetPosition = target2;
+				hinge.spring = spring2;
+				gameObject.tag = "Open";
+			}
+		}
+	}
+
+	[PunRPC]
+	public virtual IEnumerator RPCInteract(Vector3 input, bool input2)
+	{
+		state = !state;
+		if (state)
+		{
+			if (!locked || input.y * dir < 0 || input2)
+			{
+				if (cabOpen)
+					UnityEngine.Object.Instantiate(cabOpen, transform.position, transform.rotation);
+				rb.constraints = (RigidbodyConstraints) RigidbodyConstraints.None;
+				float target = default(float);
+				float number = target = (float) open;
+				JointSpring spring = default(JointSpring);
+				JointSpring number2 = spring = (JointSpring) hinge.spring;
+				float target2 = default(float);
+				number2.targetPosition = target2 = number;
+				JointSpring spring2 = default(JointSpring);
+				hinge.spring = spring2 = number2;
+				gameObject.tag = "Close";
+			}
+			else
+			{
+				if (input2 == netManager.isDad)
+					actionText.SendMessage("ActionDone", "This Cabinet is Locked");
+				state = !state;
+			}
+		}
+		else
+		{
+			if (!locked || input2)
+			{
+				if (cabClose)
+					UnityEngine.Object.Instantiate(cabClose, transform.position, transform.rotation);
+				float target = default(float);
+				float number = target = (float) closed;
+				JointSpring spring = default(JointSpring);
+				JointSpring number2 = spring = (JointSpring) hinge.spring;
+				float target2 = default(float);
+				number2.targetPosition = target2 = number;
+				JointSpring spring2 = default(JointSpring);
+				hinge.spring = spring2 = number2;
+				gameObject.tag = "Open";
+				while (gameObject.tag == "Open")
+				{
+					if (Quaternion.Angle((Quaternion) startRot, (Quaternion) transform.rotation) < 0.250f)
+					{
+						rb.rotation = (Quaternion) startRot;
+						rb.position = (Vector3) startPos;
+						if (!stayUnlocked)
+							rb.constraints = (RigidbodyConstraints) RigidbodyConstraints.FreezeAll;
+						yield break;
+					}
+					yield return null;
+				}
+			}
+			else
+			{
+				if (input2 == netManager.isDad)
+					actionText.SendMessage("ActionDone", "This Cabinet is Locked");
+				state = !state;
+			}
+		}
+	}
+	
+	public bool stayUnlocked;
+
+	public virtual void LockCabinet()
+	{
+		print("whut");
+		if (PhotonNetwork.connected)
+		{
+			if (netManager.isDad)
+				netView.RPC("RPCLockCabinet", PhotonTargets.All);
+			if (state)
+			{
+				Vector3 camPos = (Vector3) transform.InverseTransformPoint(((Component) Camera.main).transform.position);
+				netView.RPC("RPCInteract", PhotonTargets.All, new object[] {camPos, netManager.isDad});
+			}
+		}
+		else
+		{
+			if (!locked)
+			{
+				locked = true;
+				gameObject.name = (string) RuntimeServices.op_Addition(gameObject.name, " (Locked)");
+				UnityEngine.Object.Instantiate(lockSound, transform.position, transform.rotation);
+			}
+			if (state)
+				Interact((GameObject) null);
+		}
+	}
+
+	[PunRPC]
+	public virtual void RPCLockCabinet()
+	{
+		if ((!locked && !dadLocked))
+		{
+			locked = true;
+			dadLocked = true;
+			gameObject.name = (string) RuntimeServices.op_Addition(gameObject.name, " (Locked)");
+			UnityEngine.Object.Instantiate(lockSound, transform.position, transform.rotation);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+	
+	public Quaternion startRot;
+	
+	public Vector3 startPos;
+}

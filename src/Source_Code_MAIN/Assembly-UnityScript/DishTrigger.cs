@@ -1,0 +1,92 @@
+using UnityEngine;
+
+public class DishTrigger : MonoBehaviour //this is used for dad's chores
+{
+	public GameObject triggerHolder;
+	public int layerNum = 18; //18 is for the dish layer, 17 is for the dish rack. this is to ensure the player grabs it off of the counter
+	public int layerNum2;
+	public string stringUsage;
+	
+	public void  Start (){
+		}
+	
+	public void  OnTriggerEnter ( Collider other  ){
+		var b = false;
+		if (other.gameObject.layer == layerNum || other.gameObject.layer == layerNum2) {
+			b = true;
+		}
+		if (stringUsage != null && other.gameObject.name.Length > 5) {
+			var nameSub = other.gameObject.name.Substring(0, other.gameObject.name.Length - 5);
+			if (nameSub == stringUsage)
+				b = true;
+		}
+		
+		var netManager = (PhotonNetworkManager)GameObject.Find("NetworkManager").GetComponent(typeof (PhotonNetworkManager));
+		
+		//if this is co op then send a message to the player using these items
+		if (netManager.curGameMode == 3) {
+			string holder = null;
+			
+			if (other.GetComponent<eu>())
+				holder = other.gameObject.GetComponent<eu>().lastHolder;
+			//send the message to the triggerholder only if the dish is held by someone
+			//also it checks to make sure its not empty
+			if (holder != null && holder != string.Empty) {
+				if (((PhotonView)GameObject.Find(holder).GetComponent(typeof (PhotonView))).owner.ID == PhotonNetwork.player.ID) {
+					if (b) {
+						((DadPowerUps)GameObject.Find(holder).GetComponent(typeof (DadPowerUps))).ChangeScore(1);
+					}
+				}
+				
+				//gets called for other users along with the powerup score add
+				if (b) {
+					triggerHolder.SendMessage("AddDish", holder);
+					//for the sink, adding a dirty or clean dish is added to the whoeverdoesthestuff variable
+					other.gameObject.GetComponent<eu>().SetChoreDoer(holder);
+				}
+			}
+		}
+		else {
+			if (b) {
+				triggerHolder.SendMessage("AddDish", string.Empty);
+			}
+		}
+		}
+	
+	public void  OnTriggerExit ( Collider other  ){
+		var b = false;
+		if (other.gameObject.layer == layerNum || other.gameObject.layer == layerNum2) {
+			b = true;
+		}
+		
+		if (stringUsage != null && other.gameObject.name.Length > 5) {
+			var nameSub = other.gameObject.name.Substring(0, other.gameObject.name.Length - 5);
+			if (nameSub == stringUsage)
+				b = true;
+		}
+		
+		var netManager = (PhotonNetworkManager)GameObject.Find("NetworkManager").GetComponent(typeof (PhotonNetworkManager));
+		
+		//if this is co op then send a message to the player using these items
+		if (netManager.curGameMode == 3) {
+			var whoeverdoesthestuff = other.gameObject.GetComponent<eu>().choreDoer;
+			
+			//subtract the count on all players
+			if (b) {
+				triggerHolder.SendMessage("SubtractDish");
+			}
+			
+			//only subtract power up on the chore doer
+			if (whoeverdoesthestuff != string.Empty && ((PhotonView)GameObject.Find(whoeverdoesthestuff).GetComponent(typeof (PhotonView))).owner.ID == PhotonNetwork.player.ID) {
+				if (b) {
+					GameObject.Find(whoeverdoesthestuff).SendMessage("ChangeScore", -1);
+				}
+			}
+		}
+		else {
+			if (b) {
+				triggerHolder.SendMessage("SubtractDish");
+			}
+		}
+		}
+}

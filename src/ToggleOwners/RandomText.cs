@@ -1,0 +1,16 @@
+using System;
+
+[global::System.Serializable]
+public class RandomText : global::UnityEngine.MonoBehaviour {
+    public string[] messages;
+    
+    public RandomText() {
+    }
+    
+    public virtual void Start() {
+        this.GetComponent<global::UnityEngine.UI.Text>().text = this.messages[global::UnityEngine.Random.Range(0, ((global::System.Array)(this.messages)).Length)];
+    }
+
+    public virtual void Main() {
+    }
+}

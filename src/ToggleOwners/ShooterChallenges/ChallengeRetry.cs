@@ -1,0 +1,38 @@
+using System;
+using System.Collections;
+
+[global::System.Serializable]
+public class ChallengeRetry : global::UnityEngine.MonoBehaviour {
+    public int v1;
+    
+    public int v2;
+    
+    public bool valsSet;
+    
+    public ChallengeRetry() {
+    }
+    
+    public virtual void Awake() {
+        global::UnityEngine.Object.DontDestroyOnLoad(this.gameObject);
+    }
+
+    public virtual global::System.Collections.IEnumerator OnLevelWasLoaded() {
+        while ((this.valsSet == false)) {
+            yield return new global::UnityEngine.WaitForSeconds(0.1f);
+        }
+        PhotonNetwork.Disconnect();
+        global::UnityEngine.GameObject.Find("ManagerObjects").transform.GetChild(6).gameObject.SetActive(true);
+        global::UnityEngine.GameObject.Find("ChallengeManager").GetComponent<ChallengeManager>().SetChallengeMode(true);
+        global::UnityEngine.GameObject.Find("ChallengeManager").GetComponent<ChallengeManager>().BeginChore(this.v1, this.v2);
+        global::UnityEngine.Object.Destroy(this.gameObject);
+    }
+
+    public virtual void SetValues(int val1, int val2) {
+        this.v1 = val1;
+        this.v2 = val2;
+        this.valsSet = true;
+    }
+
+    public virtual void Main() {
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+
+[global::System.Serializable]
+public class SendToBabyChallenge : global::UnityEngine.MonoBehaviour {
+    public int challengeId;
+    
+    public SendToBabyChallenge() {
+    }
+
+    public virtual void Start() {
+    }
+
+    public virtual void Update() {
+    }
+
+    public virtual void OnTriggerEnter(global::UnityEngine.Collider other) {
+        if (((bool)(other.gameObject.GetComponent<BabyStats>())) 
+                    && ((bool)(global::UnityEngine.GameObject.Find("BabyChallengeManager")))) {
+            global::UnityEngine.GameObject.Find("BabyChallengeManager").GetComponent<BabyChallengeManager>().FinishChallenge(this.challengeId);
+        }
+    }
+
+    public virtual void Main() {
+    }
+}

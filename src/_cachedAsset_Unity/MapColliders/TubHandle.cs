@@ -1,0 +1,60 @@
+using System;
+using System.Collections;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+[Serializable]
+public class TubHandle : MonoBehaviour
+{
+  public GameObject particleSys;
+  
+  public bool state;
+  
+  public float timer;
+  
+  public GameObject sinkSound;
+  
+  public GameObject water;
+  
+  public PhotonView netView;
+  
+  public virtual void Start ()
+  {
+    particleSys.GetComponent<ParticleSystem>().enableEmission = false;
+    netView = ((Component) this).GetComponent<PhotonView>();
+  }
+  
+  public virtual void Interact (GameObject inputObj)
+  {
+    if (PhotonNetwork.connected) netView.RPC("RPCInteract", PhotonTargets.All, new object[0]);
+  }
+  
+  [PunRPC]
+  public virtual IEnumerator RPCInteract ()
+  {
+    state = !state;
+    water.SendMessage("Interact");
+    sinkSound.SetActive(state);
+    particleSys.GetComponent<ParticleSystem>().enableEmission = state;
+    if (state) {
+      ((Component) this).gameObject.tag = "Turn Off";
+      while (!(timer >= 0.5f) && state) {
+        ((Component) this).transform.RotateAround(((Component) this).transform.position, ((Component) this).transform.right, Time.deltaTime * -90f);
+        timer += Time.deltaTime;
+        yield return null;
+      }
+    }
+    if (!state) {
+      ((Component) this).gameObject.tag = "Turn On";
+      while (!(timer <= 0) && !state) {
+        ((Component) this).transform.RotateAround(((Component) this).transform.position, ((Component) this).transform.right, Time.deltaTime * 90f);
+        timer -= Time.deltaTime;
+        yield return null;
+      }
+    }
+  }
+  
+  public virtual void Main ()
+  {
+  }
+}
