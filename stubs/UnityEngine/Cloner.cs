@@ -42,6 +42,7 @@ namespace UnityEngine
         static GameObject CopyObject(Transform src, Dictionary<object, object> map)
         {
             var g = new GameObject(src.name) { tag = src.gameObject.tag, layer = src.gameObject.layer };
+            if (src.GetType() != typeof(Transform)) g.AddComponent(src.GetType());
             g.activeSelfFlag = src.gameObject.activeSelfFlag;
             map[src.gameObject] = g;
             map[src] = g.transform;
