@@ -1,0 +1,105 @@
+// Stand-in for Unity's legacy networking (Network, MasterServer, HostData): an in-process master server
+// whose host list holds the games registered in this process; nothing leaves the process, whatever
+// address and port the code sets.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum MasterServerEvent { HostListReceived }
+
+    public struct NetworkPlayer { }
+
+    public class HostData
+    {
+        public string gameName;
+        public int connectedPlayers;
+        public int playerLimit;
+        internal string gameType;
+    }
+
+    public static class MasterServer
+    {
+        public static string ipAddress;
+        public static int port;
+        internal static readonly List<HostData> hosts = new List<HostData>();
+        internal static HostData registered;
+        static HostData[] received = new HostData[0];
+
+        static MasterServer() => Engine.Resetting += () => { hosts.Clear(); registered = null; received = new HostData[0]; };
+
+        public static void RegisterHost(string gameTypeName, string gameName)
+        {
+            if (!Network.server) { Debug.LogError("It's not possible to register a host until it is running."); return; }
+            UnregisterHost();
+            registered = new HostData { gameType = gameTypeName, gameName = gameName, connectedPlayers = 1, playerLimit = Network.maxConnections + 1 };
+            hosts.Add(registered);
+        }
+
+        public static void UnregisterHost()
+        {
+            hosts.Remove(registered);
+            registered = null;
+        }
+
+        public static void RequestHostList(string gameTypeName)
+        {
+            var list = hosts.Where(h => h.gameType == gameTypeName).ToArray();
+            Engine.After(0, () =>
+            {
+                received = list;
+                Network.SendToAll("OnMasterServerEvent", MasterServerEvent.HostListReceived);
+            });
+        }
+
+        public static HostData[] PollHostList() => received;
+    }
+
+    public static class Network
+    {
+        public static string natFacilitatorIP;
+        public static int natFacilitatorPort;
+        internal static bool server;
+        internal static int maxConnections;
+        static HostData joined;
+
+        static Network() => Engine.Resetting += () => { server = false; joined = null; };
+
+        public static bool isClient => joined != null;
+        // Clients of this process's server: none can reach it from outside the process.
+        public static NetworkPlayer[] connections => new NetworkPlayer[0];
+
+        public static void InitializeServer(int connections, int listenPort, bool useNat)
+        {
+            server = true;
+            maxConnections = connections;
+        }
+
+        public static void Connect(HostData host) => Connect(host, "");
+        public static void Connect(HostData host, string password)
+        {
+            if (server || isClient || !MasterServer.hosts.Contains(host)) { Debug.LogError("Failed to connect to the host"); return; }
+            joined = host;
+            host.connectedPlayers++;
+            SendToAll("OnConnectedToServer", Messages.NoValue);
+        }
+
+        public static void Disconnect()
+        {
+            if (!server && !isClient) return;
+            SendToAll("OnDisconnectedFromServer", Messages.NoValue);
+            if (joined != null) joined.connectedPlayers--;
+            server = false;
+            joined = null;
+        }
+
+        public static Object Instantiate(Object prefab, Vector3 position, Quaternion rotation, int group) =>
+            Object.Instantiate(prefab, position, rotation);
+
+        internal static void SendToAll(string method, object value)
+        {
+            foreach (var g in Engine.SceneObjects())
+                if (g.activeInHierarchy) Messages.Send(g, method, value, false);
+        }
+    }
+}
