@@ -91,6 +91,7 @@ namespace UnityEngine.UI
         public ContentType contentType { get => type; set { type = value; UpdateLabel(); } }
 
         public void ActivateInputField() { }
+        public void DeactivateInputField() { }
 
         public void Submit(string line)
         {
