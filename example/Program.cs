@@ -1,0 +1,21 @@
+// The start: hosts the game on the stand-ins as Unity would, from the main menu, with typed lines as the input
+// device (see README.md for what to type).
+using System;
+using UnityEngine;
+
+public static class Program
+{
+    public static void Main()
+    {
+        var driver = new Driver(Console.Out);
+        Application.logMessageReceived += (message, stack, type) =>
+        {
+            if (type == LogType.Error || type == LogType.Exception) Console.Error.WriteLine($"{type}: {message}");
+        };
+        House.Start();
+        driver.Frame();
+        string line;
+        while (!driver.Quit && (line = Console.ReadLine()) != null) driver.Run(line);
+        PlayerPrefs.Save();
+    }
+}
