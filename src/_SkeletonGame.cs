@@ -2,7 +2,7 @@
 
 namespace UnityStandardAssets.Characters.FirstPerson { public class FirstPersonController : UnityEngine.MonoBehaviour {} }
 
-public class ChallengeManager : UnityEngine.MonoBehaviour {}
+
 
 public class RpcChat : UnityEngine.MonoBehaviour {}
 
