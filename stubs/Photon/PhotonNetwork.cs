@@ -335,7 +335,7 @@ public static class PhotonNetwork
         queue.Clear();
         foreach (var action in due) action();
         if (inLobby && RoomListKey() != shownList) ShowRoomList();
-        if (!online || room == null || Time.time < nextSerialize) return;
+        if (!online || room == null || Time.time < nextSerialize - 1e-4f) return;
         nextSerialize = Time.time + 1f / sendRateOnSerialize;
         foreach (var v in Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<PhotonView>()))
         {
