@@ -13,7 +13,7 @@ public class CannonBall : MonoBehaviour
 	}
 
 	[PunRPC]
-	public virtual void Fire (Vector3 dir)
+	public virtual void Fire (Vector3 dir, string name, string name2)
 	{
 		GetComponent<Rigidbody> ().AddForce (dir * 20, ForceMode.Impulse);
 	}

@@ -20,7 +20,7 @@ public class SplitscreenHelper : MonoBehaviour
         screenWidth = PlayerPrefs.GetFloat("SplitScreenBarSize", 0.75f);
         
 
-        if (PlayerPrefs.GetInt("UseMultiScreen", 0) == 1)
+        if (PlayerPrefs.GetInt("MultiDisplayMonitor", 0) != PlayerPrefs.GetInt("UnitySelectMonitor"))
         {
         }
         else if (GameObject.Find("ChallengeManager") == null)

@@ -47,7 +47,7 @@ public class TriggerExpand : MonoBehaviour {
 		if(objectTouched.name.Substring(0, 4) == "Baby" || objectTouched.name.Substring(0, 4) == "skin") {
 
 			//Set achievement for shocking yourself with toaster
-			if(objectTouched.GetComponent<PhotonView>().isMine == true) {
+			if(objectTouched.GetComponentInParent<PhotonView>().isMine == true) {
 				if(isCar == true)
 					achievementManager.AddToAchievement(13, 1);
 				if(isToaster == true)

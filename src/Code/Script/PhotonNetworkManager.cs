@@ -453,6 +453,8 @@ public class PhotonNetworkManager : MonoBehaviour
 				aud.Play() ; 
 				tempObj = PhotonNetwork.Instantiate("dadObj", dadSpawnPos.position, dadSpawnPos.rotation, 0) ; 
 				playerObj = tempObj ; 
+				tempObj.BroadcastMessage ("SetOwned") ; 
+				gameStateController.GetComponent<PhotonView>().RPC ("AddDad", PhotonTargets.AllBuffered, tempObj) ; 
 
 				//sets the input for the character controll
 				player1Input.myPlayer = tempObj.GetComponent<FirstPersonController>(); 
@@ -476,6 +478,8 @@ public class PhotonNetworkManager : MonoBehaviour
 				menuObj.SendMessage ("CloseMenu"); 
 				tempObj = PhotonNetwork.Instantiate("babyObj", babySpawnPos.position, babySpawnPos.rotation, 0) ; 
 				playerObj = tempObj ;
+				tempObj.BroadcastMessage ("SetOwned") ; 
+				gameStateController.GetComponent<PhotonView>().RPC ("AddBaby", PhotonTargets.AllBuffered, tempObj) ; 
 				
 				//sets the input for the character controller
 				player1Input.myPlayer = tempObj.GetComponent<FirstPersonController>(); 
@@ -523,6 +527,8 @@ public class PhotonNetworkManager : MonoBehaviour
 
 		tempObj = PhotonNetwork.Instantiate("dadObj", dadSpawnPos.position, dadSpawnPos.rotation, 0) ; 
 		playerObj = tempObj ; 
+		tempObj.BroadcastMessage ("SetOwned") ; 
+		gameStateController.GetComponent<PhotonView>().RPC ("AddDad", PhotonTargets.AllBuffered, tempObj) ; 
 		
 		//sets the input for the character controll
 		player1Input.myPlayer = tempObj.GetComponent<FirstPersonController>(); 
@@ -542,6 +548,8 @@ public class PhotonNetworkManager : MonoBehaviour
 		GameObject babyObj = null ; 
 		babyObj = PhotonNetwork.Instantiate("babyObj", babySpawnPos.position, babySpawnPos.rotation, 0) ; 
 		playerObj = babyObj ; 
+		babyObj.BroadcastMessage ("SetOwned") ; 
+		gameStateController.GetComponent<PhotonView>().RPC ("AddBaby", PhotonTargets.AllBuffered, babyObj) ; 
 		babyObj.transform.GetChild(0).GetComponent<InGameMenuHelper>().DeactivateMenuControl() ; //make it so the P2 object doens't have menu controls
 		tempObj.transform.GetChild(0).GetComponent<InGameMenuHelper>().otherCam = babyObj.transform.GetChild(0).gameObject ; 
 		player2fader.GetComponent<Image>().enabled = true ; 
@@ -597,6 +605,8 @@ public class PhotonNetworkManager : MonoBehaviour
 		
 		tempObj = PhotonNetwork.Instantiate("babyObj", babySpawnPos.position   , babySpawnPos.rotation, 0) ; 
 		playerObj = tempObj ; 
+		tempObj.BroadcastMessage ("SetOwned") ; 
+		gameStateController.GetComponent<PhotonView>().RPC ("AddBaby", PhotonTargets.AllBuffered, tempObj) ; 
 		
 		player1fader.GetComponent<Image>().enabled = true ; 
 		player1fader.GetComponent<ImgFade>().enabled = true ;
@@ -617,6 +627,8 @@ public class PhotonNetworkManager : MonoBehaviour
 		GameObject babyObj = null ; 
 		babyObj = PhotonNetwork.Instantiate("dadObj", dadSpawnPos.position, dadSpawnPos.rotation, 0) ; 
 		playerObj = babyObj ; 
+		babyObj.BroadcastMessage ("SetOwned") ; 
+		gameStateController.GetComponent<PhotonView>().RPC ("AddDad", PhotonTargets.AllBuffered, babyObj) ; 
 		babyObj.transform.GetChild(0).GetComponent<InGameMenuHelper>().DeactivateMenuControl() ; //make it so the P2 object doens't have menu controls
 		tempObj.transform.GetChild(0).GetComponent<InGameMenuHelper>().otherCam = babyObj.transform.GetChild(0).gameObject ; 
 		player2Input.myPlayer = babyObj.GetComponent<FirstPersonController>(); 
@@ -994,6 +1006,8 @@ public class PhotonNetworkManager : MonoBehaviour
 		else
 			tempObj = PhotonNetwork.Instantiate("babyObj", babyNightmareSpawnPos.position, babySpawnPos.rotation, 0) ; 
 		playerObj = tempObj ; 
+		tempObj.BroadcastMessage ("SetOwned") ; 
+		gameStateController.GetComponent<PhotonView>().RPC ("AddBaby", PhotonTargets.AllBuffered, tempObj) ; 
 
 		//sets the input for the character controller
 		player1Input.myPlayer = tempObj.GetComponent<FirstPersonController>(); 
@@ -1059,6 +1073,8 @@ public class PhotonNetworkManager : MonoBehaviour
 
 		}
 		playerObj = tempObj ; 
+		tempObj.BroadcastMessage ("SetOwned") ; 
+		gameStateController.GetComponent<PhotonView>().RPC ("AddDad", PhotonTargets.AllBuffered, tempObj) ; 
 
 		//sets the input for the character controll
 		player1Input.myPlayer = tempObj.GetComponent<FirstPersonController>(); 
@@ -1120,6 +1136,8 @@ public class PhotonNetworkManager : MonoBehaviour
 		tempObj = PhotonNetwork.Instantiate("dadObj", DadlympicsSpawnPoints[spawnNum].position, DadlympicsSpawnPoints[spawnNum].rotation, 0) ; 
 		tempObj.GetComponent<PhotonView>().RPC ("SetName", PhotonTargets.All, lobbyName) ; 
 		playerObj = tempObj ; 
+		tempObj.BroadcastMessage ("SetOwned") ; 
+		gameStateController.GetComponent<PhotonView>().RPC ("AddDad", PhotonTargets.AllBuffered, tempObj) ; 
 		
 		//sets the input for the character controll
 		player1Input.myPlayer = tempObj.GetComponent<FirstPersonController>(); 
@@ -1164,6 +1182,8 @@ public class PhotonNetworkManager : MonoBehaviour
 		GameObject tempObj = null ; 
 		tempObj = PhotonNetwork.Instantiate("babyObj", hungryGamesSpawnPos[PhotonNetwork.player.ID - 1].position, hungryGamesSpawnPos[PhotonNetwork.player.ID - 1].rotation, 0) ; 
 		playerObj = tempObj ; 
+		tempObj.BroadcastMessage ("SetOwned") ; 
+		gameStateController.GetComponent<PhotonView>().RPC ("AddBaby", PhotonTargets.AllBuffered, tempObj) ; 
 		
 		//sets the input for the character controller
 		player1Input.myPlayer = tempObj.GetComponent<FirstPersonController>(); 
@@ -1419,6 +1439,7 @@ public class PhotonNetworkManager : MonoBehaviour
 		GameObject.Find ("ChallengeManager").GetComponent<ChallengeManager>().dadObj = tempObj ; 
 		tempObj.GetComponent<PhotonView>().RPC ("SetName", PhotonTargets.All, lobbyName) ; 
 		playerObj = tempObj ; 
+		tempObj.BroadcastMessage ("SetOwned") ; 
 		
 		//sets the input for the character controll
 		player1Input.myPlayer = tempObj.GetComponent<FirstPersonController>(); 
@@ -1469,6 +1490,7 @@ public class PhotonNetworkManager : MonoBehaviour
 		GameObject.Find ("BabyChallengeManager").GetComponent<BabyChallengeManager>().babyObj = tempObj ; 
 		tempObj.GetComponent<PhotonView>().RPC ("SetName", PhotonTargets.All, lobbyName) ; 
 		playerObj = tempObj ; 
+		tempObj.BroadcastMessage ("SetOwned") ; 
 		
 		//sets the input for the character controll
 		player1Input.myPlayer = tempObj.GetComponent<FirstPersonController>(); 

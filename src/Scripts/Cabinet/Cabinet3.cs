@@ -208,12 +208,12 @@ public class Cabinet3 : MonoBehaviour
 	{
 		if (PhotonNetwork.connected)
 		{
-			netView.RPC("RPCLockCabinet", PhotonTargets.All);
 			if (state)
 			{
 				Vector3 camPos = (Vector3) transform.InverseTransformPoint(((Component) Camera.main).transform.position);
 				netView.RPC("RPCInteract", PhotonTargets.All, new object[] {camPos});
 			}
+			netView.RPC("RPCLockCabinet", PhotonTargets.All);
 		}
 	}
 

@@ -175,13 +175,13 @@ public class Cabinet4 : MonoBehaviour
 	
 	public void  LockCabinet (){
 		if (PhotonNetwork.connected) {
-			netView.RPC("RPCLockCabinet", PhotonTargets.All);
 			
 			// Change to CLOSED state if its open
 			if (state) {
 				Vector3 point = transform.InverseTransformPoint(Camera.main.transform.position);
 				netView.RPC("RPCInteract", PhotonTargets.All, point);
 			}
+			netView.RPC("RPCLockCabinet", PhotonTargets.All);
 		}
 		}
 	

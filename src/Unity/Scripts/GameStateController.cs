@@ -210,7 +210,7 @@ public class GameStateController : MonoBehaviour
                                             for (int k = 0; k < babyObjs.Count; k++)
                                             {
                                                 //Turning off the win cam for the section to win
-                                                babyObjs[j].transform.GetChild(0).SendMessage("DeactivateWinCam");
+                                                babyObjs[k].transform.GetChild(0).SendMessage("DeactivateWinCam");
 
                                                 babyObjs[k].transform.GetChild(0).SendMessage("TurnOffPlayer");
                                             }

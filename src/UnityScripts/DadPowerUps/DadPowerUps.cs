@@ -155,7 +155,7 @@ public class DadPowerUps : MonoBehaviour
 			smallerAction.SendMessage("ActionDone", powerUpDescriptions[rand]);
 			unlockedPowers[rand] = true;
 		}
-		else
+		else if (unlockedPowers.Count(p => !p) > (netManager.curGameMode == 3 && !unlockedPowers[1] ? 1 : 0))
 		{
 			StartCoroutine("RandomPowerUp");
 		}

@@ -86,7 +86,7 @@ public class InsideMicrowave : MonoBehaviour
 	}
 
 	// Signals that the countdown in the microwave is finished
-	public void CookEnded(int cookTime)
+	public void CookEnded(float cookTime)
 	{
 		// Cook all objects in microwave per second cooked
 		for(int i = 0; i < items.Length; i++)
