@@ -26,7 +26,7 @@ public class PoolTrigger : UnityEngine.MonoBehaviour
 		if (poolObjs.Contains(((UnityEngine.Component)other).gameObject))
 		{
 			triggerHolder.SendMessage("AddDish");
-			string text = ((ChoreItem)(object)((UnityEngine.Component)other).gameObject.GetComponent(typeof(ChoreItem))).choreDoer;
+			string text = ((Grab)(object)((UnityEngine.Component)other).gameObject.GetComponent(typeof(Grab))).choreDoer;
 			if ((UnityEngine.Object)UnityEngine.GameObject.Find("ChallengeManager") == (UnityEngine.Object)null && text != string.Empty)
 			{
 				PhotonView val = (PhotonView)(object)UnityEngine.GameObject.Find(text).GetComponent(typeof(PhotonView));
@@ -42,7 +42,7 @@ public class PoolTrigger : UnityEngine.MonoBehaviour
 	{
 		if (poolObjs.Contains(((UnityEngine.Component)other).gameObject))
 		{
-			ChoreItem obj = (ChoreItem)(object)((UnityEngine.Component)other).gameObject.GetComponent(typeof(ChoreItem));
+			Grab obj = (Grab)(object)((UnityEngine.Component)other).gameObject.GetComponent(typeof(Grab));
 			string text = obj.lastHolder;
 			UnityEngine.GameObject obj2 = null;
 			if (obj.holding == string.Empty)
@@ -59,7 +59,7 @@ public class PoolTrigger : UnityEngine.MonoBehaviour
 							((DadPowerUps)(object)UnityEngine.GameObject.Find(((UnityEngine.Component)UnityEngine.GameObject.Find("Pool Skimmer00365").transform.root).gameObject.name).GetComponent(typeof(DadPowerUps))).ChangeScore(1);
 						}
 					}
-					((ChoreItem)(object)((UnityEngine.Component)other).gameObject.GetComponent(typeof(ChoreItem))).SetChoreDoer(text);
+					((Grab)(object)((UnityEngine.Component)other).gameObject.GetComponent(typeof(Grab))).SetChoreDoer(text);
 					triggerHolder.SendMessage("SubtractDish", text);
 				}
 			}
@@ -71,7 +71,7 @@ public class PoolTrigger : UnityEngine.MonoBehaviour
 				{
 					((DadPowerUps)(object)obj2.GetComponent(typeof(DadPowerUps))).ChangeScore(1);
 				}
-				((ChoreItem)(object)((UnityEngine.Component)other).gameObject.GetComponent(typeof(ChoreItem))).SetChoreDoer(text);
+				((Grab)(object)((UnityEngine.Component)other).gameObject.GetComponent(typeof(Grab))).SetChoreDoer(text);
 				triggerHolder.SendMessage("SubtractDish", text);
 			}
 		}

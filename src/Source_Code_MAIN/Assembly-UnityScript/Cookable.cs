@@ -57,16 +57,16 @@ public class Cookable : MonoBehaviour
 		
 		gameObject.tag = "Food";
 		//drop it from your hand if your dropping food
-		if (gameObject.GetComponent<eu>().holding != string.Empty)
-			GameObject.Find(gameObject.GetComponent<eu>().holding).SendMessage("DropItem2");
-		var last = gameObject.GetComponent<eu>().lastHolder;
+		if (gameObject.GetComponent<Grab>().holding != string.Empty)
+			GameObject.Find(gameObject.GetComponent<Grab>().holding).SendMessage("DropItem2");
+		var last = gameObject.GetComponent<Grab>().lastHolder;
 		var meatHolder = GameObject.Find(last);
 		
 		if (((PhotonView)meatHolder.GetComponent(typeof (PhotonView))).owner.ID == PhotonNetwork.player.ID) {
 			((DadPowerUps)meatHolder.GetComponent(typeof (DadPowerUps))).ChangeScore(1);
 		}
 		
-		Destroy(GetComponent<eu>());
+		Destroy(GetComponent<Grab>());
 		Destroy(GetComponent<MakeSick>());
 		
 		if (GetComponent<Fork>())

@@ -27,8 +27,8 @@ public class DishTrigger : MonoBehaviour //this is used for dad's chores
 		if (netManager.curGameMode == 3) {
 			string holder = null;
 			
-			if (other.GetComponent<eu>())
-				holder = other.gameObject.GetComponent<eu>().lastHolder;
+			if (other.GetComponent<Grab>())
+				holder = other.gameObject.GetComponent<Grab>().lastHolder;
 			//send the message to the triggerholder only if the dish is held by someone
 			//also it checks to make sure its not empty
 			if (holder != null && holder != string.Empty) {
@@ -42,7 +42,7 @@ public class DishTrigger : MonoBehaviour //this is used for dad's chores
 				if (b) {
 					triggerHolder.SendMessage("AddDish", holder);
 					//for the sink, adding a dirty or clean dish is added to the whoeverdoesthestuff variable
-					other.gameObject.GetComponent<eu>().SetChoreDoer(holder);
+					other.gameObject.GetComponent<Grab>().SetChoreDoer(holder);
 				}
 			}
 		}
@@ -69,7 +69,7 @@ public class DishTrigger : MonoBehaviour //this is used for dad's chores
 		
 		//if this is co op then send a message to the player using these items
 		if (netManager.curGameMode == 3) {
-			var whoeverdoesthestuff = other.gameObject.GetComponent<eu>().choreDoer;
+			var whoeverdoesthestuff = other.gameObject.GetComponent<Grab>().choreDoer;
 			
 			//subtract the count on all players
 			if (b) {

@@ -115,7 +115,7 @@ public class DadPowerUps : MonoBehaviour
 		foreach (GameObject t in dadBods)
 		{
 			dadBods[i].layer = 11;
-			dadBods[i].GetComponent<Level>().startLayer = 11;
+			dadBods[i].GetComponent<Grab>().startLayer = 11;
 			dadBods[i].GetComponent<Rigidbody>().isKinematic = false;
 			dadBods[i].GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
 			dadBods[i].tag = "Untagged";

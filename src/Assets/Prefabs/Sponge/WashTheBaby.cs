@@ -7,7 +7,7 @@ public class WashTheBaby : MonoBehaviour {
 	//Challenge Variables
 	public bool soapIsWet;
 	public GameObject wetEffect;
-	public eu pickUpScript;
+	public Grab pickUpScript;
 	public int challengeId;
 
 	//Chore Variables

@@ -5,11 +5,17 @@ public class GameJoiner : MonoBehaviour
 {
 	public Text gameName;
 	public GameObject joinBtn;
+	public HostData hostData;
 	
 	public void SetName(string input)
 	{
 		gameName.text = input.Substring(0, input.Length - 8);
 		joinBtn.SendMessage("SetRoomName", input);
+	}
+	
+	public void SetHostData(HostData input)
+	{
+		hostData = input;
 	}
 	
 	public void SetPrivateName(string input)

@@ -9,7 +9,7 @@ public class NetworkMovementRB : MonoBehaviour
 	public bool updated;
 	
 	private PhotonNetworkManager netManager;
-	private CatchHandler pickUpScript;
+	private Grab pickUpScript;
 	
 	public bool startFreeze = true;
 	
@@ -42,7 +42,7 @@ public class NetworkMovementRB : MonoBehaviour
 		
 		netView.synchronization = ViewSynchronization.UnreliableOnChange;
 		
-		pickUpScript = GetComponent(typeof(CatchHandler)) as CatchHandler;
+		pickUpScript = GetComponent(typeof(Grab)) as Grab;
 		
 		syncEndPosition = transform.position;
 		syncEndRotation = transform.rotation;

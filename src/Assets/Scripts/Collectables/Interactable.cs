@@ -1,0 +1,15 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Interactable : MonoBehaviour
+{
+	public virtual void Start() {
+	}
+
+	public virtual void Interact(GameObject inputObj){
+		GetComponent<PhotonView>().RPC("RPCInteract", PhotonTargets.All);
+	}
+
+	[PunRPC] public virtual void RPCInteract() {
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+public class TasedEffect : MonoBehaviour
+{
+    public GameObject tasedFx;
+
+    public void SuperTased()
+    {
+        tasedFx.SetActive(true);
+    }
+}

@@ -1,0 +1,4 @@
+public class GameMode
+{
+	public const int Singleplayer = 2 ;
+}
