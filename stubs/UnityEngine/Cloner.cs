@@ -64,6 +64,26 @@ namespace UnityEngine
 
         static bool IsStub(Type t) => t.Assembly == typeof(Cloner).Assembly;
 
+        // Unity's serialization leaves no serialized string, array, list or serializable class null.
+        internal static void Defaults(object o, int depth = 0)
+        {
+            if (IsStub(o.GetType()) || depth > 7) return;
+            foreach (var f in Fields(o.GetType(), false))
+            {
+                Type t = f.FieldType;
+                if (f.GetValue(o) != null || typeof(Object).IsAssignableFrom(t)) continue;
+                if (t == typeof(string)) f.SetValue(o, "");
+                else if (t.IsArray && t.GetArrayRank() == 1) f.SetValue(o, Array.CreateInstance(t.GetElementType(), 0));
+                else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(o, Activator.CreateInstance(t));
+                else if (t.IsClass && t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null)
+                {
+                    var v = Activator.CreateInstance(t);
+                    f.SetValue(o, v);
+                    Defaults(v, depth + 1);
+                }
+            }
+        }
+
         static IEnumerable<FieldInfo> Fields(Type type, bool all)
         {
             for (Type t = type; t != null && !engineBases.Contains(t) && t != typeof(object); t = t.BaseType)

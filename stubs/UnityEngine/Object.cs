@@ -116,6 +116,7 @@ namespace UnityEngine
         {
             var c = (Component)Activator.CreateInstance(type);
             if (c is Transform t) { ReplaceTransform(t); return t; }
+            Cloner.Defaults(c);
             components_Add(c);
             Engine.Added(c);
             return c;
