@@ -1,6 +1,6 @@
 // TEMPORARY skeleton of the game classes that src/ uses and does not hold: each is replaced by its real file.
 
-namespace UnityStandardAssets.Characters.FirstPerson { public class FirstPersonController : UnityEngine.MonoBehaviour {} }
+
 
 public class ChallengeManager : UnityEngine.MonoBehaviour {}
 
