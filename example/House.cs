@@ -278,6 +278,7 @@ public static partial class House
         spawner.specialSpawnChance = new float[0];
         spawner.key = (GameObject)Resources.Load("Key");
         spawner.keySpawns = new[] { Obj("KeySpawn", null).transform };
+        spawner.keySpawns[0].position = new Vector3(-3, 0.5f, 3);
         pnm.itemSpawner = spawner.gameObject;
 
         // The in-game screens: the clock, and each local player's half of the split screen.
@@ -355,6 +356,8 @@ public static partial class House
     static GameObject SplitUI(string name, GameObject parent, string player)
     {
         var ui = Obj(name, parent, typeof(RectTransform), typeof(Canvas), typeof(CanvasScaler), typeof(CanvasHelper));
+        ui.GetComponent<CanvasHelper>().canvas = ui.GetComponent<Canvas>();
+        ui.GetComponent<CanvasHelper>().cScale = ui.GetComponent<CanvasScaler>();
         PlayerUI(ui, player);
         ui.SetActive(false);
         return ui;
@@ -382,9 +385,12 @@ public static partial class House
         return options;
     }
 
-    // A few of the house's objects: a door in front of the dad.
+    // A few of the house's objects: the floor, a door in front of the dad.
     static void BuildHouse()
     {
+        var floor = Obj("Floor", null, typeof(BoxCollider));
+        floor.transform.position = new Vector3(0, -0.5f, 0);
+        floor.GetComponent<BoxCollider>().size = new Vector3(100, 1, 100);
         var door = Obj("Door", null, typeof(BoxCollider), typeof(PhotonView));
         door.layer = 8;
         door.tag = "Open";

@@ -7,15 +7,15 @@ public static class Program
 {
     public static void Main()
     {
-        var driver = new Driver(Console.Out);
+        var driver = new Driver(System.Console.Out);
         Application.logMessageReceived += (message, stack, type) =>
         {
-            if (type == LogType.Error || type == LogType.Exception) Console.Error.WriteLine($"{type}: {message}");
+            if (type == LogType.Error || type == LogType.Exception) System.Console.Error.WriteLine($"{type}: {message}");
         };
         House.Start();
         driver.Frame();
         string line;
-        while (!driver.Quit && (line = Console.ReadLine()) != null) driver.Run(line);
+        while (!driver.Quit && (line = System.Console.ReadLine()) != null) driver.Run(line);
         PlayerPrefs.Save();
     }
 }

@@ -68,6 +68,7 @@ namespace UnityEngine
         public float height = 2;
         public float radius = 0.5f;
         public Vector3 velocity { get; private set; }
+        public bool isGrounded { get; private set; }
 
         internal override void Shape(out Vector3 c, out Vector3 half, out float r)
         {
@@ -76,11 +77,13 @@ namespace UnityEngine
             r = -1;
         }
 
-        // Moves without being blocked, then tells the mover about each solid collider it overlaps.
+        // Moves without being blocked but by the ground it lands on, then tells the mover about each solid
+        // collider it overlaps.
         public void Move(Vector3 motion)
         {
             if (!TakesPart) return;
             transform.position += motion;
+            isGrounded = motion.y <= 0 && Physics.Land(this);
             velocity = Time.deltaTime > 0 ? motion / Time.deltaTime : Vector3.zero;
             Physics.ControllerHits(this, motion);
         }

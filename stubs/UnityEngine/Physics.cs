@@ -96,6 +96,25 @@ namespace UnityEngine
             if (bodyGo != null && bodyGo != go && bodyGo.activeInHierarchy) Messages.Send(bodyGo, method, arg, false);
         }
 
+        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+
+        // Puts a controller that sank into a solid collider below its middle back on top of it.
+        internal static bool Land(CharacterController mover)
+        {
+            bool landed = false;
+            foreach (var c in Colliders())
+            {
+                if (c.isTrigger || c.transform.IsChildOf(mover.transform) || !Overlap(mover, c)) continue;
+                mover.Shape(out var cm, out var hm, out _);
+                c.Shape(out var cc, out var hc, out _);
+                float top = cc.y + hc.y;
+                if (top > cm.y) continue;
+                mover.transform.position += new Vector3(0, top - (cm.y - hm.y), 0);
+                landed = true;
+            }
+            return landed;
+        }
+
         internal static void ControllerHits(CharacterController mover, Vector3 motion)
         {
             foreach (var c in Colliders())
