@@ -1,5 +1,6 @@
 // The input device and the screen of the start: reads typed lines as keys, axes, UI clicks and waits, runs the
-// player loop, and prints what the screen would show (each change of an active UI Text, and the level loaded).
+// player loop, and prints what the screen would show (each change of an active UI Text or Toggle, and the level
+// loaded).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -11,7 +12,7 @@ using UnityEngine.UI;
 public class Driver
 {
     readonly TextWriter screen;
-    readonly Dictionary<Text, string> shown = new Dictionary<Text, string>();
+    readonly Dictionary<Component, string> shown = new Dictionary<Component, string>();
     string level;
     public bool Quit;
 
@@ -67,11 +68,13 @@ public class Driver
         Engine.Step();
         string now = Application.loadedLevelName;
         if (now != level) screen.WriteLine($"== {level = now} ==");
-        foreach (var text in UnityEngine.Object.FindObjectsOfType(typeof(Text)).Cast<Text>())
+        var texts = UnityEngine.Object.FindObjectsOfType(typeof(Text)).Cast<Text>().Select(t => (c: (Component)t, s: t.text.TrimEnd('\n')));
+        var toggles = UnityEngine.Object.FindObjectsOfType(typeof(Toggle)).Cast<Toggle>().Select(t => (c: (Component)t, s: t.isOn ? "[x]" : "[ ]"));
+        foreach (var (c, s) in texts.Concat(toggles).ToList())
         {
-            if (shown.TryGetValue(text, out string before) && before == text.text) continue;
-            shown[text] = text.text;
-            if (!string.IsNullOrEmpty(text.text)) screen.WriteLine($"[{text.name}] {text.text}");
+            if (shown.TryGetValue(c, out string before) && before == s) continue;
+            shown[c] = s;
+            if (s != "") screen.WriteLine($"[{c.name}] {s}");
         }
     }
 }

@@ -385,7 +385,7 @@ public static partial class House
         return options;
     }
 
-    // A few of the house's objects: the floor, a door in front of the dad.
+    // A few of the house's objects: the floor, a door in front of the dad, a stove in front of the baby.
     static void BuildHouse()
     {
         var floor = Obj("Floor", null, typeof(BoxCollider));
@@ -398,6 +398,23 @@ public static partial class House
         door.GetComponent<BoxCollider>().size = new Vector3(1, 2, 0.1f);
         var d = door.AddComponent<Door>();
         d.dir = 1;
+
+        // A stove in front of the baby: its knob turns it on, and a baby on its top gets hot.
+        var stove = Obj("Stove", null, typeof(BoxCollider), typeof(PhotonView), typeof(MeshRenderer));
+        stove.layer = 8;
+        stove.tag = "Turn On";
+        stove.transform.position = new Vector3(5, 0.5f, 0.8f);
+        stove.GetComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.2f);
+        var oven = stove.AddComponent<Oven>();
+        oven.coilRenderer = stove.GetComponent<MeshRenderer>();
+        oven.cookSpeed = 150;
+        var top = Obj("StoveTop", null, typeof(BoxCollider));
+        top.transform.position = new Vector3(5, 0.3f, 2);
+        top.GetComponent<BoxCollider>().isTrigger = true;
+        var heat = top.AddComponent<SendObjMessage>();
+        heat.obj = stove;
+        heat.message = "AddBaby";
+        heat.removeMessage = "RemoveBaby";
         BuildAreas();
     }
 

@@ -40,6 +40,7 @@ namespace UnityStandardAssets.Characters.FirstPerson
 		public void Start()
 		{
 			m_CharacterController = GetComponent<CharacterController>();
+			gameObject.name = (GetComponent<BabyStats>() ? "Baby" : "Dad") + GetComponent<PhotonView>().viewID.ToString("00000");
 			UpdateControls();
 		}
 
