@@ -415,9 +415,25 @@ public static partial class House
         heat.obj = stove;
         heat.message = "AddBaby";
         heat.removeMessage = "RemoveBaby";
-        BuildAreas();
+        BuildPlayerJobs();
+        BuildChallenges();
+        BuildOnline();
+        BuildPieces();
+        BuildMends();
     }
 
-    // Each area of the game adds the objects its jobs need.
-    static partial void BuildAreas();
+    // Each area of the game adds, in a file of its own, the objects its jobs need.
+    static partial void BuildPlayerJobs();
+    static partial void BuildChallenges();
+    static partial void BuildOnline();
+    static partial void BuildPieces();
+    static partial void BuildMends();
+
+    // A prefab that the level's objects are wired to, built once and kept across level loads.
+    static GameObject Prefab(string name, Func<GameObject> build)
+    {
+        var prefab = (GameObject)Resources.Load(name);
+        if (prefab == null) Engine.AddPrefab(name, prefab = build());
+        return prefab;
+    }
 }
