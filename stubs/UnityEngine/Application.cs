@@ -33,7 +33,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Application.Log(message?.ToString() ?? "Null", "", LogType.Log);
-        public static void LogWarning(object message) => Application.Log(message?.ToString() ?? "Null", "", LogType.Warning);
         public static void LogError(object message) => Application.Log(message?.ToString() ?? "Null", Environment.StackTrace, LogType.Error);
         public static void LogException(Exception e) => Application.Log(e.GetType().Name + ": " + e.Message, e.StackTrace, LogType.Exception);
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
@@ -42,7 +41,6 @@ namespace UnityEngine
     public static class Resources
     {
         public static Object Load(string path) => Engine.prefabs.TryGetValue(path, out var o) ? o : null;
-        public static T Load<T>(string path) where T : Object => Load(path) as T;
     }
 
     public static class PlayerPrefs
@@ -93,9 +91,7 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue) => Get(key, defaultValue);
         public static string GetString(string key) => Get(key, "");
         public static string GetString(string key, string defaultValue) => Get(key, defaultValue);
-        public static bool HasKey(string key) => Values.ContainsKey(key);
         public static void DeleteKey(string key) { if (Values.Remove(key)) dirty = true; }
-        public static void DeleteAll() { Values.Clear(); dirty = true; }
 
         public static void Save()
         {
@@ -111,16 +107,8 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name => Engine.LevelName(buildIndex);
-        public int buildIndex { get; internal set; }
-    }
-
     public static class SceneManager
     {
         public static void LoadScene(string name) => Application.LoadLevel(name);
-        public static void LoadScene(int index) => Application.LoadLevel(index);
-        public static Scene GetActiveScene() => new Scene { buildIndex = Engine.loadedLevel };
     }
 }

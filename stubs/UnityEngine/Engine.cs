@@ -1,6 +1,6 @@
 // Stand-in for the Unity player: the player loop that the host (the example or a test) drives with Step/Run,
 // the object lifecycle (Awake, OnEnable, Start, Update, FixedUpdate, LateUpdate, OnDisable, OnDestroy),
-// coroutines, Invoke, Destroy at frame end, and the levels and prefabs that the host registers.
+// coroutines, Destroy at frame end, and the levels and prefabs that the host registers.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,7 +13,6 @@ namespace UnityEngine
     {
         static readonly List<GameObject> scene = new List<GameObject>();
         static readonly List<Object> destroyQueue = new List<Object>();
-        static readonly List<(MonoBehaviour owner, string method, float time, float repeat)> invokes = new List<(MonoBehaviour, string, float, float)>();
         static readonly List<(float time, Action action)> delayed = new List<(float, Action)>();
         static readonly List<(string name, Action build)> levels = new List<(string, Action)>();
         internal static readonly Dictionary<string, Object> prefabs = new Dictionary<string, Object>();
@@ -63,7 +62,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (var g in scene.ToList()) g.destroyed = true;
-            scene.Clear(); destroyQueue.Clear(); invokes.Clear(); delayed.Clear(); levels.Clear(); prefabs.Clear();
+            scene.Clear(); destroyQueue.Clear(); delayed.Clear(); levels.Clear(); prefabs.Clear();
             pendingLevel = -1; loadedLevel = -1; fixedAccum = 0;
             Time.time = Time.unscaledTime = 0; Time.frameCount = 0; Time.timeScale = 1;
             Input.Reset();
@@ -98,7 +97,7 @@ namespace UnityEngine
             Time.deltaTime = frameDelta;
 
             ForEachBehaviour("Update");
-            RunInvokes();
+            RunDelayed();
             ResumeCoroutines(c => !(c.wait is WaitForFixedUpdate || c.wait is WaitForEndOfFrame) && Time.frameCount >= c.resumeFrame &&
                                   (!(c.wait is WaitForSeconds) || Time.time >= c.resumeTime - 1e-5f) &&
                                   (!(c.wait is Coroutine other) || other.done));
@@ -210,29 +209,16 @@ namespace UnityEngine
                     if (!c.done && !mb.destroyed && ready(c)) c.Advance();
         }
 
-        // ---- Invoke and delayed work ----
+        // ---- delayed work ----
 
-        internal static void AddInvoke(MonoBehaviour mb, string method, float time, float repeat) =>
-            invokes.Add((mb, method, Time.time + time, repeat));
-        internal static void CancelInvokes(MonoBehaviour mb, string method) =>
-            invokes.RemoveAll(i => i.owner == (object)mb && (method == null || i.method == method));
-        internal static bool IsInvoking(MonoBehaviour mb, string method) => invokes.Any(i => i.owner == (object)mb && i.method == method);
         internal static void After(float seconds, Action action) => delayed.Add((Time.time + seconds, action));
 
-        static void RunInvokes()
+        static void RunDelayed()
         {
             foreach (var d in delayed.Where(d => Time.time >= d.time - 1e-5f).ToList())
             {
                 delayed.Remove(d);
                 d.action();
-            }
-            foreach (var inv in invokes.ToList())
-            {
-                if (Time.time < inv.time - 1e-5f || !invokes.Contains(inv)) continue;
-                invokes.Remove(inv);
-                if (inv.owner.destroyed) continue;
-                if (inv.repeat > 0) invokes.Add((inv.owner, inv.method, inv.time + inv.repeat, inv.repeat));
-                if (inv.owner.gameObject.activeInHierarchy) Call(inv.owner, inv.method);
             }
         }
 
@@ -268,7 +254,6 @@ namespace UnityEngine
                     foreach (var c in t.gameObject.components) c.destroyed = true;
                     scene.Remove(t.gameObject);
                 }
-                invokes.RemoveAll(i => i.owner.destroyed);
             }
             else if (o is Component c)
             {

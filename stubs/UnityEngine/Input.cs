@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.Input: keys, mouse and joystick buttons and named axes that the host sets
-// (SetKey, SetAxis); the game reads them as in Unity, with GetKeyDown/GetKeyUp true for the frame of the change.
+// Stand-in for UnityEngine.Input: keys, the mouse button and named axes that the host sets (SetKey, SetAxis);
+// the game reads them as in Unity, with GetKeyDown/GetKeyUp true for the frame of the change.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,19 +8,10 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None, Backspace, Tab, Return, Escape, Space, BackQuote, Minus, Equals, Comma, Period, Slash,
+        None, Backspace, Return, Escape, Space, BackQuote, Minus, Comma, Period, Slash,
         Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
         A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow, DownArrow, RightArrow, LeftArrow,
-        F1, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
-        RightShift, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt,
-        Mouse0, Mouse1, Mouse2,
-        JoystickButton0, JoystickButton1, JoystickButton2, JoystickButton3, JoystickButton4, JoystickButton5,
-        JoystickButton6, JoystickButton7, JoystickButton8, JoystickButton9, JoystickButton10, JoystickButton11,
-        Joystick1Button0, Joystick1Button1, Joystick1Button2, Joystick1Button3, Joystick1Button4, Joystick1Button5,
-        Joystick1Button6, Joystick1Button7, Joystick1Button8, Joystick1Button9, Joystick1Button10, Joystick1Button11,
-        Joystick2Button0, Joystick2Button1, Joystick2Button2, Joystick2Button3, Joystick2Button4, Joystick2Button5,
-        Joystick2Button6, Joystick2Button7, Joystick2Button8, Joystick2Button9, Joystick2Button10, Joystick2Button11,
+        UpArrow, DownArrow, RightArrow, LeftArrow, RightShift, LeftShift, RightControl, RightAlt, Mouse0,
     }
 
     public static class Input
@@ -28,19 +19,18 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> heldLastFrame = new HashSet<KeyCode>();
         static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-        static string[] joysticks = new string[0];
+        static readonly string[] joysticks = new string[0];
 
         // ---- what the host calls ----
         public static void SetKey(KeyCode key, bool down) { if (down) held.Add(key); else held.Remove(key); }
         public static void SetAxis(string name, float value) => axes[name] = value;
-        public static void SetJoysticks(params string[] names) => joysticks = names;
 
         internal static void EndFrame()
         {
             heldLastFrame.Clear();
             heldLastFrame.UnionWith(held);
         }
-        internal static void Reset() { held.Clear(); heldLastFrame.Clear(); axes.Clear(); joysticks = new string[0]; }
+        internal static void Reset() { held.Clear(); heldLastFrame.Clear(); axes.Clear(); }
 
         // ---- what the game calls ----
         public static bool GetKey(KeyCode key) => held.Contains(key);
@@ -48,7 +38,6 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode key) => !held.Contains(key) && heldLastFrame.Contains(key);
         public static bool GetKey(string name) => GetKey(KeyFor(name));
         public static bool GetKeyDown(string name) => GetKeyDown(KeyFor(name));
-        public static bool GetKeyUp(string name) => GetKeyUp(KeyFor(name));
         public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
         public static float GetAxis(string name) => axes.TryGetValue(name, out float v) ? v : 0f;
         public static string[] GetJoystickNames() => joysticks;

@@ -10,13 +10,6 @@ namespace UnityEngine
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static Vector2 zero => new Vector2(0, 0);
-        public static Vector2 one => new Vector2(1, 1);
-        public float magnitude => (float)Math.Sqrt(x * x + y * y);
-        public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
-        public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-        public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-        public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
-        public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
         public override string ToString() => $"({x:F1}, {y:F1})";
     }
 
@@ -25,16 +18,12 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
 
         public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 up => new Vector3(0, 1, 0);
-        public static Vector3 down => new Vector3(0, -1, 0);
         public static Vector3 forward => new Vector3(0, 0, 1);
-        public static Vector3 back => new Vector3(0, 0, -1);
         public static Vector3 right => new Vector3(1, 0, 0);
-        public static Vector3 left => new Vector3(-1, 0, 0);
 
         public float this[int i]
         {
@@ -46,7 +35,6 @@ namespace UnityEngine
         public float magnitude => (float)Math.Sqrt(sqrMagnitude);
         public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
         public void Normalize() { this = normalized; }
-        public void Set(float nx, float ny, float nz) { x = nx; y = ny; z = nz; }
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
@@ -65,19 +53,7 @@ namespace UnityEngine
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
         public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-        public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDelta)
-        {
-            Vector3 d = target - current; float m = d.magnitude;
-            return m <= maxDelta || m == 0 ? target : current + d / m * maxDelta;
-        }
         public static Vector3 ClampMagnitude(Vector3 v, float max) => v.sqrMagnitude > max * max ? v.normalized * max : v;
-        public static float Angle(Vector3 a, Vector3 b)
-        {
-            float d = (float)Math.Sqrt(a.sqrMagnitude * b.sqrMagnitude);
-            return d < 1e-15f ? 0 : (float)(Math.Acos(Mathf.Clamp(Dot(a, b) / d, -1, 1)) * Mathf.Rad2Deg);
-        }
-        public static Vector3 Project(Vector3 v, Vector3 n) { float s = Dot(n, n); return s < 1e-15f ? zero : n * (Dot(v, n) / s); }
-        public static Vector3 ProjectOnPlane(Vector3 v, Vector3 n) => v - Project(v, n);
         public override string ToString() => $"({x:F1}, {y:F1}, {z:F1})";
     }
 
@@ -157,25 +133,10 @@ namespace UnityEngine
             if (Dot(a, b) < 0) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
             return Normalize(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
         }
-        public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            float d = Dot(a, b);
-            if (d < 0) { b = new Quaternion(-b.x, -b.y, -b.z, -b.w); d = -d; }
-            if (d > 0.9995f) return LerpUnclamped(a, b, t);
-            double th = Math.Acos(d), s = Math.Sin(th);
-            float wa = (float)(Math.Sin((1 - t) * th) / s), wb = (float)(Math.Sin(t * th) / s);
-            return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
-        }
         public static float Angle(Quaternion a, Quaternion b)
         {
             float d = Math.Min(Math.Abs(Dot(a, b)), 1f);
             return d > 0.999999f ? 0 : (float)(Math.Acos(d) * 2 * Mathf.Rad2Deg);
-        }
-        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegrees)
-        {
-            float a = Angle(from, to);
-            return a == 0 ? to : Slerp(from, to, Math.Min(1f, maxDegrees / a));
         }
         public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
         public static Quaternion LookRotation(Vector3 forward, Vector3 up)
@@ -212,13 +173,6 @@ namespace UnityEngine
             }
             return Normalize(q);
         }
-        public static Quaternion FromToRotation(Vector3 from, Vector3 to)
-        {
-            Vector3 axis = Vector3.Cross(from, to);
-            float angle = Vector3.Angle(from, to);
-            if (axis.sqrMagnitude < 1e-10f) axis = Math.Abs(from.x) < 0.9f ? Vector3.Cross(from, Vector3.right) : Vector3.Cross(from, Vector3.up);
-            return AngleAxis(angle, axis);
-        }
         public override string ToString() => $"({x:F1}, {y:F1}, {z:F1}, {w:F1})";
     }
 
@@ -235,8 +189,6 @@ namespace UnityEngine
         public static Color blue => new Color(0, 0, 1, 1);
         public static Color yellow => new Color(1, 0.92156863f, 0.015686275f, 1);
         public static Color gray => new Color(0.5f, 0.5f, 0.5f, 1);
-        public static Color grey => gray;
-        public static Color clear => new Color(0, 0, 0, 0);
         public static Color Lerp(Color a, Color b, float t)
         {
             t = Mathf.Clamp01(t);
@@ -255,7 +207,6 @@ namespace UnityEngine
         public const float PI = (float)Math.PI;
         public const float Deg2Rad = PI / 180f;
         public const float Rad2Deg = 180f / PI;
-        public const float Infinity = float.PositiveInfinity;
         public static float Abs(float f) => Math.Abs(f);
         public static int Abs(int i) => Math.Abs(i);
         public static float Sign(float f) => f >= 0 ? 1 : -1;
@@ -263,45 +214,17 @@ namespace UnityEngine
         public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
         public static float Clamp01(float v) => Clamp(v, 0, 1);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-        public static float MoveTowards(float current, float target, float maxDelta) =>
-            Math.Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
         public static float Round(float f) => (float)Math.Round(f, MidpointRounding.ToEven);
         public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
-        public static int FloorToInt(float f) => (int)Math.Floor(f);
-        public static int CeilToInt(float f) => (int)Math.Ceiling(f);
-        public static float Floor(float f) => (float)Math.Floor(f);
         public static float Min(float a, float b) => a < b ? a : b;
         public static float Max(float a, float b) => a > b ? a : b;
-        public static int Min(int a, int b) => a < b ? a : b;
-        public static int Max(int a, int b) => a > b ? a : b;
-        public static float Sqrt(float f) => (float)Math.Sqrt(f);
-        public static float Sin(float f) => (float)Math.Sin(f);
-        public static float Cos(float f) => (float)Math.Cos(f);
-        public static float Pow(float f, float p) => (float)Math.Pow(f, p);
         public static float Repeat(float t, float length) => Clamp(t - (float)Math.Floor(t / length) * length, 0, length);
-        public static float PingPong(float t, float length) { t = Repeat(t, length * 2); return length - Math.Abs(t - length); }
-        public static bool Approximately(float a, float b) => Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), 1e-6f);
     }
 
     public static class Random
     {
-        static System.Random rng = new System.Random();
-        // The host may seed it for a repeatable run.
-        public static void InitState(int seed) { rng = new System.Random(seed); }
+        static readonly System.Random rng = new System.Random();
         public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-        public static float value => (float)rng.NextDouble();
-        public static Vector3 insideUnitSphere
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector3 v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
-                    if (v.sqrMagnitude <= 1) return v;
-                }
-            }
-        }
-        public static Quaternion rotation => Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f));
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.MonoBehaviour, its coroutines and Invoke, and the yield instructions.
+// Stand-in for UnityEngine.MonoBehaviour, its coroutines, and the yield instructions.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -21,8 +21,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal IEnumerator root;
-        internal string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object wait;
         internal int resumeFrame;
@@ -63,21 +61,18 @@ namespace UnityEngine
         [NonSerialized] internal bool started;
         [NonSerialized] internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 
-        public bool useGUILayout = true;
-
         public static void print(object message) => Debug.Log(message);
 
-        public Coroutine StartCoroutine(IEnumerator routine) => StartCoroutine(routine, null);
         public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, Messages.NoValue);
         public Coroutine StartCoroutine(string methodName, object value)
         {
             MethodInfo m = Messages.Methods(GetType(), methodName)
                 .FirstOrDefault(x => x.GetParameters().Length == (value == Messages.NoValue ? 0 : 1) && typeof(IEnumerator).IsAssignableFrom(x.ReturnType));
             if (m == null) { Debug.LogError($"Coroutine '{methodName}' couldn't be started!"); return null; }
-            return StartCoroutine((IEnumerator)m.Invoke(this, value == Messages.NoValue ? null : new[] { value }), methodName);
+            return StartCoroutine((IEnumerator)m.Invoke(this, value == Messages.NoValue ? null : new[] { value }));
         }
 
-        Coroutine StartCoroutine(IEnumerator routine, string methodName)
+        public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) return null;
             if (!gameObject.activeInHierarchy)
@@ -85,23 +80,14 @@ namespace UnityEngine
                 Debug.LogError($"Coroutine couldn't be started because the the game object '{name}' is inactive!");
                 return null;
             }
-            var co = new Coroutine { owner = this, root = routine, methodName = methodName };
+            var co = new Coroutine { owner = this };
             co.stack.Push(routine);
             coroutines.Add(co);
             co.Advance();
             return co;
         }
 
-        public void StopCoroutine(IEnumerator routine) { foreach (var c in coroutines.Where(c => c.root == routine).ToList()) c.Finish(); }
-        public void StopCoroutine(Coroutine routine) => routine?.Finish();
-        public void StopCoroutine(string methodName) { foreach (var c in coroutines.Where(c => c.methodName == methodName).ToList()) c.Finish(); }
         public void StopAllCoroutines() { foreach (var c in coroutines.ToList()) c.Finish(); }
-
-        public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
-        public void CancelInvoke() => Engine.CancelInvokes(this, null);
-        public void CancelInvoke(string methodName) => Engine.CancelInvokes(this, methodName);
-        public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
     }
 
     public static class Time
@@ -113,7 +99,6 @@ namespace UnityEngine
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; internal set; }
-        public static float realtimeSinceStartup => unscaledTime;
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }

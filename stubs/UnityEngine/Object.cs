@@ -36,7 +36,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, null, null, false);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, null, null, parent, false);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Cloner.Clone(original, position, rotation, null, true);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Clone(original, position, rotation, null, true);
 
         public static void Destroy(Object obj) => Destroy(obj, 0);
         public static void Destroy(Object obj, float t)
@@ -51,8 +50,6 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.keepOnLoad = true;
         }
 
-        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-        public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
         public static Object[] FindObjectsOfType(Type type)
         {
             var found = Engine.SceneObjects().Where(g => g.activeInHierarchy)
@@ -100,7 +97,6 @@ namespace UnityEngine
                 return !destroyed;
             }
         }
-        public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
         {
@@ -140,9 +136,6 @@ namespace UnityEngine
         public Component GetComponent(Type type) => components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
         public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed);
         public T[] GetComponents<T>() => components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray();
-        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
-        public T GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-        public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) =>
             transform.SelfAndDescendants().Where(t => includeInactive || t.gameObject.activeInHierarchy)
                 .SelectMany(t => t.gameObject.GetComponents<T>()).ToArray();
@@ -175,15 +168,6 @@ namespace UnityEngine
                 if (t.gameObject.activeInHierarchy) any |= Messages.Send(t.gameObject, methodName, value, false);
             if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError($"BroadcastMessage {methodName} has no receiver!");
         }
-        public void SendMessageUpwards(string methodName) => SendMessageUpwards(methodName, Messages.NoValue, SendMessageOptions.RequireReceiver);
-        public void SendMessageUpwards(string methodName, object value) => SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver);
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-        {
-            if (!activeInHierarchy) return;
-            bool any = false;
-            for (Transform t = transform; t != null; t = t.parentT) any |= Messages.Send(t.gameObject, methodName, value, false);
-            if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError($"SendMessageUpwards {methodName} has no receiver!");
-        }
 
         public static GameObject Find(string name)
         {
@@ -199,8 +183,6 @@ namespace UnityEngine
             }
             return Engine.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
-        public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
             Engine.SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
     }
@@ -212,16 +194,10 @@ namespace UnityEngine
         public Transform transform => go?.transform;
         public override string name { get => go?.name; set { go.name = value; } }
         public string tag { get => go.tag; set => go.tag = value; }
-        public bool CompareTag(string t) => go.tag == t;
 
         public T GetComponent<T>() => go.GetComponent<T>();
         public Component GetComponent(Type type) => go.GetComponent(type);
-        public Component GetComponent(string type) => go.GetComponent(type);
         public T[] GetComponents<T>() => go.GetComponents<T>();
-        public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
-        public T GetComponentInChildren<T>(bool includeInactive) => go.GetComponentInChildren<T>(includeInactive);
-        public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
-        public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
 
         public void SendMessage(string methodName) => go.SendMessage(methodName);
@@ -231,9 +207,6 @@ namespace UnityEngine
         public void BroadcastMessage(string methodName) => go.BroadcastMessage(methodName);
         public void BroadcastMessage(string methodName, object value) => go.BroadcastMessage(methodName, value);
         public void BroadcastMessage(string methodName, object value, SendMessageOptions options) => go.BroadcastMessage(methodName, value, options);
-        public void SendMessageUpwards(string methodName) => go.SendMessageUpwards(methodName);
-        public void SendMessageUpwards(string methodName, object value) => go.SendMessageUpwards(methodName, value);
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) => go.SendMessageUpwards(methodName, value, options);
     }
 
     public class Behaviour : Component

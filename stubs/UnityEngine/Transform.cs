@@ -22,8 +22,6 @@ namespace UnityEngine
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
-        public int GetSiblingIndex() => parentT == null ? 0 : parentT.children.IndexOf(this);
-        public void SetAsFirstSibling() { if (parentT != null) { parentT.children.Remove(this); parentT.children.Insert(0, this); } }
         public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 
         internal IEnumerable<Transform> SelfAndDescendants()
@@ -55,8 +53,6 @@ namespace UnityEngine
         }
         static float Div(float a, float b) => b == 0 ? 0 : a / b;
 
-        public void DetachChildren() { foreach (var c in children.ToList()) c.SetParent(null, true); }
-
         public Transform Find(string n)
         {
             Transform t = this;
@@ -81,7 +77,7 @@ namespace UnityEngine
         public Vector3 lossyScale => parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale);
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-        public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
+        public Vector3 forward => rotation * Vector3.forward;
         public Vector3 up => rotation * Vector3.up;
         public Vector3 right => rotation * Vector3.right;
 
@@ -92,11 +88,8 @@ namespace UnityEngine
             return new Vector3(Div(l.x, s.x), Div(l.y, s.y), Div(l.z, s.z));
         }
         public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
-        public void Translate(Vector3 v) => Translate(v, Space.Self);
-        public void Translate(Vector3 v, Space space) => position += space == Space.Self ? TransformDirection(v) : v;
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
+        public void Translate(Vector3 v) => position += TransformDirection(v);
         public void Rotate(Vector3 euler) => Rotate(euler, Space.Self);
         public void Rotate(Vector3 euler, Space space)
         {
@@ -104,8 +97,6 @@ namespace UnityEngine
             if (space == Space.Self) localRotation = localRotation * q;
             else rotation = q * rotation;
         }
-        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-        public void Rotate(Vector3 axis, float angle) => Rotate(axis, angle, Space.Self);
         public void Rotate(Vector3 axis, float angle, Space space)
         {
             if (space == Space.Self) localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
