@@ -1,0 +1,94 @@
+// The dad's challenges: the challenge menu from the main menu, the ChallengeManager (child 6 of ManagerObjects,
+// off until a challenge starts), its timer and challenge-done menu, and the candles challenge: three candles over
+// a sink that the dad turns on, the water rising to put them out.
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class House
+{
+    static partial void BuildChallenges()
+    {
+        var managers = Obj("ManagerObjects", null);
+        for (int i = 0; i < 6; i++) Obj("Manager" + i, managers);
+        var cm = Add<ChallengeManager>("ChallengeManager", managers);
+        cm.gameObject.SetActive(false);
+        cm.challenges = new[] { "Put Out the Candles" };
+        cm.challengeTimes = new[] { 60f };
+        cm.challengeCount = new[] { 1f };
+        cm.curChallengeCounts = new[] { 0f };
+        cm.challengeGoldTimes = new[] { 5f };
+        cm.challengeSilverTimes = new[] { 10f };
+        cm.objToActivate = new GameObject[1];
+        cm.choreSpawnPositions = new[] { Obj("CandlesSpawn", null).transform };
+        cm.choreSpawnPositions[0].position = new Vector3(-10, 1, -10);
+        cm.challengeRetryObj = Prefab("ChallengeRetry", () => Obj("ChallengeRetry", null, typeof(ChallengeRetry)));
+
+        // The baby that the dad's challenges spawn out of the way has its stats off.
+        ((GameObject)Resources.Load("babyObj 1")).GetComponent<BabyStats>().enabled = false;
+        var pnm = GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>();
+        if (pnm.spongeSpawner == null)
+        {
+            var sponges = Obj("SpongeSpawner", null).AddComponent<DadlympicsSpawner>();
+            sponges.sponge = Prefab("Sponge", () => Obj("Sponge", null, typeof(PhotonView)));
+            sponges.spongeSpawns = new[] { Obj("SpongeSpawn", null) };
+            pnm.spongeSpawner = sponges.gameObject;
+        }
+
+        var timerUI = Obj("ChallengeTimerUI", GameObject.Find("Canvas"), typeof(RectTransform));
+        var timer = Label("ChallengeTimer", timerUI, "").gameObject.AddComponent<TimerChallenge>();
+        timer.cManager = cm;
+        timer.gCol = Color.yellow; timer.sCol = Color.gray; timer.bCol = new Color(0.8f, 0.5f, 0.2f);
+        cm.timerObj = timer.gameObject;
+        timerUI.SetActive(false);
+
+        var inGame = GameObject.Find("InGameMenu").GetComponent<MenuController>();
+        cm.inGameMenu = inGame.gameObject;
+        var done = inGame.menus[11];
+        Label("Title", done, "Challenge complete!");
+        cm.curFinishedTimeObj = Label("YourTime", done, "");
+        cm.recordFinishedTimeObj = Label("BestTime", done, "");
+        Btn("Retry", done, cm.Retry);
+
+        var menu = GameObject.Find("Menu").GetComponent<MenuController>();
+        var challenges = menu.menus[2];
+        Label("Title", challenges, "Challenges");
+        var candles = Btn("Candles", challenges);
+        var starter = candles.gameObject.AddComponent<ChallengeStarter>();
+        starter.challengeManager = cm;
+        candles.onClick.AddListener(() => cm.SetChallengeMode(true));
+        candles.onClick.AddListener(() => starter.StartChallenge("0000"));
+        Btn("Back", challenges, () => menu.ChangeToMenu(0));
+        Btn("Challenges", menu.menus[0], () => menu.ChangeToMenu(2));
+
+        // The sink: its handle turns the water on, and the rising water reaches the candles.
+        var sink = Obj("Sink", null, typeof(BoxCollider), typeof(PhotonView));
+        sink.layer = 8;
+        sink.tag = "Turn On";
+        sink.transform.position = new Vector3(-10, 1.6f, -8.8f);
+        sink.GetComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.2f);
+        var water = Obj("SinkWater", null, typeof(BoxCollider));
+        water.layer = 4;
+        water.transform.position = new Vector3(-10, 0.7f, -8.6f);
+        water.GetComponent<BoxCollider>().size = new Vector3(0.8f, 0.1f, 0.5f);
+        water.GetComponent<BoxCollider>().isTrigger = true;
+        var bath = water.AddComponent<BathWater>();
+        bath.fillSpeed = bath.emptySpeed = 0.1f;
+        bath.fullHeight = 0.9f;
+        bath.drownHeight = 10;
+        var wet = water.AddComponent<SendObjMessage>();
+        wet.obj = water;
+        wet.water = true;
+        sink.AddComponent<Sink>().waterObj = water;
+
+        var counter = Add<PictureKnockDown>("CandleCounter", cm.gameObject);
+        for (int i = 1; i <= 3; i++)
+        {
+            var candle = Obj("Candle (" + i + ")", null, typeof(BoxCollider), typeof(Rigidbody), typeof(Candle));
+            candle.transform.position = new Vector3(-10.3f + 0.3f * (i - 1), 0.85f, -8.6f);
+            candle.GetComponent<BoxCollider>().size = new Vector3(0.05f, 0.1f, 0.05f);
+            Obj("Flame", candle);
+            Obj("Glow", candle);
+            counter.pictures.Add(candle);
+        }
+    }
+}

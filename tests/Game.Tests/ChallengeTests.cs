@@ -1,0 +1,60 @@
+// The dad's challenges: the candles challenge chosen from the challenge menu, played to its end, and retried.
+using UnityEngine;
+using UnityEngine.UI;
+using UnityStandardAssets.Characters.FirstPerson;
+using Xunit;
+
+public class ChallengeTests : Play
+{
+    static float Record => PlayerPrefs.GetFloat("RecordChallengeScore00");
+
+    [Fact]
+    public void TheCandlesChallengeSpawnsTheDadAtTheSinkAndStartsTheTimer()
+    {
+        Type("click Challenges", "click Candles", "wait 0.5");
+        var dad = GameObject.Find("DadCam").transform.parent;
+        Assert.Same(dad.gameObject, Find<ChallengeManager>("ChallengeManager").dadObj);
+        Assert.Same(dad.GetComponent<FirstPersonController>(), Find<ActionInput>("Player1Input").myPlayer);
+        Assert.Equal(new Vector2(-10, -10), new Vector2(dad.position.x, dad.position.z));
+        Assert.Null(GameObject.Find("MainMenu"));
+        Assert.Contains("[CenterBig] Put Out the Candles", screen.ToString());
+        Assert.Contains("[ChallengeTimer] 00.50", screen.ToString());
+        Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void TheSinkTurnedOnPutsOutTheCandlesAndTheTimeIsKeptAsTheBest()
+    {
+        Type("click Challenges", "click Candles", "wait 1");
+        Assert.NotNull(GameObject.Find("Flame"));
+        Assert.DoesNotContain("Challenge complete", screen.ToString());
+
+        Type("press p1 Interact", "wait 1");
+        Assert.Contains("[ActionText] You Turn On the Sink", screen.ToString());
+        Assert.Null(GameObject.Find("Flame"));
+        Assert.Null(GameObject.Find("ChallengeTimer"));
+        Assert.Contains("[Title] Challenge complete!", screen.ToString());
+        Assert.InRange(Record, 1.4f, 1.6f);
+        Assert.Equal(Record.ToString(), Find<Text>("YourTime").text);
+        Assert.Equal(Record.ToString(), Find<Text>("BestTime").text);
+        Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void ARetriedChallengeStartsAgainAndASlowerTimeKeepsTheBest()
+    {
+        Type("click Challenges", "click Candles", "press p1 Interact", "wait 1");
+        float best = Record;
+        Type("click Retry", "wait 1");
+        Assert.Equal(2, screen.ToString().Split("[CenterBig] Put Out the Candles").Length - 1);
+        Assert.NotNull(GameObject.Find("Flame"));
+        Assert.Null(GameObject.Find("ChallengeRetry(Clone)"));
+
+        Type("press p1 Interact", "wait 1");
+        Assert.Null(GameObject.Find("Flame"));
+        Assert.True(float.Parse(Find<Text>("YourTime").text) > best);
+        Assert.Equal(best.ToString(), Find<Text>("BestTime").text);
+        Assert.Equal(best, Record);
+        Assert.Empty(errors);
+    }
+}
