@@ -13,7 +13,8 @@ public class Driver
 {
     readonly TextWriter screen;
     readonly Dictionary<Component, string> shown = new Dictionary<Component, string>();
-    string level;
+    string level, remoteName;
+    PhotonPlayer remote;
     public bool Quit;
 
     public Driver(TextWriter screen)
@@ -23,7 +24,8 @@ public class Driver
     }
 
     // hold|release|press <p1|p2> <button> ; hold|release|press <KeyCode> ; axis <name> <value> ;
-    // click <object> ; type <object> <text> ; wait <seconds>
+    // click <object> ; type <object> <text> ; wait <seconds> ; remote join <name> ; remote say <text> ;
+    // remote rpc <object> <method> ; remote leave
     public void Run(string line)
     {
         string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -40,7 +42,21 @@ public class Driver
                 float seconds = float.Parse(w[1], CultureInfo.InvariantCulture);
                 for (float t = 0; t < seconds - 1e-4f && !Quit; t += 1f / 60f) Frame();
                 break;
+            case "remote": Remote(w); Frame(); break;
             default: screen.WriteLine($"? {line}"); break;
+        }
+    }
+
+    // Another player in the local player's room, through the Photon stand-in: it joins under a lobby name, says a
+    // line in the chat as its RpcChat would send it, sends a parameterless RPC to an object's view, or leaves.
+    void Remote(string[] w)
+    {
+        switch (w[1])
+        {
+            case "join": remote = PhotonServer.AddPlayer(); remoteName = string.Join(" ", w.Skip(2)); break;
+            case "say": PhotonServer.ReceiveRPC(remote, Find("InputField").GetComponent<PhotonView>(), "SendRPCChat", remoteName, string.Join(" ", w.Skip(2))); break;
+            case "rpc": PhotonServer.ReceiveRPC(remote, Find(w[2]).GetComponent<PhotonView>(), w[3]); break;
+            case "leave": PhotonServer.RemovePlayer(remote); break;
         }
     }
 

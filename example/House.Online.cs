@@ -1,0 +1,41 @@
+// The online menus: the main menu's "Online" connects to Photon; the online menu (with the list of open games,
+// a row each) joins or creates a Family Gathering room in the "Public" lobby; the Family Gathering menu starts the
+// match or leaves the room. The main fader is enabled, as the game sends it "Fade" without enabling it.
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class House
+{
+    static partial void BuildOnline()
+    {
+        var pnm = GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>();
+        var menu = GameObject.Find("Menu").GetComponent<MenuController>();
+        pnm.fader.GetComponent<ImgFade>().enabled = true;
+        pnm.lobbyInputField.onEndEdit.AddListener(pnm.ChangeLobbyName);
+
+        var online = menu.menus[14];
+        online.name = "OnlineMenu";
+        Label("Title", online, "Online");
+        pnm.listObj = Obj("GameList", online, typeof(RectTransform));
+        pnm.scrollSize = pnm.listObj.GetComponent<RectTransform>();
+        pnm.activeGamesText = Label("ActiveGames", online, "");
+        pnm.gameJoiner = Prefab("GameJoiner", () =>
+        {
+            var row = Obj("GameJoiner", null, typeof(RectTransform));
+            var join = Obj("JoinButton", row, typeof(RectTransform), typeof(Image)).AddComponent<JoinButton>();
+            join.gameObject.AddComponent<Button>().onClick.AddListener(join.JoinGame);
+            var joiner = row.AddComponent<GameJoiner>();
+            joiner.gameName = Label("GameName", row, "");
+            joiner.joinBtn = join.gameObject;
+            return row;
+        });
+        Btn("FamilyGathering", online, () => pnm.ChangeTag("FG"), () => pnm.ChangeLobby("Public"));
+
+        var fg = menu.menus[15];
+        fg.name = "FamilyGatheringMenu";
+        Label("Title", fg, "Family Gathering");
+        Btn("StartMatch", fg, pnm.StartMatch_FG);
+        Btn("LeaveRoom", fg, pnm.LeaveFamilyGathering, pnm.DisconnectGame, () => pnm.ChangeTag(""), () => menu.ChangeToMenu(14));
+        Btn("Online", GameObject.Find("MainMenu"), pnm.ConnectToPhoton, () => menu.ChangeToMenu(14));
+    }
+}
