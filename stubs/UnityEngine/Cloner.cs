@@ -29,6 +29,7 @@ namespace UnityEngine
             Engine.Build(() =>
             {
                 root = CopyObject(srcRoot.transform, map);
+                Engine.Changed();
                 foreach (var pair in map.ToList())
                     if (pair.Key is Component c) CopyFields(c, (Component)pair.Value, map, IsStub(c.GetType()));
                 root.name = srcRoot.name + "(Clone)";

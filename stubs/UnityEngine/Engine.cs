@@ -23,7 +23,25 @@ namespace UnityEngine
         internal static int loadedLevel = -1;
 
         internal static long NextOrder() => ++order;
-        internal static IEnumerable<GameObject> SceneObjects() => scene.Where(g => !g.destroyed).ToList();
+
+        // What the loop walks is kept until the scene changes: an object made, destroyed, (de)activated, moved
+        // under another parent, or a component added or removed.
+        internal static int changes;
+        static int cachedAt = -1;
+        static GameObject[] live = new GameObject[0];
+        static MonoBehaviour[] behaviours = new MonoBehaviour[0];
+        internal static void Changed() => changes++;
+
+        internal static GameObject[] SceneObjects()
+        {
+            if (cachedAt != changes)
+            {
+                live = scene.Where(g => !g.destroyed).ToArray();
+                behaviours = live.Where(g => !g.isAsset).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray();
+                cachedAt = changes;
+            }
+            return live;
+        }
 
         // ---- what the host calls ----
 
@@ -39,6 +57,7 @@ namespace UnityEngine
             {
                 t.gameObject.isAsset = true;
                 scene.Remove(t.gameObject);
+                Changed();
             }
             prefabs[name] = prefab;
         }
@@ -62,7 +81,8 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (var g in scene.ToList()) g.destroyed = true;
-            scene.Clear(); destroyQueue.Clear(); delayed.Clear(); levels.Clear(); prefabs.Clear();
+            scene.Clear();
+            Changed(); destroyQueue.Clear(); delayed.Clear(); levels.Clear(); prefabs.Clear();
             pendingLevel = -1; loadedLevel = -1; fixedAccum = 0;
             Time.time = Time.unscaledTime = 0; Time.frameCount = 0; Time.timeScale = 1;
             Input.Reset();
@@ -110,7 +130,7 @@ namespace UnityEngine
 
         // ---- lifecycle ----
 
-        internal static void Register(GameObject g) => scene.Add(g);
+        internal static void Register(GameObject g) { scene.Add(g); Changed(); }
 
         internal static void Added(Component c)
         {
@@ -157,8 +177,11 @@ namespace UnityEngine
             if (mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, "OnEnable");
         }
 
-        static IEnumerable<MonoBehaviour> Live() =>
-            scene.Where(g => !g.destroyed && !g.isAsset).ToList().SelectMany(g => g.components.OfType<MonoBehaviour>().ToList());
+        static MonoBehaviour[] Live()
+        {
+            SceneObjects();
+            return behaviours;
+        }
 
         static void RunStarts()
         {
@@ -177,7 +200,7 @@ namespace UnityEngine
 
         static void ForEachBehaviour(string method)
         {
-            foreach (var mb in Live().ToList())
+            foreach (var mb in Live())
                 if (mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy)
                     Call(mb, method);
         }
@@ -204,7 +227,7 @@ namespace UnityEngine
 
         static void ResumeCoroutines(Func<Coroutine, bool> ready)
         {
-            foreach (var mb in Live().ToList())
+            foreach (var mb in Live())
                 foreach (var c in mb.coroutines.ToList())
                     if (!c.done && !mb.destroyed && ready(c)) c.Advance();
         }
@@ -254,6 +277,7 @@ namespace UnityEngine
                     foreach (var c in t.gameObject.components) c.destroyed = true;
                     scene.Remove(t.gameObject);
                 }
+                Changed();
             }
             else if (o is Component c)
             {
@@ -266,6 +290,7 @@ namespace UnityEngine
                 }
                 c.destroyed = true;
                 c.gameObject?.RemoveComponent(c);
+                Changed();
             }
             else o.destroyed = true;
         }

@@ -83,18 +83,22 @@ namespace UnityEngine
             foreach (Type t in components) AddComponent(t);
         }
 
-        void components_Add(Component c) { c.gameObject = this; components.Add(c); }
+        void components_Add(Component c) { c.gameObject = this; components.Add(c); Engine.Changed(); }
 
         public Transform transform => (Transform)components[0];
         public GameObject gameObject => this;
         public bool activeSelf => activeSelfFlag;
+        [NonSerialized] int activeAt = -1;
+        [NonSerialized] bool active;
         public bool activeInHierarchy
         {
             get
             {
-                for (Transform t = transform; t != null; t = t.parentT)
-                    if (!t.gameObject.activeSelfFlag) return false;
-                return !destroyed;
+                if (activeAt == Engine.changes) return active;
+                activeAt = Engine.changes;
+                active = !destroyed;
+                for (Transform t = transform; t != null && active; t = t.parentT) active = t.gameObject.activeSelfFlag;
+                return active;
             }
         }
 
@@ -103,6 +107,7 @@ namespace UnityEngine
             if (activeSelfFlag == value) return;
             var wasActive = activeInHierarchy;
             activeSelfFlag = value;
+            Engine.Changed();
             if (!wasActive && activeInHierarchy) Engine.Activate(this);
             else if (wasActive && !activeInHierarchy) Engine.Deactivate(this);
         }
@@ -128,9 +133,10 @@ namespace UnityEngine
             if (old.parentT != null) old.parentT.children[old.parentT.children.IndexOf(old)] = t;
             foreach (var child in old.children) { child.parentT = t; t.children.Add(child); }
             components[0] = t;
+            Engine.Changed();
         }
-        internal void AddClonedComponent(Component c) { if (c is Transform) { c.gameObject = this; components[0] = c; } else components_Add(c); }
-        internal void RemoveComponent(Component c) => components.Remove(c);
+        internal void AddClonedComponent(Component c) { if (c is Transform) { c.gameObject = this; components[0] = c; Engine.Changed(); } else components_Add(c); }
+        internal void RemoveComponent(Component c) { components.Remove(c); Engine.Changed(); }
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type type) => components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
@@ -234,19 +240,17 @@ namespace UnityEngine
 
         internal static MethodInfo[] Methods(Type type, string name)
         {
-            lock (cache)
-            {
-                if (cache.TryGetValue((type, name), out var ms)) return ms;
-                var list = new List<MethodInfo>();
-                for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-                    foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (m.Name == name && m.GetParameters().Length <= 1 && !m.IsGenericMethod && !list.Any(x => x.GetBaseDefinition() == m.GetBaseDefinition()))
-                            list.Add(m);
-                return cache[(type, name)] = list.ToArray();
-            }
+            if (cache.TryGetValue((type, name), out var ms)) return ms;
+            var list = new List<MethodInfo>();
+            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (m.Name == name && m.GetParameters().Length <= 1 && !m.IsGenericMethod && !list.Any(x => x.GetBaseDefinition() == m.GetBaseDefinition()))
+                        list.Add(m);
+            return cache[(type, name)] = list.ToArray();
         }
 
-        // Picks the overload that takes the value; a parameterless method takes a call that passes a value.
+        // Picks the overload that takes the value; a parameterless method takes a call that passes a value, and a
+        // call that passes none gives a method's parameter its default (the game's SendMessage(name, 0) calls rely on it).
         internal static bool Send(GameObject go, string name, object value, bool onlyEnabled)
         {
             bool received = false;
@@ -264,10 +268,10 @@ namespace UnityEngine
                     { pick = m; args = new[] { value }; break; }
                 }
                 if (pick == null) pick = ms.FirstOrDefault(m => m.GetParameters().Length == 0);
+                if (pick == null && value == NoValue) { pick = ms[0]; args = new object[] { null }; }
                 if (pick == null)
                 {
-                    Debug.LogError($"Failed to call function {name} of class {c.GetType().Name}: " +
-                                   (value == NoValue ? "it requires a parameter" : $"a {value?.GetType().Name ?? "null"} does not fit {ms[0].GetParameters()[0].ParameterType.Name}"));
+                    Debug.LogError($"Failed to call function {name} of class {c.GetType().Name}: a {value?.GetType().Name ?? "null"} does not fit {ms[0].GetParameters()[0].ParameterType.Name}");
                     continue;
                 }
                 Engine.Invoke(mb, pick, args ?? Array.Empty<object>());

@@ -48,26 +48,41 @@ namespace UnityEngine
         public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) =>
             Cast(origin, direction, radius, out hitInfo, maxDistance, layerMask);
 
-        static IEnumerable<Collider> Colliders() =>
-            Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+        static int cachedAt = -1;
+        static Collider[] colliders;
+        static Rigidbody[] rigidbodies;
+
+        static IEnumerable<Collider> Colliders()
+        {
+            if (cachedAt != Engine.changes)
+            {
+                var active = Engine.SceneObjects().Where(g => g.activeInHierarchy).ToList();
+                colliders = active.SelectMany(g => g.components.OfType<Collider>()).ToArray();
+                rigidbodies = active.SelectMany(g => g.components.OfType<Rigidbody>()).ToArray();
+                cachedAt = Engine.changes;
+            }
+            return colliders.Where(c => c.enabled);
+        }
 
         static Vector3 Velocity(Collider c) => c.attachedRigidbody?.velocity ?? (c as CharacterController)?.velocity ?? Vector3.zero;
 
         static partial void Step(float dt)
         {
-            foreach (var rb in Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
+            Colliders();
+            foreach (var rb in rigidbodies)
                 if (!rb.isKinematic && (rb.constraints & RigidbodyConstraints.FreezePosition) == 0)
                     rb.transform.position += rb.velocity * dt;
 
             var all = Colliders().ToArray();
             var bodies = all.Select(c => c.attachedRigidbody).ToArray();
+            var shapes = all.Select(Shape).ToArray();
             var now = new Dictionary<(int, int, bool), (Collider a, Collider b)>();
             for (int i = 0; i < all.Length; i++)
                 for (int j = i + 1; j < all.Length; j++)
                 {
                     Collider a = all[i], b = all[j];
-                    if (bodies[i] == null && bodies[j] == null && !(a is CharacterController) && !(b is CharacterController)) continue;
-                    if (a.gameObject == b.gameObject || (bodies[i] != null && bodies[i] == bodies[j]) || !Overlap(a, b)) continue;
+                    if (bodies[i] is null && bodies[j] is null && !(a is CharacterController) && !(b is CharacterController)) continue;
+                    if (ReferenceEquals(a.gameObject, b.gameObject) || (bodies[i] is not null && ReferenceEquals(bodies[i], bodies[j])) || !Overlap(shapes[i], shapes[j])) continue;
                     if (a.GetInstanceID() > b.GetInstanceID()) (a, b) = (b, a);
                     now[(a.GetInstanceID(), b.GetInstanceID(), a.isTrigger || b.isTrigger)] = (a, b);
                 }
@@ -123,10 +138,18 @@ namespace UnityEngine
                         new ControllerColliderHit { collider = c, moveDirection = motion.normalized }, false);
         }
 
-        static bool Overlap(Collider a, Collider b)
+        static (Vector3 center, Vector3 half, float radius) Shape(Collider c)
         {
-            a.Shape(out var ca, out var ha, out float ra);
-            b.Shape(out var cb, out var hb, out float rb);
+            c.Shape(out var center, out var half, out float radius);
+            return (center, half, radius);
+        }
+
+        static bool Overlap(Collider a, Collider b) => Overlap(Shape(a), Shape(b));
+
+        static bool Overlap((Vector3, Vector3, float) a, (Vector3, Vector3, float) b)
+        {
+            var (ca, ha, ra) = a;
+            var (cb, hb, rb) = b;
             if (ra >= 0 && rb >= 0) return (ca - cb).sqrMagnitude <= (ra + rb) * (ra + rb);
             if (ra >= 0) return SphereTouchesBox(ca, ra, cb, hb);
             if (rb >= 0) return SphereTouchesBox(cb, rb, ca, ha);

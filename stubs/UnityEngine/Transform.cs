@@ -40,6 +40,7 @@ namespace UnityEngine
             parentT?.children.Remove(this);
             parentT = p;
             p?.children.Add(this);
+            Engine.Changed();
             if (worldPositionStays)
             {
                 rotation = rot;

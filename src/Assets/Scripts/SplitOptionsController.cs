@@ -21,7 +21,7 @@ public class SplitOptionsController : MonoBehaviour
 	public virtual void ToggleWideSplit(bool isOn) {
 		PlayerPrefs.SetInt("UseWideSplitScreen", isOn ? 1 : 0);
 		if (p1 && p2) {
-			p1.SendMessage("UseSplitScreen", (object)0);
+			p1.SendMessage("UseSplitScreen", 0);
 			p2.SendMessage("UseSplitScreen", 1);
 		}
 	}
@@ -29,7 +29,7 @@ public class SplitOptionsController : MonoBehaviour
 	public virtual void ControlBarSize(float val) {
 		PlayerPrefs.SetFloat("SplitScreenBarSize", val);
 		if (p1 && p2) {
-			p1.SendMessage("UseSplitScreen", (object)0);
+			p1.SendMessage("UseSplitScreen", 0);
 			p2.SendMessage("UseSplitScreen", 1);
 		}
 	}

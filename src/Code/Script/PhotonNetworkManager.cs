@@ -537,7 +537,7 @@ public class PhotonNetworkManager : MonoBehaviour
 		player1Input.dadAnim = tempObj.transform.GetChild(1).GetComponent<DadAnimator>();
 		player1Input.igmh = tempObj.transform.GetChild(0).GetComponent<InGameMenuHelper>();
 		player1Input.useKeyboardOnly = (PlayerPrefs.GetInt("P1UseKeyboard", 0) == 1) ;
-		tempObj.transform.GetChild(0).SendMessage ("UseSplitScreen", (object)0) ; 
+		tempObj.transform.GetChild(0).SendMessage ("UseSplitScreen", 0) ; 
 		player1UI.SetActive(true) ; 
 		player1UI.SendMessage ("UseSplitUI") ; 
 		player1UI.SendMessage ("UpdateCanvas", tempObj.transform.GetChild(0).GetComponent<Camera>()) ; 
@@ -616,7 +616,7 @@ public class PhotonNetworkManager : MonoBehaviour
 		player1Input.deathCam = tempObj.transform.GetChild(2).GetComponent<DeathCam>();
 		player1Input.igmh = tempObj.transform.GetChild(0).GetComponent<InGameMenuHelper>();
 		player1Input.useKeyboardOnly = (PlayerPrefs.GetInt("P1UseKeyboard", 0) == 1) ;
-		tempObj.transform.GetChild(0).SendMessage ("UseSplitScreen", (object)0) ; 
+		tempObj.transform.GetChild(0).SendMessage ("UseSplitScreen", 0) ; 
 		player1UI.SetActive(true) ; 
 		player1UI.SendMessage ("UseSplitUI") ; 
 		player1UI.SendMessage ("UpdateCanvas", tempObj.transform.GetChild(0).GetComponent<Camera>()) ; 
