@@ -173,6 +173,7 @@ public static partial class House
         var model = Obj(who + "Model", root, typeof(Animator), typeof(SkinnedMeshRenderer));
         var head = Add<ParRotation>("Head", model);
         head.target = cam.transform;
+        Obj(who + "HoldPos", model);
 
         var deathCam = Obj(who + "DeathCam", root, typeof(Camera), typeof(SimpleSmoothMouseLook));
         deathCam.transform.localPosition = new Vector3(0, 3, -3);
@@ -185,6 +186,13 @@ public static partial class House
         if (dad)
         {
             model.AddComponent<DadAnimator>();
+            var tased = model.AddComponent<TasedEffect>();
+            tased.tasedFx = Obj("TasedFx", model);
+            tased.tasedFx.SetActive(false);
+            var powers = root.AddComponent<DadPowerUps>();
+            powers.powerUpRewards = new[] { "DadBod" };
+            powers.powerUpNames = new[] { "Dad Bod" };
+            powers.powerUpDescriptions = new[] { "Lift the heavy stuff!" };
             var targeting = root.AddComponent<DadItemTargeting>();
             targeting.cam = cam.transform;
             targeting.camComp = cam.GetComponent<Camera>();

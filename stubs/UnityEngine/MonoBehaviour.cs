@@ -72,9 +72,9 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName, object value)
         {
             MethodInfo m = Messages.Methods(GetType(), methodName)
-                .FirstOrDefault(x => x.GetParameters().Length == (value == Messages.NoValue ? 0 : 1) && typeof(IEnumerator).IsAssignableFrom(x.ReturnType));
+                .FirstOrDefault(x => x.GetParameters().Length == (value == Messages.NoValue ? 0 : 1));
             if (m == null) { Debug.LogError($"Coroutine '{methodName}' couldn't be started!"); return null; }
-            return StartCoroutine((IEnumerator)m.Invoke(this, value == Messages.NoValue ? null : new[] { value }), methodName);
+            return StartCoroutine(m.Invoke(this, value == Messages.NoValue ? null : new[] { value }) as IEnumerator, methodName);
         }
 
         Coroutine StartCoroutine(IEnumerator routine, string methodName)

@@ -7,7 +7,6 @@ public class Interactable : MonoBehaviour
 	}
 
 	public virtual void Interact(GameObject inputObj){
-		GetComponent<PhotonView>().RPC("RPCInteract", PhotonTargets.All);
 	}
 
 	[PunRPC] public virtual void RPCInteract() {

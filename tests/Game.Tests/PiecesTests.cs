@@ -1,0 +1,115 @@
+// The small pieces' jobs: a chore credited to its doer, Daddy's Nightmare putting out the lights, the TV toggling
+// its camera, a dad's death showing its effect, a held item found by its hand, the console's "-seeal".
+using UnityEngine;
+using Xunit;
+
+public class PiecesTests : Play
+{
+    static GameObject Dad() => GameObject.Find("DadCam").transform.parent.gameObject;
+
+    // A Daddy's Nightmare room whose master (a remote player) has made the local player a daddy and started the
+    // round; a remote baby is in it too. Returns the baby.
+    PhotonPlayer PlayDaddysNightmareAsDad()
+    {
+        var master = PhotonServer.CreateRoom("DNM_Nightmare");
+        var pnm = Find<PhotonNetworkManager>("NetworkManager");
+        pnm.ConnectToPhoton();
+        Type("wait 0.1");
+        pnm.JoinServer("DNM_Nightmare");
+        Type("wait 0.1");
+        var view = pnm.GetComponent<PhotonView>();
+        PhotonServer.ReceiveRPC(master, view, "PlayerJoinedDaddysNightmare");
+        PhotonServer.ReceiveRPC(master, view, "SetIsDad", true);
+        PhotonServer.ReceiveRPC(master, view, "RespawnLotsOfPlayers");
+        var baby = PhotonServer.AddPlayer();
+        Type("wait 0.5");
+        return baby;
+    }
+
+    [Fact]
+    public void TheDadWhoSkimsTheLeafOutOfThePoolIsCreditedWithTheChore()
+    {
+        var leaf = GameObject.Find("Pool").GetComponent<PoolTrigger>().poolObjs[0].GetComponent<Grab>();
+        Type("click LocalGame", "wait 0.5", "axis Mouse X 1", "wait 0.75", "axis Mouse X 0", "press p1 Interact");
+        Assert.Contains("[ActionText] You Pick Up the Leaf", screen.ToString());
+
+        Type("hold p1 Back", "wait 1", "release p1 Back");
+        Assert.Equal(Dad().name, leaf.choreDoer);
+        Assert.Equal(1, Dad().GetComponent<DadPowerUps>().score);
+        Assert.Contains("[ScoreText] 1", screen.ToString());
+        Assert.Contains("[CenterBig] Chore Completed", screen.ToString());
+        Assert.Contains("[CenterSmall] Power up earned: Dad Bod", screen.ToString());
+        Assert.All(errors, e => Assert.Contains("PlaySound", e));
+    }
+
+    [Fact]
+    public void DaddysNightmarePutsOutTheHouseLightsAndTheDadsOnTheDadsScreen()
+    {
+        var lights = Find<PhotonNetworkManager>("NetworkManager").daddysNightmareObj.GetComponent<DisableLights>();
+        PlayDaddysNightmareAsDad();
+        Assert.True(Vector3.Distance(new Vector3(-5, 0.9f, -5), Dad().transform.position) < 0.1f);
+        Assert.Contains("[CenterBig] Get the power on!", screen.ToString());
+        Assert.False(lights.lights[0].activeSelf);
+        Assert.False(lights.dadLights[0].activeSelf);
+        Assert.True(lights.babyLights[0].activeSelf);
+        Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void TheDadTurnsTheTVOnToTheMonitorCameraAndOffAgain()
+    {
+        var tv = GameObject.Find("TV").GetComponent<TV>();
+        Type("click LocalGame", "wait 0.5", "axis Mouse X -1", "wait 0.75", "axis Mouse X 0", "press p1 Interact");
+        Assert.True(tv.babyCam.activeSelf);
+        Assert.Equal("Turn Off", tv.tag);
+        Assert.Equal("MonitorScreen", tv.rend.material.name.Replace(" (Instance)", ""));
+
+        Type("press p1 Interact");
+        Assert.False(tv.babyCam.activeSelf);
+        Assert.Equal("Turn On", tv.tag);
+        Assert.Contains("[ActionText] You Turn Off the TV", screen.ToString());
+        Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void ADadBeatenToDeathInDaddysNightmareShowsHisTasedEffectAndTheBabyWins()
+    {
+        var baby = PlayDaddysNightmareAsDad();
+        var dad = Dad();
+        var fx = dad.transform.GetChild(1).GetComponent<TasedEffect>().tasedFx;
+        for (int hit = 0; hit < 6; hit++) PhotonServer.ReceiveRPC(baby, dad.GetComponent<PhotonView>(), "SwordedRPC");
+        Type("wait 0.1");
+        Assert.False(fx.activeSelf);
+
+        PhotonServer.ReceiveRPC(baby, dad.GetComponent<PhotonView>(), "SwordedRPC");
+        Type("wait 0.1");
+        Assert.True(fx.activeSelf);
+        Assert.Contains("[Title] Baby wins!", screen.ToString());
+        Assert.Equal(new[] { "Baby Wins" }, errors);
+    }
+
+    [Fact]
+    public void TheDadTurnsRoundAndTakesTheForkIntoHisHand()
+    {
+        Type("click LocalGame", "wait 0.5", "axis Mouse X 1", "wait 1.5", "axis Mouse X 0", "press p1 Interact", "wait 0.2");
+        var fork = GameObject.FindObjectOfType(typeof(Fork)) as Fork;
+        Assert.True(fork.held);
+        Assert.Equal("DadHoldPos", fork.transform.parent.name);
+        Assert.Same(Dad().transform, fork.transform.root);
+        Assert.Contains("[ActionText] You Grab the Fork", screen.ToString());
+        Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void TheConsolesSeeAllCommandZoomsTheMaskOpenAndTakesItAway()
+    {
+        var mask = GameObject.Find("MaskParent");
+        Type("press BackQuote", "type ConsoleLine -seeal", "press Return", "wait 0.5");
+        Assert.True(mask.transform.localScale.x > 5);
+
+        Type("wait 0.6");
+        Assert.False(mask.activeSelf);
+        Assert.Null(GameObject.Find("Background"));
+        Assert.Empty(errors);
+    }
+}
