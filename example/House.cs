@@ -103,8 +103,9 @@ public static partial class House
 
     static ActionText Announcer(string name, GameObject parent)
     {
-        var go = Obj(name, parent, typeof(RectTransform), typeof(Text), typeof(AudioSource));
-        return go.AddComponent<ActionText>();
+        var announcer = Obj(name, parent, typeof(RectTransform), typeof(Text), typeof(AudioSource)).AddComponent<ActionText>();
+        announcer.clips = new[] { new AudioClip("Ding", 1) };
+        return announcer;
     }
 
     static ActionInput Controls(int player)

@@ -39,7 +39,7 @@ public class PiecesTests : Play
         Assert.Contains("[ScoreText] 1", screen.ToString());
         Assert.Contains("[CenterBig] Chore Completed", screen.ToString());
         Assert.Contains("[CenterSmall] Power up earned: Dad Bod", screen.ToString());
-        Assert.All(errors, e => Assert.Contains("PlaySound", e));
+        Assert.Empty(errors);
     }
 
     [Fact]
@@ -92,7 +92,7 @@ public class PiecesTests : Play
     public void TheDadTurnsRoundAndTakesTheForkIntoHisHand()
     {
         Type("click LocalGame", "wait 0.5", "axis Mouse X 1", "wait 1.5", "axis Mouse X 0", "press p1 Interact", "wait 0.2");
-        var fork = GameObject.FindObjectOfType(typeof(Fork)) as Fork;
+        var fork = (Fork)GameObject.FindObjectsOfType(typeof(Fork))[0];
         Assert.True(fork.held);
         Assert.Equal("DadHoldPos", fork.transform.parent.name);
         Assert.Same(Dad().transform, fork.transform.root);
