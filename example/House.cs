@@ -189,10 +189,12 @@ public static partial class House
             targeting.cam = cam.transform;
             targeting.camComp = cam.GetComponent<Camera>();
             targeting.rayDis = 2;
+            targeting.isDad = true;
             targeting.fpsController = fps;
             targeting.babyStatObjPrefab = targeting.babyStatObjPrefab2 = status;
             var crouch = root.AddComponent<Crouch>();
             crouch.cam = cam.transform;
+            crouch.crouchBone = Obj("Spine", model).transform;
             crouch.crouchHeight = -0.5f;
             crouch.proneHeight = -1;
             crouch.proneDis = 0.5f;
@@ -264,7 +266,9 @@ public static partial class House
         pnm.inGameObjsToHide = new GameObject[0];
         pnm.gameModes = pnm.priGameModes = new GameObject[0];
         pnm.maxPlayerText = new Text[0];
-        pnm.fader = Fader("Fader", hud).gameObject;
+        var fader = Fader("Fader", hud);
+        fader.enabled = true;
+        pnm.fader = fader.gameObject;
 
         var chat = Obj("InputField", hud, typeof(RectTransform), typeof(InputField), typeof(PhotonView));
         var rpcChat = chat.AddComponent<RpcChat>();

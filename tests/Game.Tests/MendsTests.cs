@@ -1,0 +1,72 @@
+// The jobs of the mended messages: the online round's end, the spawned player's own crouch and pause menu, the
+// microwave, the turret and the multi-display option.
+using UnityEngine;
+using UnityStandardAssets.Characters.FirstPerson;
+using Xunit;
+
+public class MendsTests : Play
+{
+    [Fact]
+    public void OnlineAtFourTheRoundEndsWithBothPlayersOffAndTheDadsWinCamera()
+    {
+        Type("click QuickMatch", "wait 0.2", "click PlayAsDaddy", "wait 0.5");
+        // The other machine joins, loads the rematch, then spawns its baby and announces it.
+        var remote = PhotonServer.AddPlayer();
+        Type("wait 1.5");
+        PhotonServer.ReceiveRPC(remote, Find<PhotonView>("NetworkManager"), "RematchAdd");
+        Type("wait 3.5");
+        var baby = PhotonServer.Instantiate(remote, "babyObj", new Vector3(5, 0.3f, 0), Quaternion.identity);
+        PhotonServer.ReceiveRPC(remote, Find<PhotonView>("GameStateController"), "AddBaby", baby);
+        Type("wait 0.1");
+
+        Find<DigitalClock>("Clock").MomsHome();
+        Type("wait 0.1");
+        var dad = GameObject.Find("DadCam").transform.parent;
+        Assert.False(dad.GetComponent<FirstPersonController>().enabled);
+        Assert.False(baby.GetComponent<FirstPersonController>().enabled);
+        Assert.True(dad.GetChild(2).gameObject.activeSelf);
+        Assert.Contains("[Title] Daddy wins! Mommy is home.", screen.ToString());
+        Assert.Equal(new[] { "Dad Wins" }, errors);
+    }
+
+    [Fact]
+    public void TheSpawnedDadCrouchesAndPausesWithHisOwnButtons()
+    {
+        Type("click LocalGame", "wait 0.5", "hold p1 Crouch", "wait 0.2");
+        Assert.Equal(0.2f, GameObject.Find("DadCam").transform.localPosition.y, 3);
+        Type("press p1 Menu");
+        Assert.Contains("[Title] Paused", screen.ToString());
+        Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void TheMicrowaveCooksThePillRadioactive()
+    {
+        Type("click LocalGame", "wait 0.5", "axis Mouse X -1", "wait 0.75", "axis Mouse X 0", "press p1 Interact",
+             "axis Mouse Y -1", "wait 0.3", "axis Mouse Y 0", "press p1 Interact", "wait 1");
+        Assert.Contains("[MicrowaveDisplay] 00:09", screen.ToString());
+        Assert.StartsWith("Radioactive Pill", Object.FindObjectOfType<PillsMicrowave>().name);
+        Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void TheTurretHeldByTheDadFiresACannonBallTheWayHeLooks()
+    {
+        Type("click LocalGame", "wait 0.5", "axis Mouse X 1", "wait 0.75", "axis Mouse X 0", "press p1 Interact", "press p1 Use", "wait 0.2");
+        Assert.Contains("[ActionText] You Grab the Turret", screen.ToString());
+        Assert.True(GameObject.Find("Cannon Ball").transform.position.x > 3);
+        Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void WithTheMultiDisplayChosenTheLocalGameIsNotSplit()
+    {
+        var displays = Display.displays;
+        Display.displays = new[] { new Display(), new Display() };
+        try { Type("click Options", "click MultiDisplayUp", "click Back", "click LocalGame", "wait 0.2"); }
+        finally { Display.displays = displays; }
+        Assert.Contains("[Display] 1 (Multi-Screen)", screen.ToString());
+        Assert.Equal(1, Find<Camera>("DadCam").rect.height);
+        Assert.Equal(1, Find<Camera>("BabyCam").rect.height);
+    }
+}
