@@ -1,6 +1,6 @@
-// The objects of the mended messages' jobs: a quick 1v1 match online as the dad, the multi-display option, a
-// microwave with a pill in it left of the dad (its "9" key at his eye level, "Start" below it), a turret right of
-// the dad.
+// The objects of the mended messages' jobs: a quick 1v1 match online as the dad (with the lobby's room list), the
+// multi-display option, a microwave with a pill in it left of the dad (its "9" key at his eye level, "Start" below
+// it), a turret right of the dad with an oven under it (its lock below the turret, its door lower).
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -60,6 +60,20 @@ public static partial class House
         var hand = turret.AddComponent<LeftHand>();
         hand.turrent = t;
         hand.changeName = false;
+
+        // The oven under the turret: its lock closes its door and locks it.
+        var door = Obj("Oven Door", null, typeof(BoxCollider), typeof(PhotonView));
+        door.layer = 8;
+        door.tag = "Open";
+        door.transform.position = new Vector3(0.7f, 0.4f, 0);
+        door.GetComponent<BoxCollider>().size = new Vector3(0.05f, 0.4f, 0.4f);
+        door.AddComponent<Cabinet2>().lockSound = Prefab("LockSound", () => Obj("LockSound", null));
+        var ovenLock = Obj("Oven Lock", null, typeof(BoxCollider), typeof(PhotonView), typeof(Image));
+        ovenLock.layer = 8;
+        ovenLock.tag = "Lock";
+        ovenLock.transform.position = new Vector3(0.7f, 1f, 0);
+        ovenLock.GetComponent<BoxCollider>().size = new Vector3(0.05f, 0.2f, 0.2f);
+        ovenLock.AddComponent<OvenLock>().OvenDoor = door;
     }
 
     static void MicrowaveKey(string name, Vector3 at, MicrowavePanel panel, string msg, string param)

@@ -1,5 +1,5 @@
 // The jobs of the mended messages: the online round's end, the spawned player's own crouch and pause menu, the
-// microwave, the turret and the multi-display option.
+// microwave, the turret and the multi-display option; and the oven lock, whose cabinet closes before it locks.
 using UnityEngine;
 using UnityStandardAssets.Characters.FirstPerson;
 using Xunit;
@@ -55,6 +55,18 @@ public class MendsTests : Play
         Type("click LocalGame", "wait 0.5", "axis Mouse X 1", "wait 0.75", "axis Mouse X 0", "press p1 Interact", "press p1 Use", "wait 0.2");
         Assert.Contains("[ActionText] You Grab the Turret", screen.ToString());
         Assert.True(GameObject.Find("Cannon Ball").transform.position.x > 3);
+        Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void TheOvenLockClosesTheOpenOvenDoorBeforeLockingIt()
+    {
+        Type("click LocalGame", "wait 0.5", "axis Mouse X 1", "wait 0.75", "axis Mouse X 0",
+             "axis Mouse Y -1", "wait 0.5", "axis Mouse Y 0", "press p1 Interact", "wait 1",
+             "axis Mouse Y 1", "wait 0.17", "axis Mouse Y 0", "press p1 Interact", "wait 1");
+        Assert.Contains("[ActionText] You Open the Oven Door", screen.ToString());
+        var door = Object.FindObjectOfType<Cabinet2>();
+        Assert.Equal(("Oven Door (Locked)", "Open"), (door.name, door.tag));
         Assert.Empty(errors);
     }
 
