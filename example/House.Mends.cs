@@ -1,4 +1,4 @@
-// The objects of the mended messages' jobs: a quick 1v1 match online as the dad (with the lobby's room list), the
+// The objects of the mended messages' jobs: a quick 1v1 match online as the dad, the
 // multi-display option, a microwave with a pill in it left of the dad (its "9" key at his eye level, "Start" below
 // it), a turret right of the dad with an oven under it (its lock below the turret, its door lower).
 using UnityEngine;
@@ -11,12 +11,11 @@ public static partial class House
         var pnm = GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>();
         var menuRoot = GameObject.Find("Menu");
         var menu = menuRoot.GetComponent<MenuController>();
-        pnm.listObj = Obj("GameList", menuRoot, typeof(RectTransform));
-        pnm.scrollSize = pnm.listObj.GetComponent<RectTransform>();
-        pnm.activeGamesText = Label("ActiveGames", menuRoot, "");
-        var quick = menu.menus[2] = Menu("QuickMatchMenu", menuRoot, "Quick Match");
+        var quick = menu.menus[13];
+        quick.name = "QuickMatchMenu";
+        Label("Title", quick, "Quick Match");
         Btn("PlayAsDaddy", quick, () => pnm.SetIsDad(true), () => pnm.ChangeLobby("StandardMatchmaking"));
-        Btn("QuickMatch", GameObject.Find("MainMenu"), pnm.ConnectToPhoton, () => menu.ChangeToMenu(2));
+        Btn("QuickMatch", GameObject.Find("MainMenu"), pnm.ConnectToPhoton, () => menu.ChangeToMenu(13));
         var split = GameObject.Find("SplitOptions").GetComponent<SplitOptionsController>();
         Btn("MultiDisplayUp", split.gameObject, split.RaiseMultiDisplay);
 
@@ -28,7 +27,6 @@ public static partial class House
         var panel = Obj("MicrowaveDisplay", inside.gameObject, typeof(RectTransform), typeof(Text), typeof(AudioSource)).AddComponent<MicrowavePanel>();
         panel.clockScript = panel.gameObject.AddComponent<DigitalClock>();
         panel.whatsCookin = inside;
-        GameObject.Find("CenterBig").GetComponent<ActionText>().clips = new[] { new AudioClip("ChoreStarted", 1) };
         MicrowaveKey("9", new Vector3(-0.7f, 1.6f, 0), panel, "AddNumber", "9");
         MicrowaveKey("Start", new Vector3(-0.7f, 1f, 0), panel, "Cook", "");
         var pill = Obj("Pill", null, typeof(PhotonView), typeof(Rigidbody), typeof(BoxCollider));

@@ -1,6 +1,6 @@
 // The online menus: the main menu's "Online" connects to Photon; the online menu (with the list of open games,
 // a row each) joins or creates a Family Gathering room in the "Public" lobby; the Family Gathering menu starts the
-// match or leaves the room. The main fader is enabled, as the game sends it "Fade" without enabling it.
+// match or leaves the room.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -10,7 +10,6 @@ public static partial class House
     {
         var pnm = GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>();
         var menu = GameObject.Find("Menu").GetComponent<MenuController>();
-        pnm.fader.GetComponent<ImgFade>().enabled = true;
         pnm.lobbyInputField.onEndEdit.AddListener(pnm.ChangeLobbyName);
 
         var online = menu.menus[14];

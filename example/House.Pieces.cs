@@ -1,6 +1,5 @@
 // The small pieces' objects: a fork behind the dad, a TV to his left, a pool with a leaf in it to his right, the
-// score text, the console with its mask, and for online rounds the lobby's room list, the fader and Daddy's
-// Nightmare's lights and spawn point.
+// score text, the console with its mask, and Daddy's Nightmare's lights and spawn point.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -48,12 +47,8 @@ public static partial class House
         Obj("MaskParent", null, typeof(RectTransform));
         Obj("Background", null, typeof(RectTransform), typeof(Image));
 
-        // Online: the lobby's room list that connecting fills, the fader that fades a round in, Daddy's Nightmare.
+        // Daddy's Nightmare's lights and spawn point.
         var pnm = GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>();
-        pnm.listObj = Obj("RoomList", GameObject.Find("Canvas"), typeof(RectTransform));
-        pnm.scrollSize = pnm.listObj.GetComponent<RectTransform>();
-        pnm.activeGamesText = Label("ActiveGames", GameObject.Find("Canvas"), "");
-        pnm.fader.GetComponent<ImgFade>().enabled = true;
         var nightmare = Obj("DaddysNightmare", null).AddComponent<DisableLights>();
         nightmare.lights = new[] { Obj("HouseLight", null, typeof(Light)) };
         nightmare.babyLights = new[] { Obj("BabyLight", null, typeof(Light)) };

@@ -45,7 +45,7 @@ public class MendsTests : Play
         Type("click LocalGame", "wait 0.5", "axis Mouse X -1", "wait 0.75", "axis Mouse X 0", "press p1 Interact",
              "axis Mouse Y -1", "wait 0.3", "axis Mouse Y 0", "press p1 Interact", "wait 1");
         Assert.Contains("[MicrowaveDisplay] 00:09", screen.ToString());
-        Assert.StartsWith("Radioactive Pill", Object.FindObjectOfType<PillsMicrowave>().name);
+        Assert.StartsWith("Radioactive Pill", Object.FindObjectsOfType(typeof(PillsMicrowave))[0].name);
         Assert.Empty(errors);
     }
 
@@ -65,7 +65,7 @@ public class MendsTests : Play
              "axis Mouse Y -1", "wait 0.5", "axis Mouse Y 0", "press p1 Interact", "wait 1",
              "axis Mouse Y 1", "wait 0.17", "axis Mouse Y 0", "press p1 Interact", "wait 1");
         Assert.Contains("[ActionText] You Open the Oven Door", screen.ToString());
-        var door = Object.FindObjectOfType<Cabinet2>();
+        var door = (Cabinet2)Object.FindObjectsOfType(typeof(Cabinet2))[0];
         Assert.Equal(("Oven Door (Locked)", "Open"), (door.name, door.tag));
         Assert.Empty(errors);
     }

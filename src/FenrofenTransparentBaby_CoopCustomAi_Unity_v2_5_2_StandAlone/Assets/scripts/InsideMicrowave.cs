@@ -47,7 +47,7 @@ public class InsideMicrowave : MonoBehaviour
 				{
 					bigAction.SendMessage("ActionDone", "Chore Started");
 					smallAction.SendMessage("ActionDone", "Nuke that pill!");
-					bigAction.SendMessage("PlaySound", (object)0);
+					bigAction.SendMessage("PlaySound", 0);
 					// Pill Nuke Done
 					choreStarted = true;
 				}
@@ -66,7 +66,7 @@ public class InsideMicrowave : MonoBehaviour
 		{
 			bigAction.SendMessage("ActionDone", "Chore Started");
 			smallAction.SendMessage("ActionDone", "Nuke that pill!");
-			bigAction.SendMessage("PlaySound", (object)0);
+			bigAction.SendMessage("PlaySound", 0);
 			// Pill Nuke Done
 			choreStarted = true;
 		}
