@@ -185,11 +185,13 @@ public static partial class House
         if (dad)
         {
             model.AddComponent<DadAnimator>();
+            Obj("LeftDadHoldPos", cam).transform.localPosition = new Vector3(-0.2f, -0.2f, 0.4f);
             var targeting = root.AddComponent<DadItemTargeting>();
             targeting.cam = cam.transform;
             targeting.camComp = cam.GetComponent<Camera>();
             targeting.rayDis = 2;
             targeting.fpsController = fps;
+            targeting.isDad = true;
             targeting.babyStatObjPrefab = targeting.babyStatObjPrefab2 = status;
             var crouch = root.AddComponent<Crouch>();
             crouch.cam = cam.transform;

@@ -39,7 +39,7 @@ public class InGameMenuHelper : MonoBehaviour
                 if (menuOn)
                 {
                     if(allowMenuControl)
-                        inGameMenu.SendMessage("ChangeToMenu", 0);
+                        inGameMenu.SendMessage("ChangeToMenu", (object)0);
                     fpsCont.haltInput = true;
                 }
                 else
