@@ -1,6 +1,6 @@
 // The objects of the mended messages' jobs: a quick 1v1 match online as the dad, the
-// multi-display option, a microwave with a pill in it left of the dad (its "9" key at his eye level, "Start" below
-// it), a turret right of the dad with an oven under it (its lock below the turret, its door lower).
+// multi-display option, a microwave with a pill in it behind the dad on his left (its "9" key at his eye level,
+// "Start" below it), a turret at his front right with an oven under it (its lock below the turret, its door lower).
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -21,14 +21,14 @@ public static partial class House
 
         // The microwave: its keys send their number, or "Cook", to the panel, which cooks what is inside.
         var inside = Obj("Microwave", null, typeof(BoxCollider)).AddComponent<InsideMicrowave>();
-        inside.transform.position = new Vector3(-1.2f, 1.5f, 0);
+        inside.transform.position = new Vector3(-0.85f, 1.5f, -0.85f);
         inside.GetComponent<BoxCollider>().size = new Vector3(0.4f, 0.3f, 0.4f);
         inside.GetComponent<BoxCollider>().isTrigger = true;
         var panel = Obj("MicrowaveDisplay", inside.gameObject, typeof(RectTransform), typeof(Text), typeof(AudioSource)).AddComponent<MicrowavePanel>();
         panel.clockScript = panel.gameObject.AddComponent<DigitalClock>();
         panel.whatsCookin = inside;
-        MicrowaveKey("9", new Vector3(-0.7f, 1.6f, 0), panel, "AddNumber", "9");
-        MicrowaveKey("Start", new Vector3(-0.7f, 1f, 0), panel, "Cook", "");
+        MicrowaveKey("9", new Vector3(-0.5f, 1.6f, -0.5f), panel, "AddNumber", "9");
+        MicrowaveKey("Start", new Vector3(-0.5f, 1f, -0.5f), panel, "Cook", "");
         var pill = Obj("Pill", null, typeof(PhotonView), typeof(Rigidbody), typeof(BoxCollider));
         pill.transform.position = inside.transform.position;
         pill.GetComponent<BoxCollider>().size = new Vector3(0.05f, 0.05f, 0.05f);
@@ -42,7 +42,7 @@ public static partial class House
         var turret = Obj("Turret", null, typeof(PhotonView), typeof(Rigidbody), typeof(BoxCollider), typeof(NetworkMovementRB));
         turret.layer = 11;
         turret.tag = "LeftGrab";
-        turret.transform.position = new Vector3(0.7f, 1.6f, 0);
+        turret.transform.position = new Vector3(0.5f, 1.6f, 0.5f);
         turret.GetComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 0.3f);
         var t = turret.AddComponent<Turrent>();
         t.balls = new[] { Obj("Ball", turret) };
@@ -63,13 +63,13 @@ public static partial class House
         var door = Obj("Oven Door", null, typeof(BoxCollider), typeof(PhotonView));
         door.layer = 8;
         door.tag = "Open";
-        door.transform.position = new Vector3(0.7f, 0.4f, 0);
+        door.transform.position = new Vector3(0.5f, 0.4f, 0.5f);
         door.GetComponent<BoxCollider>().size = new Vector3(0.05f, 0.4f, 0.4f);
         door.AddComponent<Cabinet2>().lockSound = Prefab("LockSound", () => Obj("LockSound", null));
         var ovenLock = Obj("Oven Lock", null, typeof(BoxCollider), typeof(PhotonView), typeof(Image));
         ovenLock.layer = 8;
         ovenLock.tag = "Lock";
-        ovenLock.transform.position = new Vector3(0.7f, 1f, 0);
+        ovenLock.transform.position = new Vector3(0.5f, 1f, 0.5f);
         ovenLock.GetComponent<BoxCollider>().size = new Vector3(0.05f, 0.2f, 0.2f);
         ovenLock.AddComponent<OvenLock>().OvenDoor = door;
     }

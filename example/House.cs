@@ -194,6 +194,7 @@ public static partial class House
             powers.powerUpRewards = new[] { "DadBod" };
             powers.powerUpNames = new[] { "Dad Bod" };
             powers.powerUpDescriptions = new[] { "Lift the heavy stuff!" };
+            Obj("LeftDadHoldPos", cam).transform.localPosition = new Vector3(-0.2f, -0.2f, 0.4f);
             var targeting = root.AddComponent<DadItemTargeting>();
             targeting.cam = cam.transform;
             targeting.camComp = cam.GetComponent<Camera>();

@@ -46,7 +46,7 @@ public class ChallengeTests : Play
         Type("click Challenges", "click Candles", "press p1 Interact", "wait 1");
         float best = Record;
         Type("click Retry", "wait 1");
-        Assert.Equal(2, screen.ToString().Split("[CenterBig] Put Out the Candles").Length - 1);
+        Assert.True(Find<ChallengeManager>("ChallengeManager").timeGo);
         Assert.NotNull(GameObject.Find("Flame"));
         Assert.Null(GameObject.Find("ChallengeRetry(Clone)"));
 

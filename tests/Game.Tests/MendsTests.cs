@@ -42,7 +42,7 @@ public class MendsTests : Play
     [Fact]
     public void TheMicrowaveCooksThePillRadioactive()
     {
-        Type("click LocalGame", "wait 0.5", "axis Mouse X -1", "wait 0.75", "axis Mouse X 0", "press p1 Interact",
+        Type("click LocalGame", "wait 0.5", "axis Mouse X -67.5", "axis Mouse X 0", "press p1 Interact",
              "axis Mouse Y -1", "wait 0.3", "axis Mouse Y 0", "press p1 Interact", "wait 1");
         Assert.Contains("[MicrowaveDisplay] 00:09", screen.ToString());
         Assert.StartsWith("Radioactive Pill", Object.FindObjectsOfType(typeof(PillsMicrowave))[0].name);
@@ -52,7 +52,7 @@ public class MendsTests : Play
     [Fact]
     public void TheTurretHeldByTheDadFiresACannonBallTheWayHeLooks()
     {
-        Type("click LocalGame", "wait 0.5", "axis Mouse X 1", "wait 0.75", "axis Mouse X 0", "press p1 Interact", "press p1 Use", "wait 0.2");
+        Type("click LocalGame", "wait 0.5", "axis Mouse X 22.5", "axis Mouse X 0", "press p1 Interact", "press p1 Use", "wait 0.2");
         Assert.Contains("[ActionText] You Grab the Turret", screen.ToString());
         Assert.True(GameObject.Find("Cannon Ball").transform.position.x > 3);
         Assert.Empty(errors);
@@ -61,7 +61,7 @@ public class MendsTests : Play
     [Fact]
     public void TheOvenLockClosesTheOpenOvenDoorBeforeLockingIt()
     {
-        Type("click LocalGame", "wait 0.5", "axis Mouse X 1", "wait 0.75", "axis Mouse X 0",
+        Type("click LocalGame", "wait 0.5", "axis Mouse X 22.5", "axis Mouse X 0",
              "axis Mouse Y -1", "wait 0.5", "axis Mouse Y 0", "press p1 Interact", "wait 1",
              "axis Mouse Y 1", "wait 0.17", "axis Mouse Y 0", "press p1 Interact", "wait 1");
         Assert.Contains("[ActionText] You Open the Oven Door", screen.ToString());
