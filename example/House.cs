@@ -153,15 +153,15 @@ public static partial class House
     static GameObject Player(bool dad, GameObject status, GameObject smoke = null)
     {
         string who = dad ? "Dad" : "Baby";
-        var root = Obj(dad ? "dadObj" : "babyObj", null, typeof(CharacterController), typeof(PhotonView));
+        var root = Obj(dad ? "dadObj" : "babyObj", null, typeof(CharacterController), typeof(PhotonView), typeof(NetworkMovement));
         root.layer = dad ? 9 : 8;
         var cc = root.GetComponent<CharacterController>();
         cc.height = dad ? 1.8f : 0.6f;
         cc.radius = 0.3f;
         var fps = root.AddComponent<FirstPersonController>();
 
-        var cam = Obj(who + "Cam", root, typeof(Camera), typeof(AudioListener), typeof(SunShafts), typeof(DepthOfField),
-                      typeof(SSAOPro), typeof(Antialiasing));
+        var cam = Obj(who + "Cam", root, typeof(Camera), typeof(AudioListener), typeof(NetworkMovement), typeof(SunShafts),
+                      typeof(DepthOfField), typeof(SSAOPro), typeof(Antialiasing));
         cam.tag = "MainCamera";
         cam.transform.localPosition = new Vector3(0, dad ? 0.7f : 0.2f, 0);
         cam.GetComponent<AudioListener>().enabled = false;
@@ -319,7 +319,9 @@ public static partial class House
         Btn("QuitToMainMenu", pause);
         var dadWins = Menu("DadWinsMenu", inGame, "Daddy wins! Mommy is home.");
         var babyWins = Menu("BabyWinsMenu", inGame, "Baby wins!");
-        var inGameMenu = MenuCtl(inGame, Menus(inGame, 13, pause, dadWins, babyWins), ev, true);
+        var dadLeft = Menu("DadLeftMenu", inGame, "Daddy left the game.");
+        var babyLeft = Menu("BabyLeftMenu", inGame, "The baby left the game.");
+        var inGameMenu = MenuCtl(inGame, Menus(inGame, 13, pause, dadWins, babyWins, dadLeft, babyLeft), ev, true);
         pause.transform.GetChild(1).GetComponent<Button>().onClick.AddListener(() => inGameMenu.StartCoroutine(inGameMenu.QuitToMainMenu()));
         foreach (var end in new[] { dadWins, babyWins }) Btn("Rematch", end, pnm.OfflineRematch);
         gsc.inGameMenu = inGame;

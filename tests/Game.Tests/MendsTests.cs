@@ -9,12 +9,7 @@ public class MendsTests : Play
     [Fact]
     public void OnlineAtFourTheRoundEndsWithBothPlayersOffAndTheDadsWinCamera()
     {
-        Type("click QuickMatch", "wait 0.2", "click PlayAsDaddy", "wait 0.5");
-        // The other machine joins, loads the rematch, then spawns its baby and announces it.
-        var remote = PhotonServer.AddPlayer();
-        Type("wait 1.5");
-        PhotonServer.ReceiveRPC(remote, Find<PhotonView>("NetworkManager"), "RematchAdd");
-        Type("wait 3.5");
+        var remote = QuickMatchAsDad();
         var baby = PhotonServer.Instantiate(remote, "babyObj", new Vector3(5, 0.3f, 0), Quaternion.identity);
         PhotonServer.ReceiveRPC(remote, Find<PhotonView>("GameStateController"), "AddBaby", baby);
         Type("wait 0.1");

@@ -1,5 +1,6 @@
 // The small pieces' jobs: a chore credited to its doer, Daddy's Nightmare putting out the lights, the TV toggling
-// its camera, a dad's death showing its effect, a held item found by its hand, the console's "-seeal".
+// its camera, a dad's death showing its effect, a held item found by its hand, the movement sync turned off when
+// the other player leaves, the console's "-seeal".
 using UnityEngine;
 using Xunit;
 
@@ -98,6 +99,19 @@ public class PiecesTests : Play
         Assert.Same(Dad().transform, fork.transform.root);
         Assert.Contains("[ActionText] You Grab the Fork", screen.ToString());
         Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void TheDadWhoseBabyLeavesTheMatchStopsSyncingHisMovement()
+    {
+        var remote = QuickMatchAsDad();
+        PhotonServer.Instantiate(remote, "babyObj", new Vector3(5, 0.3f, 0), Quaternion.identity);
+        Type("wait 0.1");
+        PhotonServer.RemovePlayer(remote);
+        Type("wait 0.2");
+        Assert.False(Dad().GetComponent<NetworkMovement>().enabled);
+        Assert.False(GameObject.Find("DadCam").GetComponent<NetworkMovement>().enabled);
+        Assert.Contains("[Title] The baby left the game.", screen.ToString());
     }
 
     [Fact]

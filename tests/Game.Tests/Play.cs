@@ -35,6 +35,18 @@ public abstract class Play : IDisposable
 
     protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
+    // A 1v1 match online with the local player as the dad: the other machine joins, loads the rematch and spawns
+    // its baby. Returns the other player.
+    protected PhotonPlayer QuickMatchAsDad()
+    {
+        Type("click QuickMatch", "wait 0.2", "click PlayAsDaddy", "wait 0.5");
+        var remote = PhotonServer.AddPlayer();
+        Type("wait 1.5");
+        PhotonServer.ReceiveRPC(remote, Find<PhotonView>("NetworkManager"), "RematchAdd");
+        Type("wait 3.5");
+        return remote;
+    }
+
     public void Dispose()
     {
         Application.logMessageReceived -= Log;
