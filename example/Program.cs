@@ -15,7 +15,11 @@ public static class Program
         House.Start();
         driver.Frame();
         string line;
-        while (!driver.Quit && (line = System.Console.ReadLine()) != null) driver.Run(line);
+        while (!driver.Quit && (line = System.Console.ReadLine()) != null)
+        {
+            try { driver.Run(line); }
+            catch (ArgumentException e) { System.Console.WriteLine($"? {e.Message}"); }
+        }
         PlayerPrefs.Save();
     }
 }

@@ -210,14 +210,13 @@ public static class PhotonNetwork
         });
     }
 
-    // Leaving: the networked objects go, the local player's buffered RPCs go, the next player becomes master.
+    // Leaving: the networked objects go, the next player becomes master.
     static void LeaveCurrentRoom()
     {
         var r = room;
         if (r == null) return;
         foreach (var s in spawned) Object.Destroy(s.go);
         spawned.Clear();
-        r.buffer.Clear();
         r.Remove(player);
         if (r.players.Count == 0) rooms.Remove(r);
         room = null;
@@ -267,9 +266,7 @@ public static class PhotonNetwork
         bool onlySelf = target == player || target is PhotonTargets.MasterClient && isMasterClient;
         if (online && room != null && !onlySelf)
         {
-            var rpc = new PhotonServer.SentRpc(view.viewID, method, args, target);
-            sent.Add(rpc);
-            if (target is PhotonTargets.AllBuffered or PhotonTargets.OthersBuffered) room.buffer.Add(rpc);
+            sent.Add(new PhotonServer.SentRpc(view.viewID, method, args, target));
         }
         if (self) Execute(view, method, args, player);
     }

@@ -12,9 +12,6 @@ public static class PhotonServer
     // The RPCs the local player sent to other players (what they would receive), oldest first.
     public static List<SentRpc> SentRPCs => PhotonNetwork.sent;
 
-    // The local player's room buffer: the buffered RPCs a player joining now would receive.
-    public static List<SentRpc> BufferedRPCs => PhotonNetwork.room?.buffer ?? new List<SentRpc>();
-
     // Creates a room in a lobby (the default lobby "" when none) with a remote player in it, its master client; it
     // shows in that lobby's room list while open and visible. Returns that player.
     public static PhotonPlayer CreateRoom(string name, RoomOptions options = null, TypedLobby lobby = null)

@@ -22,7 +22,6 @@ public class PhotonView : MonoBehaviour
     public bool isMine => ownerId == 0 ? PhotonNetwork.isMasterClient : ownerId == PhotonNetwork.player.ID;
 
     void Awake() { if (viewID == 0) viewID = PhotonNetwork.NewViewId(0); }
-    void OnDestroy() => PhotonNetwork.room?.buffer.RemoveAll(b => b.viewID == viewID);
 
     public void RPC(string methodName, PhotonTargets target, params object[] parameters) => PhotonNetwork.Rpc(this, methodName, target, parameters);
     public void RPC(string methodName, PhotonPlayer targetPlayer, params object[] parameters) => PhotonNetwork.Rpc(this, methodName, targetPlayer, parameters);

@@ -19,7 +19,6 @@ public class RoomInfo
 public class Room : RoomInfo
 {
     internal readonly TypedLobby lobby;
-    internal readonly List<PhotonServer.SentRpc> buffer = new List<PhotonServer.SentRpc>();
     internal int masterId, nextActor = 1;
     public bool open { get; set; }
     public bool visible { get; set; }
