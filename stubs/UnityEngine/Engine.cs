@@ -1,4 +1,4 @@
-// Stand-in for the Unity player: the player loop that the host (the example or a test) drives with Step/Run,
+// Stand-in for the Unity player: the player loop that the host (the example or a test) drives with Step,
 // the object lifecycle (Awake, OnEnable, Start, Update, FixedUpdate, LateUpdate, OnDisable, OnDestroy),
 // coroutines, Destroy at frame end, and the levels and prefabs that the host registers.
 using System;
@@ -69,12 +69,6 @@ namespace UnityEngine
             try { build(); }
             finally { deferDepth--; }
             if (deferDepth == 0) AwakeAll();
-        }
-
-        // Runs the player loop for the given game time in frames of 1/60 s.
-        public static void Run(float seconds, float frame = 1f / 60f)
-        {
-            for (float t = 0; t < seconds - 1e-4f; t += frame) Step(frame);
         }
 
         // Clears the scene, the prefabs, the levels and the clock (for tests).
