@@ -13,7 +13,7 @@ namespace UnityEngine
     {
         static readonly Type[] engineBases = { typeof(Object), typeof(Component), typeof(Behaviour), typeof(MonoBehaviour) };
 
-        internal static Object Clone(Object original, Vector3? position, Quaternion? rotation, Transform parent, bool worldPosition)
+        internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
         {
             if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject srcRoot = original as GameObject ?? (original as Component)?.gameObject;
@@ -33,7 +33,6 @@ namespace UnityEngine
                 foreach (var pair in map.ToList())
                     if (pair.Key is Component c) CopyFields(c, (Component)pair.Value, map, IsStub(c.GetType()));
                 root.name = srcRoot.name + "(Clone)";
-                if (parent != null) root.transform.SetParent(parent, worldPosition);
                 if (position.HasValue) root.transform.position = position.Value;
                 if (rotation.HasValue) root.transform.rotation = rotation.Value;
             });

@@ -33,9 +33,8 @@ namespace UnityEngine
         public override bool Equals(object o) => o is Object other ? this == other : o == null && !Alive(this);
         public override int GetHashCode() => id;
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, null, null, false);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, null, null, parent, false);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Cloner.Clone(original, position, rotation, null, true);
+        public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, null);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Cloner.Clone(original, position, rotation);
 
         public static void Destroy(Object obj) => Destroy(obj, 0);
         public static void Destroy(Object obj, float t)
@@ -53,7 +52,7 @@ namespace UnityEngine
         public static Object[] FindObjectsOfType(Type type)
         {
             var found = Engine.SceneObjects().Where(g => g.activeInHierarchy)
-                .SelectMany(g => type == typeof(GameObject) ? new Object[] { g } : g.components.Where(type.IsInstanceOfType).Cast<Object>())
+                .SelectMany(g => g.components.Where(type.IsInstanceOfType).Cast<Object>())
                 .Where(o => !(o is Behaviour b) || b.enabled).ToList();
             var arr = (Object[])Array.CreateInstance(type, found.Count);
             for (int i = 0; i < found.Count; i++) arr[i] = found[i];
