@@ -246,7 +246,6 @@ public static partial class House
         Obj("SteamManager", null).AddComponent<SteamManager>();
         var achievements = Obj("AchievementManager", null).AddComponent<AchievementManager>();
         achievements.achievements = Enumerable.Range(1, 25).Select(i => new Achievement { name = "Achievement" + i, unlockedValue = 1 }).ToArray();
-        achievements.trophies = new GameObject[0];
 
         var hud = Obj("Canvas", null, typeof(RectTransform), typeof(Canvas));
         Announcer("ActionText", hud);
@@ -273,9 +272,6 @@ public static partial class House
         pnm.lobbyList2 = Lobby("HungryGamesLobby");
         pnm.lobbyList3 = Lobby("DadlympicsLobby");
         pnm.lobbyList4 = Lobby("DaddysNightmareLobby");
-        pnm.inGameObjsToHide = new GameObject[0];
-        pnm.gameModes = pnm.priGameModes = new GameObject[0];
-        pnm.maxPlayerText = new Text[0];
         var fader = Fader("Fader", hud);
         fader.enabled = true;
         pnm.fader = fader.gameObject;
@@ -286,10 +282,7 @@ public static partial class House
         pnm.chatBox = chat;
 
         var spawner = Obj("ItemSpawner", null).AddComponent<ItemSpawner>();
-        spawner.lowTierPos = spawner.lowTierObj = spawner.midTierPos = spawner.midTierObj = spawner.upstairsObj = spawner.specialObj = new GameObject[0];
         spawner.chanceOfSpawnMid = new int[4];
-        spawner.upstairsDrawers = spawner.specialPos = new Transform[0];
-        spawner.specialSpawnChance = new float[0];
         spawner.key = (GameObject)Resources.Load("Key");
         spawner.keySpawns = new[] { Obj("KeySpawn", null).transform };
         spawner.keySpawns[0].position = new Vector3(-3, 0.5f, 3);
@@ -309,8 +302,6 @@ public static partial class House
         gsc.clocks = new[] { clock.gameObject };
         gsc.inGameUI = inGameUI;
         gsc.radio = gsc.GetComponent<AudioSource>();
-        gsc.possibleChores = new GameObject[0];
-        gsc.choreTexts = new string[0];
         clock.gameStateController = gsc.gameObject;
         pnm.gameStateController = gsc.gameObject;
 
@@ -326,9 +317,7 @@ public static partial class House
         foreach (var end in new[] { dadWins, babyWins }) Btn("Rematch", end, pnm.OfflineRematch);
         gsc.inGameMenu = inGame;
         pnm.inGameMenu = inGame;
-        pnm.rematcher = Obj("Rematcher", null);
-        pnm.rematcher.AddComponent<RematchHelper>();
-        Engine.AddPrefab("Rematcher", pnm.rematcher);
+        pnm.rematcher = Prefab("Rematcher", () => Obj("Rematcher", null, typeof(RematchHelper)));
 
         var p1 = Controls(1);
         var p2 = Controls(2);
