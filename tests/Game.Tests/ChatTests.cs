@@ -1,6 +1,6 @@
 // The chat: two players in a Family Gathering room (the other one a remote player through the Photon stand-in)
-// exchange lines; a baby's death in the online match and a player leaving show in the chat; leaving the room
-// clears it; hiding it in the options stops it.
+// exchange lines; a baby's death in the online match, a player leaving and a player quitting show in the chat;
+// leaving the room clears it; hiding it in the options stops it.
 using System.Linq;
 using UnityEngine.UI;
 using Xunit;
@@ -45,6 +45,16 @@ public class ChatTests : Play
         Type("remote leave");
         Assert.Equal("Server: A player has quit the game\nServer: All players have quit the game\n", Chat);
         Assert.True(Sent("Server", "A player has quit the game"));
+        Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void APlayerQuittingFromThePauseMenuShowsInTheChat()
+    {
+        Type("type LobbyName Alice", "click LocalGame", "wait 0.5", "press p1 Menu", "click QuitToMainMenu");
+        Assert.Equal("Alice has quit the game\n", Chat);
+        Type("wait 1.2");
+        Assert.Equal(2, screen.ToString().Split("[Title] Who's Your Daddy").Length - 1);
         Assert.Empty(errors);
     }
 
