@@ -1,4 +1,4 @@
-// The jobs of the mended messages: the online round's end, the spawned player's own crouch and pause menu, the
+// The jobs of the mended messages: the online round's end, the spawned dad's own crouch (his pause menu is PlayerTests'), the
 // microwave, the turret and the multi-display option; and the oven lock, whose cabinet closes before it locks.
 using UnityEngine;
 using UnityStandardAssets.Characters.FirstPerson;
@@ -25,12 +25,10 @@ public class MendsTests : Play
     }
 
     [Fact]
-    public void TheSpawnedDadCrouchesAndPausesWithHisOwnButtons()
+    public void TheSpawnedDadCrouchesWithHisOwnButton()
     {
         Type("click LocalGame", "wait 0.5", "hold p1 Crouch", "wait 0.2");
         Assert.Equal(0.2f, GameObject.Find("DadCam").transform.localPosition.y, 3);
-        Type("press p1 Menu");
-        Assert.Contains("[Title] Paused", screen.ToString());
         Assert.Empty(errors);
     }
 
