@@ -1,5 +1,6 @@
-// The jobs of the mended messages: the online round's end, the spawned dad's own crouch (his pause menu is PlayerTests'), the
-// microwave, the turret and the multi-display option; and the oven lock, whose cabinet closes before it locks.
+// The jobs of the mended messages: the online round's end, the spawned dad's own crouch (his pause menu is in
+// PlayerTests), the microwave, the turret and the multi-display option; and the oven lock, whose cabinet closes
+// before it locks.
 using UnityEngine;
 using UnityStandardAssets.Characters.FirstPerson;
 using Xunit;
