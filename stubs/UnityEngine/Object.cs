@@ -2,7 +2,6 @@
 // names, tags, layers, active state, components, Find, Instantiate (a deep copy that re-points references
 // inside the copy) and Destroy at frame end, after which the object compares equal to null as in Unity.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
