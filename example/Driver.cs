@@ -54,8 +54,8 @@ public class Driver
         switch (w[1])
         {
             case "join": remote = PhotonServer.AddPlayer(); remoteName = string.Join(" ", w.Skip(2)); break;
-            case "say": PhotonServer.ReceiveRPC(remote, Find("InputField").GetComponent<PhotonView>(), "SendRPCChat", remoteName, string.Join(" ", w.Skip(2))); break;
-            case "rpc": PhotonServer.ReceiveRPC(remote, Find(w[2]).GetComponent<PhotonView>(), w[3]); break;
+            case "say": PhotonServer.ReceiveRPC(Find("InputField").GetComponent<PhotonView>(), "SendRPCChat", remoteName, string.Join(" ", w.Skip(2))); break;
+            case "rpc": PhotonServer.ReceiveRPC(Find(w[2]).GetComponent<PhotonView>(), w[3]); break;
             case "leave": PhotonServer.RemovePlayer(remote); break;
         }
     }

@@ -268,36 +268,32 @@ public static class PhotonNetwork
         {
             sent.Add(new PhotonServer.SentRpc(view.viewID, method, args, target));
         }
-        if (self) Execute(view, method, args, player);
+        if (self) Execute(view, method, args);
     }
 
-    // Runs an RPC on every script of the view's object that has a [PunRPC] method of that name fitting the arguments
-    // (a trailing PhotonMessageInfo parameter gets the sender).
-    internal static void Execute(PhotonView view, string method, object[] args, PhotonPlayer sender)
+    // Runs an RPC on every script of the view's object that has a [PunRPC] method of that name fitting the arguments.
+    internal static void Execute(PhotonView view, string method, object[] args)
     {
-        var info = new PhotonMessageInfo(sender, Time.time, view);
         bool called = false;
         foreach (var mb in view.GetComponents<MonoBehaviour>())
             foreach (var m in Methods(mb.GetType(), method).Where(m => Attribute.IsDefined(m, typeof(PunRPC))))
             {
-                var call = Fit(m, args, info);
-                if (call == null) continue;
+                if (!Fits(m, args)) continue;
                 called = true;
-                Engine.Invoke(mb, m, call);
+                Engine.Invoke(mb, m, args);
                 break;
             }
         if (!called)
             Debug.LogError($"PhotonView with ID {view.viewID} has no method \"{method}\" marked with [PunRPC] that takes ({string.Join(", ", args.Select(a => a?.GetType().Name ?? "null"))}).");
     }
 
-    static object[] Fit(MethodInfo m, object[] args, PhotonMessageInfo info)
+    static bool Fits(MethodInfo m, object[] args)
     {
         var ps = m.GetParameters();
-        bool withInfo = ps.Length == args.Length + 1 && ps[^1].ParameterType == typeof(PhotonMessageInfo);
-        if (ps.Length != args.Length && !withInfo) return null;
+        if (ps.Length != args.Length) return false;
         for (int i = 0; i < args.Length; i++)
-            if (args[i] == null ? ps[i].ParameterType.IsValueType : !ps[i].ParameterType.IsInstanceOfType(args[i])) return null;
-        return withInfo ? args.Append(info).ToArray() : args;
+            if (args[i] == null ? ps[i].ParameterType.IsValueType : !ps[i].ParameterType.IsInstanceOfType(args[i])) return false;
+        return true;
     }
 
     static MethodInfo[] Methods(Type type, string name)
@@ -341,7 +337,7 @@ public static class PhotonNetwork
             foreach (var c in v.ObservedComponents.OfType<MonoBehaviour>().Where(c => c != null))
             {
                 var m = Methods(c.GetType(), "OnPhotonSerializeView").FirstOrDefault(x => x.GetParameters().Length == 2);
-                if (m != null) Engine.Invoke(c, m, new object[] { stream, new PhotonMessageInfo(player, Time.time, v) });
+                if (m != null) Engine.Invoke(c, m, new object[] { stream, new PhotonMessageInfo() });
             }
         }
     }

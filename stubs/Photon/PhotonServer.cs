@@ -50,9 +50,9 @@ public static class PhotonServer
         });
     }
 
-    // A remote player's RPC on a view, run locally as a received one (the sender is in its PhotonMessageInfo).
-    public static void ReceiveRPC(PhotonPlayer sender, PhotonView view, string method, params object[] args) =>
-        PhotonNetwork.Execute(view, method, args, sender);
+    // A remote player's RPC on a view, run locally as a received one.
+    public static void ReceiveRPC(PhotonView view, string method, params object[] args) =>
+        PhotonNetwork.Execute(view, method, args);
 
     // A remote player's PhotonNetwork.Instantiate: the local copy is owned by that player (isMine false).
     public static GameObject Instantiate(PhotonPlayer owner, string prefabName, Vector3 position, Quaternion rotation) =>

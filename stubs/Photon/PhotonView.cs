@@ -29,19 +29,7 @@ public class PhotonView : MonoBehaviour
     public void TransferOwnership(int newOwnerId) => ownerId = newOwnerId;
 }
 
-public struct PhotonMessageInfo
-{
-    public readonly PhotonPlayer sender;
-    public readonly double timestamp;
-    public readonly PhotonView photonView;
-
-    internal PhotonMessageInfo(PhotonPlayer sender, double timestamp, PhotonView view)
-    {
-        this.sender = sender;
-        this.timestamp = timestamp;
-        photonView = view;
-    }
-}
+public struct PhotonMessageInfo { }
 
 public class PhotonStream
 {

@@ -12,7 +12,7 @@ public class MendsTests : Play
     {
         var remote = QuickMatchAsDad();
         var baby = PhotonServer.Instantiate(remote, "babyObj", new Vector3(5, 0.3f, 0), Quaternion.identity);
-        PhotonServer.ReceiveRPC(remote, Find<PhotonView>("GameStateController"), "AddBaby", baby);
+        PhotonServer.ReceiveRPC(Find<PhotonView>("GameStateController"), "AddBaby", baby);
         Type("wait 0.1");
 
         Find<DigitalClock>("Clock").MomsHome();

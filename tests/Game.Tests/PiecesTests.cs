@@ -9,22 +9,21 @@ public class PiecesTests : Play
     static GameObject Dad() => GameObject.Find("DadCam").transform.parent.gameObject;
 
     // A Daddy's Nightmare room whose master (a remote player) has made the local player a daddy and started the
-    // round; a remote baby is in it too. Returns the baby.
-    PhotonPlayer PlayDaddysNightmareAsDad()
+    // round; a remote baby is in it too.
+    void PlayDaddysNightmareAsDad()
     {
-        var master = PhotonServer.CreateRoom("DNM_Nightmare");
+        PhotonServer.CreateRoom("DNM_Nightmare");
         var pnm = Find<PhotonNetworkManager>("NetworkManager");
         pnm.ConnectToPhoton();
         Type("wait 0.1");
         pnm.JoinServer("DNM_Nightmare");
         Type("wait 0.1");
         var view = pnm.GetComponent<PhotonView>();
-        PhotonServer.ReceiveRPC(master, view, "PlayerJoinedDaddysNightmare");
-        PhotonServer.ReceiveRPC(master, view, "SetIsDad", true);
-        PhotonServer.ReceiveRPC(master, view, "RespawnLotsOfPlayers");
-        var baby = PhotonServer.AddPlayer();
+        PhotonServer.ReceiveRPC(view, "PlayerJoinedDaddysNightmare");
+        PhotonServer.ReceiveRPC(view, "SetIsDad", true);
+        PhotonServer.ReceiveRPC(view, "RespawnLotsOfPlayers");
+        PhotonServer.AddPlayer();
         Type("wait 0.5");
-        return baby;
     }
 
     [Fact]
@@ -75,14 +74,14 @@ public class PiecesTests : Play
     [Fact]
     public void ADadBeatenToDeathInDaddysNightmareShowsHisTasedEffectAndTheBabyWins()
     {
-        var baby = PlayDaddysNightmareAsDad();
+        PlayDaddysNightmareAsDad();
         var dad = Dad();
         var fx = dad.transform.GetChild(1).GetComponent<TasedEffect>().tasedFx;
-        for (int hit = 0; hit < 6; hit++) PhotonServer.ReceiveRPC(baby, dad.GetComponent<PhotonView>(), "SwordedRPC");
+        for (int hit = 0; hit < 6; hit++) PhotonServer.ReceiveRPC(dad.GetComponent<PhotonView>(), "SwordedRPC");
         Type("wait 0.1");
         Assert.False(fx.activeSelf);
 
-        PhotonServer.ReceiveRPC(baby, dad.GetComponent<PhotonView>(), "SwordedRPC");
+        PhotonServer.ReceiveRPC(dad.GetComponent<PhotonView>(), "SwordedRPC");
         Type("wait 0.1");
         Assert.True(fx.activeSelf);
         Assert.Contains("[Title] Baby wins!", screen.ToString());

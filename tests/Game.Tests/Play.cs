@@ -42,7 +42,7 @@ public abstract class Play : IDisposable
         Type("click QuickMatch", "wait 0.2", "click PlayAsDaddy", "wait 0.5");
         var remote = PhotonServer.AddPlayer();
         Type("wait 1.5");
-        PhotonServer.ReceiveRPC(remote, Find<PhotonView>("NetworkManager"), "RematchAdd");
+        PhotonServer.ReceiveRPC(Find<PhotonView>("NetworkManager"), "RematchAdd");
         Type("wait 3.5");
         return remote;
     }
