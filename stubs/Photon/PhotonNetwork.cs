@@ -316,11 +316,7 @@ public static class PhotonNetwork
     }
 
     internal static void Send(string method) => Send(method, Messages.NoValue);
-    internal static void Send(string method, object value)
-    {
-        foreach (var g in Engine.SceneObjects())
-            if (g.activeInHierarchy) Messages.Send(g, method, value, false);
-    }
+    internal static void Send(string method, object value) => Messages.SendToAll(method, value);
 
     static void Frame()
     {

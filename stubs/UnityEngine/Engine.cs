@@ -307,8 +307,7 @@ namespace UnityEngine
             foreach (var g in scene.Where(g => g.transform.parentT == null && !g.keepOnLoad && !g.destroyed).ToList()) DestroyNow(g);
             loadedLevel = index;
             Build(levels[index].build);
-            foreach (var g in SceneObjects().Where(g => g.activeInHierarchy).ToList())
-                Messages.Send(g, "OnLevelWasLoaded", index, false);
+            Messages.SendToAll("OnLevelWasLoaded", index);
         }
     }
 

@@ -48,7 +48,7 @@ namespace UnityEngine
             Engine.After(0, () =>
             {
                 received = list;
-                Network.SendToAll("OnMasterServerEvent", MasterServerEvent.HostListReceived);
+                Messages.SendToAll("OnMasterServerEvent", MasterServerEvent.HostListReceived);
             });
         }
 
@@ -81,13 +81,13 @@ namespace UnityEngine
             if (server || isClient || !MasterServer.hosts.Contains(host)) { Debug.LogError("Failed to connect to the host"); return; }
             joined = host;
             host.connectedPlayers++;
-            SendToAll("OnConnectedToServer", Messages.NoValue);
+            Messages.SendToAll("OnConnectedToServer", Messages.NoValue);
         }
 
         public static void Disconnect()
         {
             if (!server && !isClient) return;
-            SendToAll("OnDisconnectedFromServer", Messages.NoValue);
+            Messages.SendToAll("OnDisconnectedFromServer", Messages.NoValue);
             if (joined != null) joined.connectedPlayers--;
             server = false;
             joined = null;
@@ -95,11 +95,5 @@ namespace UnityEngine
 
         public static Object Instantiate(Object prefab, Vector3 position, Quaternion rotation, int group) =>
             Object.Instantiate(prefab, position, rotation);
-
-        internal static void SendToAll(string method, object value)
-        {
-            foreach (var g in Engine.SceneObjects())
-                if (g.activeInHierarchy) Messages.Send(g, method, value, false);
-        }
     }
 }

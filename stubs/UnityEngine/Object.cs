@@ -247,6 +247,13 @@ namespace UnityEngine
             return cache[(type, name)] = list.ToArray();
         }
 
+        // Sends to every active object in the scene, as Unity's callbacks (OnLevelWasLoaded, the network's) go.
+        internal static void SendToAll(string name, object value)
+        {
+            foreach (var g in Engine.SceneObjects())
+                if (g.activeInHierarchy) Send(g, name, value, false);
+        }
+
         // Picks the overload that takes the value; a parameterless method takes a call that passes a value, and a
         // call that passes none gives a method's parameter its default (the game's SendMessage(name, 0) calls rely on it).
         internal static bool Send(GameObject go, string name, object value, bool onlyEnabled)
