@@ -7,6 +7,7 @@ public class NetworkManager : MonoBehaviour
 	public string typeMName = "WhosYourDaddyP000001923948981273840";
 	public string typePName = "WhosYourDaddyM00000192394898127384";
 	public string gameName = "TestRoom1";
+	public string gameNum;
 	
 	public GameObject dadObj;
 	public GameObject babyObj;
@@ -44,7 +45,8 @@ public class NetworkManager : MonoBehaviour
 	public void CreateGame()
 	{
 		Network.InitializeServer(1, 25000, true);
-		MasterServer.RegisterHost(typeMName, gameName);
+		GenerateMatchName();
+		MasterServer.RegisterHost(typeMName, gameName + gameNum);
 		
 		if(Input.GetKey("1") && Input.GetKey("2") && Input.GetKey("3"))
 		{
@@ -101,7 +103,7 @@ public class NetworkManager : MonoBehaviour
 	{
 		Network.InitializeServer(1, 25000, true);
 		GenerateMatchName();
-		MasterServer.RegisterHost(typeMName, gameName);
+		MasterServer.RegisterHost(typeMName, gameName + gameNum);
 		
 		if(Input.GetKey("1") && Input.GetKey("2") && Input.GetKey("3"))
 		{
@@ -250,6 +252,7 @@ public class NetworkManager : MonoBehaviour
 	/*USER OPTIONS*/
 	public void GenerateMatchName()
 	{
+		gameNum = UnityEngine.Random.Range(0, 99999999).ToString("00000000");
 	}
 	
 	public void DisconnectGame()

@@ -1,8 +1,9 @@
 // Stand-in for Unity's legacy networking (Network, MasterServer, HostData): an in-process master server
 // whose host list holds the games registered in this process; nothing leaves the process, whatever
-// address and port the code sets.
+// address and port the code sets. LegacyServer (not part of Unity) is what the other machines do.
 using System.Collections.Generic;
 using System.Linq;
+using UnityEngine;
 
 namespace UnityEngine
 {
@@ -62,12 +63,13 @@ namespace UnityEngine
         internal static bool server;
         internal static int maxConnections;
         static HostData joined;
+        internal static readonly List<NetworkPlayer> clients = new List<NetworkPlayer>();
 
-        static Network() => Engine.Resetting += () => { server = false; joined = null; };
+        static Network() => Engine.Resetting += () => { server = false; joined = null; clients.Clear(); };
 
         public static bool isClient => joined != null;
-        // Clients of this process's server: none can reach it from outside the process.
-        public static NetworkPlayer[] connections => new NetworkPlayer[0];
+        // Clients of this process's server: the other machines that LegacyServer connects.
+        public static NetworkPlayer[] connections => clients.ToArray();
 
         public static void InitializeServer(int connections, int listenPort, bool useNat)
         {
@@ -91,9 +93,27 @@ namespace UnityEngine
             if (joined != null) joined.connectedPlayers--;
             server = false;
             joined = null;
+            clients.Clear();
         }
 
         public static Object Instantiate(Object prefab, Vector3 position, Quaternion rotation, int group) =>
             Object.Instantiate(prefab, position, rotation);
+    }
+}
+
+// Host side of the legacy Network stand-in (not part of Unity): what the other machines do, so that a test or the
+// example can host a game for the local player to join, or join the local player's server.
+public static class LegacyServer
+{
+    // Another machine's game on the master server, one player in it and room for one more.
+    public static void Host(string gameTypeName, string gameName) =>
+        MasterServer.hosts.Add(new HostData { gameType = gameTypeName, gameName = gameName, connectedPlayers = 1, playerLimit = 2 });
+
+    // Another machine connects to the local server: it counts in Network.connections, and the server gets
+    // OnPlayerConnected on the next frame.
+    public static void Connect()
+    {
+        Network.clients.Add(new NetworkPlayer());
+        Engine.After(0, () => Messages.SendToAll("OnPlayerConnected", Messages.NoValue));
     }
 }

@@ -24,6 +24,10 @@ public class JoinButton : MonoBehaviour
 			ClearAll();
 			GetComponent<Image>().color = Color.green;
 		}
+		else if(transform.parent.GetComponent<GameJoiner>().hostData != null)
+		{
+			GameObject.Find("NetworkManager").GetComponent<NetworkManager>().JoinServer(transform.parent.GetComponent<GameJoiner>().hostData);
+		}
 		else
 		{
 			PhotonNetwork.JoinRoom(roomName);
