@@ -1,7 +1,8 @@
-// The jobs of the mended messages: the online round's end, the spawned dad's own crouch (his pause menu is in
-// PlayerTests), the microwave, the turret and the multi-display option; and the oven lock, whose cabinet closes
-// before it locks.
+// The jobs of the mended messages: the online round's end (at four, and with all must die), the spawned dad's own
+// crouch (his pause menu is in PlayerTests), the microwave, the turret and the multi-display option; and the oven
+// lock, whose cabinet closes before it locks.
 using UnityEngine;
+using UnityEngine.UI;
 using UnityStandardAssets.Characters.FirstPerson;
 using Xunit;
 
@@ -23,6 +24,31 @@ public class MendsTests : Play
         Assert.True(dad.GetChild(2).gameObject.activeSelf);
         Assert.Contains("[Title] Daddy wins! Mommy is home.", screen.ToString());
         Assert.Equal(new[] { "Dad Wins" }, errors);
+    }
+
+    [Fact]
+    public void WithAllMustDieTheFamilyGatheringRoundGoesOnWhileABabyLivesAndEndsWithTheLast()
+    {
+        Type("type LobbyName Alice", "click Online", "click FamilyGathering", "wait 1.5");
+        var bob = PhotonServer.AddPlayer();
+        Find<GameStateController>("GameStateController").allMustDie = true;
+        Type("click StartMatch", "wait 2");
+        PhotonServer.ReceiveRPC(Find<PhotonView>("NetworkManager"), "RematchAdd");
+        Type("wait 5");
+        var bobsBaby = PhotonServer.Instantiate(bob, "babyObj", new Vector3(8, 0.3f, 0), Quaternion.identity);
+        PhotonServer.ReceiveRPC(Find<PhotonView>("GameStateController"), "AddBaby", bobsBaby);
+
+        Type("press p1 Interact", "hold p1 Forward", "wait 0.4", "release p1 Forward", "wait 4");
+        Assert.Contains("Alice has died", Find<Text>("ChatText").text);
+        Assert.False(Find<GameStateController>("GameStateController").gameOver);
+        Assert.DoesNotContain("[Title] Baby wins!", screen.ToString());
+
+        bobsBaby.GetComponent<BabyStats>().sickness = 101;
+        Type("wait 0.1");
+        Assert.True(Find<GameStateController>("GameStateController").gameOver);
+        Assert.True(bobsBaby.transform.GetChild(2).gameObject.activeSelf);
+        Assert.Contains("[Title] Baby wins!", screen.ToString());
+        Assert.Equal(new[] { "Baby Wins", "Baby Wins" }, errors);
     }
 
     [Fact]

@@ -285,6 +285,7 @@ public class GameStateController : MonoBehaviour
                             //If a player is not dead, we know the game is over
                             else
                             {
+                                if (allMustDie) return;
                                 //Enabling the camera of the player that didn't die
                                 babyObjs[i].transform.GetChild(0).SendMessage("ActivateWinCam");
                                 break;
