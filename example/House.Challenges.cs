@@ -1,6 +1,7 @@
 // The dad's challenges: the challenge menu from the main menu, the ChallengeManager (child 6 of ManagerObjects,
 // off until a challenge starts), its timer and challenge-done menu, and the candles challenge: three candles over
-// a sink that the dad turns on, the water rising to put them out.
+// a sink that the dad turns on, the water rising to put them out. And a baby's challenge: the BabyChallengeManager
+// (child 7, off too), sharing the timer and the done menu, and its cooking challenge (3), the baby on the stove.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -23,8 +24,10 @@ public static partial class House
         cm.choreSpawnPositions[0].position = new Vector3(-10, 1, -10);
         cm.challengeRetryObj = Prefab("ChallengeRetry", () => Obj("ChallengeRetry", null, typeof(ChallengeRetry)));
 
-        // The baby that the dad's challenges spawn out of the way has its stats off.
+        // Spawned out of the way: the baby of the dad's challenges has its stats off, the dad of the baby's challenges
+        // his targeting.
         ((GameObject)Resources.Load("babyObj 1")).GetComponent<BabyStats>().enabled = false;
+        ((GameObject)Resources.Load("dadObj 1")).GetComponent<DadItemTargeting>().enabled = false;
         var pnm = GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>();
         if (pnm.spongeSpawner == null)
         {
@@ -47,7 +50,23 @@ public static partial class House
         Label("Title", done, "Challenge complete!");
         cm.curFinishedTimeObj = Label("YourTime", done, "");
         cm.recordFinishedTimeObj = Label("BestTime", done, "");
-        Btn("Retry", done, cm.Retry);
+        var bcm = Add<BabyChallengeManager>("BabyChallengeManager", managers);
+        bcm.gameObject.SetActive(false);
+        bcm.challenges = new[] { "", "", "", "Cook Yourself" };
+        bcm.challengeTimes = new[] { 0, 0, 0, 60f };
+        bcm.challengeCount = new[] { 0, 0, 0, 1f };
+        bcm.curChallengeCounts = new float[4];
+        bcm.challengeGoldTimes = new[] { 0, 0, 0, 5f };
+        bcm.challengeSilverTimes = new[] { 0, 0, 0, 10f };
+        bcm.objToActivate = new GameObject[4];
+        bcm.choreSpawnPositions = new[] { null, null, null, pnm.babySpawnPos };
+        bcm.timerObj = timer.gameObject;
+        bcm.challengeRetryObj = cm.challengeRetryObj;
+        bcm.inGameMenu = inGame.gameObject;
+        bcm.curFinishedTimeObj = cm.curFinishedTimeObj;
+        bcm.recordFinishedTimeObj = cm.recordFinishedTimeObj;
+        // The done menu is both managers': its Retry is the one of the challenge that ran.
+        Btn("Retry", done, () => { if (bcm.challengeMode) bcm.Retry(); else cm.Retry(); });
 
         var menu = GameObject.Find("Menu").GetComponent<MenuController>();
         var challenges = menu.menus[2];
@@ -57,6 +76,11 @@ public static partial class House
         starter.challengeManager = cm;
         candles.onClick.AddListener(() => cm.SetChallengeMode(true));
         candles.onClick.AddListener(() => starter.StartChallenge("0000"));
+        var stove = Btn("CookYourself", challenges);
+        var stoveStarter = stove.gameObject.AddComponent<ChallengeStarter>();
+        stoveStarter.babyChallengeManager = bcm;
+        stove.onClick.AddListener(() => bcm.SetChallengeMode(true));
+        stove.onClick.AddListener(() => stoveStarter.StartChallenge("0303"));
         Btn("Back", challenges, () => menu.ChangeToMenu(0));
         Btn("Challenges", menu.menus[0], () => menu.ChangeToMenu(2));
 

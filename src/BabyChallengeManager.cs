@@ -108,6 +108,7 @@ public class BabyChallengeManager : MonoBehaviour
 	{
 		GameObject csr = (GameObject)Instantiate(challengeRetryObj);
 		csr.GetComponent<ChallengeRetry>().SetValues(currentChallenges, selectedChallenge);
+		csr.GetComponent<ChallengeRetry>().baby = true;
 		PhotonNetwork.LoadLevel("Game");		
 	}
 

@@ -1,4 +1,5 @@
-// The dad's challenges: the candles challenge chosen from the challenge menu, played to its end, and retried.
+// The dad's challenges: the candles challenge chosen from the challenge menu, played to its end, and retried;
+// and a baby's challenge (the baby cooking on the stove), retried.
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.Characters.FirstPerson;
@@ -55,6 +56,19 @@ public class ChallengeTests : Play
         Assert.True(float.Parse(Find<Text>("YourTime").text) > best);
         Assert.Equal(best.ToString(), Find<Text>("BestTime").text);
         Assert.Equal(best, Record);
+        Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void ARetriedBabysChallengeStartsThatBabyChallengeAgain()
+    {
+        Type("click Challenges", "click CookYourself", "press p1 Interact", "hold p1 Forward", "wait 0.4", "release p1 Forward", "wait 4");
+        Assert.Contains("[Title] Challenge complete!", screen.ToString());
+        Type("click Retry", "wait 0.5");
+        var manager = Find<BabyChallengeManager>("BabyChallengeManager");
+        Assert.Equal((3, true, false), (manager.currentChallenges, manager.timeGo, manager.isComplete));
+        Assert.Same(manager.babyObj.GetComponent<FirstPersonController>(), Find<ActionInput>("Player1Input").myPlayer);
+        Assert.Null(GameObject.Find("ChallengeManager"));
         Assert.Empty(errors);
     }
 }

@@ -9,6 +9,8 @@ public class ChallengeRetry : global::UnityEngine.MonoBehaviour {
     
     public bool valsSet;
     
+    public bool baby;
+    
     public ChallengeRetry() {
     }
     
@@ -21,6 +23,13 @@ public class ChallengeRetry : global::UnityEngine.MonoBehaviour {
             yield return new global::UnityEngine.WaitForSeconds(0.1f);
         }
         PhotonNetwork.Disconnect();
+        if (this.baby) {
+            global::UnityEngine.GameObject.Find("ManagerObjects").transform.Find("BabyChallengeManager").gameObject.SetActive(true);
+            global::UnityEngine.GameObject.Find("BabyChallengeManager").GetComponent<BabyChallengeManager>().SetChallengeMode(true);
+            global::UnityEngine.GameObject.Find("BabyChallengeManager").GetComponent<BabyChallengeManager>().BeginChore(this.v1, this.v2);
+            global::UnityEngine.Object.Destroy(this.gameObject);
+            yield break;
+        }
         global::UnityEngine.GameObject.Find("ManagerObjects").transform.GetChild(6).gameObject.SetActive(true);
         global::UnityEngine.GameObject.Find("ChallengeManager").GetComponent<ChallengeManager>().SetChallengeMode(true);
         global::UnityEngine.GameObject.Find("ChallengeManager").GetComponent<ChallengeManager>().BeginChore(this.v1, this.v2);
