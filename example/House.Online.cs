@@ -1,6 +1,8 @@
 // The online menus: the main menu's "Online" connects to Photon; the online menu (with the list of open games,
 // a row each) joins or creates a Family Gathering room in the "Public" lobby; the Family Gathering menu starts the
-// match or leaves the room.
+// match or leaves the room. The Great Dadlympics has its room menu, the dads' spawn point and the score board that
+// Tab shows in its round.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -36,5 +38,20 @@ public static partial class House
         Btn("StartMatch", fg, pnm.StartMatch_FG);
         Btn("LeaveRoom", fg, pnm.LeaveFamilyGathering, pnm.DisconnectGame, () => pnm.ChangeTag(""), () => menu.ChangeToMenu(14));
         Btn("Online", GameObject.Find("MainMenu"), pnm.ConnectToPhoton, () => menu.ChangeToMenu(14));
+
+        Btn("GreatDadlympics", online, () => pnm.ChangeTag("TGD"), () => pnm.ChangeLobby("Public"));
+        var tgd = menu.menus[18];
+        tgd.name = "DadlympicsMenu";
+        Label("Title", tgd, "The Great Dadlympics");
+        Btn("StartDadlympics", tgd, pnm.StartMatch_FG);
+        pnm.DadlympicsSpawnPoints = new[] { Obj("DadlympicsSpawn", null).transform };
+        pnm.DadlympicsSpawnPoints[0].position = new Vector3(0, 1, 0);
+        var hud = GameObject.Find("Canvas");
+        var board = Obj("ScoreBoard", hud, typeof(RectTransform));
+        var scores = Obj("AllScores", hud).AddComponent<DadlympicsScoreTracker>();
+        scores.gameState = GameObject.Find("GameStateController").GetComponent<GameStateController>();
+        scores.scoreSlots = Enumerable.Range(0, 4).Select(i => Obj("Slot" + i, board, typeof(RectTransform))).ToArray();
+        foreach (var slot in scores.scoreSlots) { Label("Name", slot, ""); Label("Score", slot, ""); }
+        Add<DadlympicsUI>("DadlympicsUI", hud).allScores = board;
     }
 }

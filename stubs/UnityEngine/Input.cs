@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None, Backspace, Return, Escape, Space, BackQuote, Minus, Comma, Period, Slash,
+        None, Backspace, Tab, Return, Escape, Space, BackQuote, Minus, Comma, Period, Slash,
         Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
         A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
         UpArrow, DownArrow, RightArrow, LeftArrow, RightShift, LeftShift, RightControl, RightAlt, Mouse0,

@@ -1,6 +1,6 @@
 // The small pieces' jobs: a chore credited to its doer, Daddy's Nightmare putting out the lights, the TV toggling
 // its camera, a dad's death showing its effect, a held item found by its hand, the movement sync turned off when
-// the other player leaves, the console's "-seeal".
+// the other player leaves, the console's "-seeal", the Dadlympics score board shown while Tab is held.
 using UnityEngine;
 using Xunit;
 
@@ -124,5 +124,18 @@ public class PiecesTests : Play
         Assert.False(mask.activeSelf);
         Assert.Null(GameObject.Find("Background"));
         Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void InADadlympicsRoundHoldingTabShowsTheScoreBoard()
+    {
+        Type("type LobbyName Alice", "click Online", "click GreatDadlympics", "wait 1.5", "remote join Bob", "click StartDadlympics",
+             "wait 2", "remote rpc NetworkManager RematchAdd", "wait 5");
+        Assert.Null(GameObject.Find("ScoreBoard"));
+        Type("hold Tab");
+        Assert.Contains("[Name] Alice", screen.ToString());
+        Type("release Tab");
+        Assert.Null(GameObject.Find("ScoreBoard"));
+        Assert.Equal(new[] { "Clocks Started", "IsMasterClient?: True" }, errors); // the game's own logs
     }
 }
