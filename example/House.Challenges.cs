@@ -1,6 +1,6 @@
 // The dad's challenges: the challenge menu from the main menu, the ChallengeManager (child 6 of ManagerObjects,
 // off until a challenge starts), its timer and challenge-done menu, and the candles challenge: three candles over
-// a sink that the dad turns on, the water rising to put them out.
+// a sink that the dad turns on, the water rising to put them out; the leaderboards menu with the candles' board.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -48,6 +48,7 @@ public static partial class House
         cm.curFinishedTimeObj = Label("YourTime", done, "");
         cm.recordFinishedTimeObj = Label("BestTime", done, "");
         Btn("Retry", done, cm.Retry);
+        Btn("MainMenu", done, () => inGame.StartCoroutine(inGame.QuitToMainMenu()));
 
         var menu = GameObject.Find("Menu").GetComponent<MenuController>();
         var challenges = menu.menus[2];
@@ -59,6 +60,18 @@ public static partial class House
         candles.onClick.AddListener(() => starter.StartChallenge("0000"));
         Btn("Back", challenges, () => menu.ChangeToMenu(0));
         Btn("Challenges", menu.menus[0], () => menu.ChangeToMenu(2));
+
+        // The leaderboards: a board's button chooses it and downloads its rows (names and times).
+        var boards = menu.menus[5];
+        boards.name = "LeaderboardsMenu";
+        var buttons = boards.AddComponent<LeaderboardButtons>();
+        buttons.cTitle = Label("Title", boards, "Leaderboards").gameObject.AddComponent<TextChanger>();
+        var rows = Obj("LeaderboardContent", boards, typeof(RectTransform)).AddComponent<ScoreObjCreater>();
+        rows.playerName = Label("Names", rows.gameObject, "");
+        rows.playerScore = Label("Times", rows.gameObject, "");
+        Btn("CandlesBoard", boards, () => buttons.ChangeLeaderboard("Candles"), () => buttons.SendTo("DownloadScores"));
+        Btn("Back", boards, () => menu.ChangeToMenu(0));
+        Btn("Leaderboards", menu.menus[0], () => menu.ChangeToMenu(5));
 
         // The sink: its handle turns the water on, and the rising water reaches the candles.
         var sink = Obj("Sink", null, typeof(BoxCollider), typeof(PhotonView));

@@ -1,5 +1,6 @@
 // Stand-in for Steam behind the "SteamManager" object: achievements, leaderboards and the persona name are
-// kept in memory; a leaderboard request is answered with AddEntry rows to the ScoreObjCreater.
+// kept in memory for the whole run, whichever level's object the game calls (Engine.Reset clears them for tests);
+// a leaderboard request is answered with AddEntry rows to the ScoreObjCreater.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -7,10 +8,12 @@ using UnityEngine;
 public class SteamManager : MonoBehaviour
 {
     public string personaName = "Player";
-    public string currentLeaderboard = "";
-    public readonly List<string> achievements = new List<string>();
+    public static string currentLeaderboard = "";
+    public static readonly List<string> achievements = new List<string>();
     // Per leaderboard, each persona's best score (a time in hundredths of a second: lower is better).
-    public readonly Dictionary<string, Dictionary<string, int>> leaderboards = new Dictionary<string, Dictionary<string, int>>();
+    public static readonly Dictionary<string, Dictionary<string, int>> leaderboards = new Dictionary<string, Dictionary<string, int>>();
+
+    static SteamManager() => Engine.Resetting += () => { currentLeaderboard = ""; achievements.Clear(); leaderboards.Clear(); };
 
     public void UnlockAchievement(string id)
     {

@@ -1,4 +1,5 @@
-// The dad's challenges: the candles challenge chosen from the challenge menu, played to its end, and retried.
+// The dad's challenges: the candles challenge chosen from the challenge menu, played to its end, and retried; its
+// board on the leaderboards menu.
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.Characters.FirstPerson;
@@ -55,6 +56,20 @@ public class ChallengeTests : Play
         Assert.True(float.Parse(Find<Text>("YourTime").text) > best);
         Assert.Equal(best.ToString(), Find<Text>("BestTime").text);
         Assert.Equal(best, Record);
+        Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void AFasterRetryUpdatesTheChallengesBoardWhichStillHoldsItAtTheMainMenu()
+    {
+        Type("click Challenges", "click Candles", "wait 2", "press p1 Interact", "wait 1");
+        float first = Record;
+        Type("click Retry", "wait 1", "press p1 Interact", "wait 1");
+        Assert.True(Record < first);
+
+        Type("click MainMenu", "wait 1.2", "click Leaderboards", "click CandlesBoard");
+        Assert.Equal("Player\n", Find<Text>("Names").text);
+        Assert.Equal(Record + "\n", Find<Text>("Times").text);
         Assert.Empty(errors);
     }
 }
