@@ -384,6 +384,10 @@ public static partial class House
         Tgl("VSync", options, oc.ToggleVSync, s => s.showVS = true);
         Tgl("HideChat", options, oc.ToggleHideChat, s => s.showChat = true);
         Tgl("MuteBabyScreams", options, oc.ToggleBabyScreams, s => s.showBabyScreams = true);
+        Btn("LowerResolution", options, oc.LowerResText);
+        Btn("RaiseResolution", options, oc.RaiseResText);
+        Tgl("FullScreen", options, oc.ToggleFullScreen, s => s.showFS = true);
+        Btn("ApplyResolution", options, () => oc.StartCoroutine(oc.SetRes()));
         var volume = Obj("MasterVolume", options, typeof(RectTransform)).AddComponent<Slider>();
         volume.onValueChanged.AddListener(oc.ControlVolume);
         volume.gameObject.AddComponent<SetSlider>();

@@ -1,5 +1,6 @@
 // Stand-in for Unity's screen and player settings (Screen, Display, QualitySettings, Cursor, ScreenCapture):
-// there is no window; they hold the values the game sets.
+// there is no window; they hold the values the game sets. The resolution and full screen last set are kept for the
+// next start, as Unity's player keeps them, in PlayerPrefs.
 namespace UnityEngine
 {
     public struct Resolution
@@ -23,10 +24,15 @@ namespace UnityEngine
         public static void SetResolution(int width, int height, bool fullscreen)
         {
             Screen.width = width; Screen.height = height; fullScreen = fullscreen;
+            PlayerPrefs.SetInt("Screen width", width); PlayerPrefs.SetInt("Screen height", height); PlayerPrefs.SetInt("Screen full", fullscreen ? 1 : 0);
         }
 
         static Screen() { Defaults(); Engine.Resetting += Defaults; }
-        static void Defaults() => SetResolution(1920, 1080, true);
+        static void Defaults()
+        {
+            width = PlayerPrefs.GetInt("Screen width", 1920); height = PlayerPrefs.GetInt("Screen height", 1080);
+            fullScreen = PlayerPrefs.GetInt("Screen full", 1) == 1;
+        }
     }
 
     public class Display

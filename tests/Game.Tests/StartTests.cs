@@ -1,4 +1,5 @@
-// The start's jobs: the local split-screen game from the main menu, and the options kept for the next start.
+// The start's jobs: the local split-screen game from the main menu, and the options and the resolution applied in
+// them kept for the next start.
 using System.IO;
 using UnityEngine;
 using UnityStandardAssets.Characters.FirstPerson;
@@ -60,5 +61,18 @@ public class StartTests : Play
         var again = new StringWriter();
         new Driver(again).Run("click Options");
         Assert.Contains("[InvertMouseY] [x]", again.ToString());
+    }
+
+    [Fact]
+    public void AResolutionAppliedInTheOptionsIsInUseAtTheNextStart()
+    {
+        Type("click Options", "click LowerResolution", "click FullScreen", "click ApplyResolution", "wait 0.1");
+        PlayerPrefs.path = PlayerPrefs.path; // the next start reads the file again
+        House.Start();
+        Assert.Equal((1600, 900, false), (Screen.width, Screen.height, Screen.fullScreen));
+        var again = new StringWriter();
+        new Driver(again).Run("click Options");
+        Assert.Contains("[Resolution] 1600 x 900", again.ToString());
+        Assert.Contains("[FullScreen] [ ]", again.ToString());
     }
 }
