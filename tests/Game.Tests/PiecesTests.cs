@@ -129,8 +129,7 @@ public class PiecesTests : Play
     [Fact]
     public void InADadlympicsRoundHoldingTabShowsTheScoreBoard()
     {
-        Type("type LobbyName Alice", "click Online", "click GreatDadlympics", "wait 1.5", "remote join Bob", "click StartDadlympics",
-             "wait 2", "remote rpc NetworkManager RematchAdd", "wait 5");
+        Type("type LobbyName Alice", "click Online", "click GreatDadlympics", "wait 1.5", "click StartDadlympics", "wait 7");
         Assert.Null(GameObject.Find("ScoreBoard"));
         Type("hold Tab");
         Assert.Contains("[Name] Alice", screen.ToString());
