@@ -1,5 +1,5 @@
-// The dad's challenges: the candles challenge chosen from the challenge menu, played to its end, and retried;
-// and a baby's challenge (the baby cooking on the stove), retried.
+// The dad's challenges: the candles challenge chosen from the challenge menu, played to its end, and retried; its
+// board on the leaderboards menu. And a baby's challenge (the baby cooking on the stove), retried.
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.Characters.FirstPerson;
@@ -69,6 +69,20 @@ public class ChallengeTests : Play
         Assert.Equal((3, true, false), (manager.currentChallenges, manager.timeGo, manager.isComplete));
         Assert.Same(manager.babyObj.GetComponent<FirstPersonController>(), Find<ActionInput>("Player1Input").myPlayer);
         Assert.Null(GameObject.Find("ChallengeManager"));
+        Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void AFasterRetryUpdatesTheChallengesBoardWhichStillHoldsItAtTheMainMenu()
+    {
+        Type("click Challenges", "click Candles", "wait 2", "press p1 Interact", "wait 1");
+        float first = Record;
+        Type("click Retry", "wait 1", "press p1 Interact", "wait 1");
+        Assert.True(Record < first);
+
+        Type("click MainMenu", "wait 1.2", "click Leaderboards", "click CandlesBoard");
+        Assert.Equal("Player\n", Find<Text>("Names").text);
+        Assert.Equal(Record + "\n", Find<Text>("Times").text);
         Assert.Empty(errors);
     }
 }
