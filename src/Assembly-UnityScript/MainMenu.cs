@@ -127,25 +127,26 @@ public partial class Console : MonoBehaviour
 
 		if (cmd == "-hideui")
 		{
-			GameObject.Find("P1Text").SetActive(false);
-			GameObject.Find("P2Text").SetActive(false);
-			GameObject.Find("FPSText").SetActive(false);
-			GameObject.Find("Target Arrows").SetActive(false);
+			objNames = new GameObject[] { GameObject.Find("P1Text"), GameObject.Find("P2Text"), GameObject.Find("FPSText"), GameObject.Find("Target Arrows") };
+			objNames[0].SetActive(false);
+			objNames[1].SetActive(false);
+			objNames[2].SetActive(false);
+			objNames[3].SetActive(false);
 		}
-		if (cmd == "-showui")
+		if (cmd == "-showui" && objNames.Length > 0)
 		{
 			if (PlayerPrefs.GetInt("ShowFPS", (int)0) == 1)
 			{
-				GameObject.Find("FPSText").SetActive(true);
+				objNames[2].SetActive(true);
 			}
 			if (PlayerPrefs.GetInt("StatusBar", (int)0) == 1)
 			{
-				GameObject.Find("P1Text").SetActive(true);
-				GameObject.Find("P2Text").SetActive(true);
+				objNames[0].SetActive(true);
+				objNames[1].SetActive(true);
 			}
 			if (PlayerPrefs.GetInt("HideArrows", (int)0) == 0)
 			{
-				GameObject.Find("Target Arrows").SetActive(true);
+				objNames[3].SetActive(true);
 			}
 		}
 		yield return null;

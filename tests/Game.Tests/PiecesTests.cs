@@ -1,6 +1,7 @@
 // The small pieces' jobs: a chore credited to its doer, Daddy's Nightmare putting out the lights, the TV toggling
 // its camera, a dad's death showing its effect, a held item found by its hand, the movement sync turned off when
-// the other player leaves, the console's "-seeal".
+// the other player leaves, the console's "-seeal" and its "-hideui" and "-showui".
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -123,6 +124,18 @@ public class PiecesTests : Play
         Type("wait 0.6");
         Assert.False(mask.activeSelf);
         Assert.Null(GameObject.Find("Background"));
+        Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void TheConsolesShowUIBringsBackTheHiddenHUDThatTheOptionsShow()
+    {
+        var hud = new[] { "P1Text", "P2Text", "FPSText", "Target Arrows" }.Select(n => new GameObject(n, typeof(RectTransform))).ToArray();
+        PlayerPrefs.SetInt("ShowFPS", 1);
+        Type("press BackQuote", "type ConsoleLine -hideui", "press Return", "wait 0.1");
+        Assert.DoesNotContain(hud, o => o.activeSelf);
+        Type("press BackQuote", "type ConsoleLine -showui", "press Return", "wait 0.1");
+        Assert.Equal(new[] { false, false, true, true }, hud.Select(o => o.activeSelf));
         Assert.Empty(errors);
     }
 }
