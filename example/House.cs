@@ -325,13 +325,17 @@ public static partial class House
         pnm.player1Input = p1;
         pnm.player2Input = p2;
 
-        // The main menu.
-        var menuRoot = Obj("Menu", null, typeof(RectTransform));
-        Obj("MenuCamera", null, typeof(Camera), typeof(SunShafts), typeof(DepthOfField), typeof(SSAOPro), typeof(Antialiasing));
-        var main = Menu("MainMenu", menuRoot, "Who's Your Daddy");
-        var options = Options(menuRoot, pnm, rpcChat);
+        // The main menu. SetOptions and the options menu come first, so that their scripts start (applying the kept
+        // options) before MenuController hides the options menu.
+        Obj("SetOptions", null, typeof(SetOptions));
+        var options = Options(null, pnm, rpcChat);
         var split = pnm.splitMenu = pnm.splitMenu2 = Obj("SplitOptions", options, typeof(RectTransform)).AddComponent<SplitOptionsController>();
         split.dispText = Label("Display", split.gameObject, "");
+        Tgl("WideSplitScreen", split.gameObject, split.ToggleWideSplit, s => s.showUseVertSplit = true);
+        var menuRoot = Obj("Menu", null, typeof(RectTransform));
+        options.transform.SetParent(menuRoot.transform, false);
+        Obj("MenuCamera", null, typeof(Camera), typeof(SunShafts), typeof(DepthOfField), typeof(SSAOPro), typeof(Antialiasing));
+        var main = Menu("MainMenu", menuRoot, "Who's Your Daddy");
         var menu = MenuCtl(menuRoot, Menus(menuRoot, 20, main, options), ev, false);
         menu.menuCam = GameObject.Find("MenuCamera");
         Btn("LocalGame", main, pnm.PhotonOfflineMode, pnm.CreateOfflineGame);
@@ -384,9 +388,16 @@ public static partial class House
         Tgl("VSync", options, oc.ToggleVSync, s => s.showVS = true);
         Tgl("HideChat", options, oc.ToggleHideChat, s => s.showChat = true);
         Tgl("MuteBabyScreams", options, oc.ToggleBabyScreams, s => s.showBabyScreams = true);
+        Tgl("LowQualityTextures", options, oc.ToggleTextures, s => s.showUseLowQualTextures = true);
+        Btn("RaiseAA", options, oc.RaiseAA);
         var volume = Obj("MasterVolume", options, typeof(RectTransform)).AddComponent<Slider>();
         volume.onValueChanged.AddListener(oc.ControlVolume);
         volume.gameObject.AddComponent<SetSlider>();
+        var music = Obj("MusicVolume", options, typeof(RectTransform)).AddComponent<Slider>();
+        music.onValueChanged.AddListener(oc.ControlMusicVolume);
+        var musicSlide = music.gameObject.AddComponent<SetSlider>();
+        musicSlide.audSlide = false;
+        musicSlide.musicSlide = true;
         return options;
     }
 

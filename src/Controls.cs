@@ -44,7 +44,7 @@ public class ActionInput : MonoBehaviour
         string name = inputObj.name;
         int buttonNumber = int.Parse(name.Substring(0, name.Length - 2));
         int keyNumber = int.Parse(name.Substring(name.Length - 2, 1));
-        if(btn[buttonNumber].keycodes[keyNumber] != string.Empty)
+        if(btn[buttonNumber].keycodes[keyNumber] != "None")
         {
             btn[buttonNumber].useToggle[keyNumber] = inputObj.GetComponent<Toggle>().isOn;
             SaveControls();

@@ -1,6 +1,8 @@
-// The start's jobs: the local split-screen game from the main menu, and the options kept for the next start.
+// The start's jobs: the local split-screen game from the main menu, the options kept for the next start (applied
+// there before the options menu is opened), the wide split's toggle, a toggle on a player's key, a text fading.
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using UnityStandardAssets.Characters.FirstPerson;
 using Xunit;
 
@@ -60,5 +62,85 @@ public class StartTests : Play
         var again = new StringWriter();
         new Driver(again).Run("click Options");
         Assert.Contains("[InvertMouseY] [x]", again.ToString());
+    }
+
+    [Fact]
+    public void KeptOptionsAreInForceAtTheNextStartBeforeTheOptionsAreOpened()
+    {
+        Type("click Options", "click HideChat", "click LowQualityTextures", "click RaiseAA");
+        Find<Slider>("MusicVolume").value = 0.2f;
+        House.Start();
+        Assert.Null(GameObject.Find("OptionsMenu"));
+        Assert.False(Find<RpcChat>("InputField").enabled);
+        Assert.False(Find<InputField>("InputField").interactable);
+        Assert.Equal(0.2f, Find<AudioSource>("NetworkManager").volume);
+        Assert.Equal(3, QualitySettings.masterTextureLimit);
+        Assert.Equal(2, QualitySettings.antiAliasing);
+        Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void OnAFirstRunTheWideSplitToggleShowsTheWideSplitInUse()
+    {
+        Type("click Options");
+        Assert.Contains("[WideSplitScreen] [x]", screen.ToString());
+    }
+
+    [Fact]
+    public void TheKeptMultiDisplayMonitorIsShownAtTheNextStart()
+    {
+        var displays = Display.displays;
+        Display.displays = new[] { new Display(), new Display() };
+        try
+        {
+            Type("click Options", "click MultiDisplayUp");
+            House.Start();
+            new Driver(new StringWriter()).Run("click Options");
+        }
+        finally { Display.displays = displays; }
+        Assert.Equal(1, Find<SplitOptionsController>("SplitOptions").curDisplay);
+        Assert.Equal("1", Find<Text>("Display").text);
+    }
+
+    [Fact]
+    public void AnEmptiedLobbyNameShowsTheSameDadNameAtTheNextStart()
+    {
+        Type("type LobbyName");
+        string dadName = Find<PhotonNetworkManager>("NetworkManager").lobbyName;
+        Assert.Contains(dadName, Find<PhotonNetworkManager>("NetworkManager").dadNames);
+        House.Start();
+        var again = new StringWriter();
+        var driver = new Driver(again);
+        foreach (var line in new[] { "click Online", "click FamilyGathering", "wait 1.5" }) driver.Run(line);
+        Assert.Contains("[Baby0] " + dadName, again.ToString());
+    }
+
+    [Fact]
+    public void AToggleIsSetOnABoundKeyAndRefusedOnAnUnboundOne()
+    {
+        var p1 = Find<ActionInput>("Player1Input");
+        foreach (string name in new[] { "00T", "120T" })
+        {
+            var toggle = new GameObject(name, typeof(RectTransform)).AddComponent<Toggle>();
+            toggle.onValueChanged.AddListener(on => p1.SetToggleableFromUI(toggle.gameObject));
+        }
+        Type("click 00T", "click 120T");
+        Assert.True(p1.btn[0].useToggle[0]);
+        Assert.False(p1.btn[12].useToggle[0]);
+        Assert.False(Find<Toggle>("120T").isOn);
+    }
+
+    [Fact]
+    public void AFadedTextFadesInAgain()
+    {
+        var text = new GameObject("Hint", typeof(RectTransform)).AddComponent<Text>();
+        text.gameObject.AddComponent<TextFade>().fadeTime = 1;
+        Type("wait 0.1");
+        text.SendMessage("Fade");
+        Type("wait 1.2");
+        Assert.Equal(0, text.color.a);
+        text.SendMessage("Fade");
+        Type("wait 1.2");
+        Assert.True(text.color.a > 0.9f);
     }
 }

@@ -77,7 +77,7 @@ public class SetToggle : MonoBehaviour
 			GetComponent<Toggle>().isOn = (PlayerPrefs.GetInt("HideChat", 0) == 1 ? true : false);
 		}
 		if (showUseVertSplit) {
-			GetComponent<Toggle>().isOn = (PlayerPrefs.GetInt("UseWideSplitScreen", 0) == 1 ? true : false);
+			GetComponent<Toggle>().isOn = (PlayerPrefs.GetInt("UseWideSplitScreen", 1) == 1 ? true : false);
 		}
 		if (showUseLowQualShaders) {
 			GetComponent<Toggle>().isOn = (PlayerPrefs.GetInt("UseLowQualityShaders", 0) == 1 ? true : false);

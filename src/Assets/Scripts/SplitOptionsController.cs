@@ -16,6 +16,8 @@ public class SplitOptionsController : MonoBehaviour
 	public GameObject p2;
 	
 	public virtual void Start() {
+		curDisplay = PlayerPrefs.GetInt("MultiDisplayMonitor", 0);
+		dispText.text = curDisplay.ToString();
 	}
 	
 	public virtual void ToggleWideSplit(bool isOn) {

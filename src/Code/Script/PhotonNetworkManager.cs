@@ -234,9 +234,9 @@ public class PhotonNetworkManager : MonoBehaviour
 	public void ChangeLobbyName (string input)
 	{
 		lobbyName = input ; 
-		PlayerPrefs.SetString ("LobbyName", lobbyName) ; 
 		if (lobbyName == string.Empty)
 			lobbyName = dadNames[UnityEngine.Random.Range (0, dadNames.Length)] ; 
+		PlayerPrefs.SetString ("LobbyName", lobbyName) ; 
 	}
 
 	public void UpGameMode()

@@ -55,6 +55,7 @@ public class TextFade : MonoBehaviour
 				timer -= Time.deltaTime / fadeTime;
 				yield return null;
 			}
+			textComp.color = new Color(textComp.color.r, textComp.color.g, textComp.color.b, 0);
 		}
 	}
 }
