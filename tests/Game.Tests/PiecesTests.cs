@@ -1,6 +1,8 @@
 // The small pieces' jobs: a chore credited to its doer, Daddy's Nightmare putting out the lights, the TV toggling
 // its camera, a dad's death showing its effect, a held item found by its hand, the movement sync turned off when
-// the other player leaves, the console's "-seeal", the Dadlympics score board shown while Tab is held.
+// the other player leaves, the console's "-seeal" and its "-hideui" and "-showui", the Dadlympics score board
+// shown while Tab is held.
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -136,5 +138,17 @@ public class PiecesTests : Play
         Type("release Tab");
         Assert.Null(GameObject.Find("ScoreBoard"));
         Assert.Equal(new[] { "Clocks Started", "IsMasterClient?: True" }, errors); // the game's own logs
+    }
+
+    [Fact]
+    public void TheConsolesShowUIBringsBackTheHiddenHUDThatTheOptionsShow()
+    {
+        var hud = new[] { "P1Text", "P2Text", "FPSText", "Target Arrows" }.Select(n => new GameObject(n, typeof(RectTransform))).ToArray();
+        PlayerPrefs.SetInt("ShowFPS", 1);
+        Type("press BackQuote", "type ConsoleLine -hideui", "press Return", "wait 0.1");
+        Assert.DoesNotContain(hud, o => o.activeSelf);
+        Type("press BackQuote", "type ConsoleLine -showui", "press Return", "wait 0.1");
+        Assert.Equal(new[] { false, false, true, true }, hud.Select(o => o.activeSelf));
+        Assert.Empty(errors);
     }
 }
