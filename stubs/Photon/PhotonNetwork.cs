@@ -329,12 +329,17 @@ public static class PhotonNetwork
         foreach (var v in Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<PhotonView>()))
         {
             if (!v.isMine || v.synchronization == ViewSynchronization.Off) continue;
-            var stream = new PhotonStream(true);
-            foreach (var c in v.ObservedComponents.OfType<MonoBehaviour>().Where(c => c != null))
-            {
-                var m = Methods(c.GetType(), "OnPhotonSerializeView").FirstOrDefault(x => x.GetParameters().Length == 2);
-                if (m != null) Engine.Invoke(c, m, new object[] { stream, new PhotonMessageInfo() });
-            }
+            Serialize(v, new PhotonStream(true));
+        }
+    }
+
+    // Each observed component of the view writes to the stream or reads from it in turn.
+    internal static void Serialize(PhotonView v, PhotonStream stream)
+    {
+        foreach (var c in v.ObservedComponents.OfType<MonoBehaviour>().Where(c => c != null))
+        {
+            var m = Methods(c.GetType(), "OnPhotonSerializeView").FirstOrDefault(x => x.GetParameters().Length == 2);
+            if (m != null) Engine.Invoke(c, m, new object[] { stream, new PhotonMessageInfo() });
         }
     }
 }

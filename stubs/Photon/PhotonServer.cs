@@ -1,6 +1,7 @@
 // Host side of the Photon stand-in (not part of PUN): what the other players on the in-process server do, so that
-// a test or the example can run joins, leaves and RPCs between players on one machine. What they cause reaches the
-// local player as the server's messages do: callbacks on the next frame; received RPCs and instantiations at once.
+// a test or the example can run joins, leaves, RPCs and views' data between players on one machine. What they cause
+// reaches the local player as the server's messages do: callbacks on the next frame; received RPCs, views' data and
+// instantiations at once.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -53,6 +54,11 @@ public static class PhotonServer
     // A remote player's RPC on a view, run locally as a received one.
     public static void ReceiveRPC(PhotonView view, string method, params object[] args) =>
         PhotonNetwork.Execute(view, method, args);
+
+    // A remote player's serialized values for a view it owns: the view's observed components read them in turn, as
+    // their OnPhotonSerializeView does with a received PhotonStream.
+    public static void Serialize(PhotonView view, params object[] values) =>
+        PhotonNetwork.Serialize(view, new PhotonStream(false, values));
 
     // A remote player's PhotonNetwork.Instantiate: the local copy is owned by that player (isMine false).
     public static GameObject Instantiate(PhotonPlayer owner, string prefabName, Vector3 position, Quaternion rotation) =>

@@ -36,7 +36,7 @@ public class PhotonStream
     readonly List<object> data = new List<object>();
     int next;
 
-    internal PhotonStream(bool write) { isWriting = write; }
+    internal PhotonStream(bool write, params object[] values) { isWriting = write; data.AddRange(values); }
 
     public bool isWriting { get; }
     public bool isReading => !isWriting;

@@ -46,6 +46,8 @@ namespace UnityStandardAssets.Characters.FirstPerson
 
 		public void Update()
 		{
+			if (!GetComponent<PhotonView>().isMine)
+				return;
 			if (isOwner)
 			{
 				isOwner = false;
