@@ -1,6 +1,7 @@
 // The dad's challenges: the challenge menu from the main menu, the ChallengeManager (child 6 of ManagerObjects,
-// off until a challenge starts), its timer and challenge-done menu, and the candles challenge: three candles over
-// a sink that the dad turns on, the water rising to put them out.
+// off until a challenge starts), its timer and challenge-done menu, the candles challenge (three candles over a sink
+// that the dad turns on, the water rising to put them out) and the pictures challenge (a picture on the wall that a
+// ball thrown hard knocks down).
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -12,15 +13,16 @@ public static partial class House
         for (int i = 0; i < 6; i++) Obj("Manager" + i, managers);
         var cm = Add<ChallengeManager>("ChallengeManager", managers);
         cm.gameObject.SetActive(false);
-        cm.challenges = new[] { "Put Out the Candles" };
-        cm.challengeTimes = new[] { 60f };
-        cm.challengeCount = new[] { 1f };
-        cm.curChallengeCounts = new[] { 0f };
-        cm.challengeGoldTimes = new[] { 5f };
-        cm.challengeSilverTimes = new[] { 10f };
-        cm.objToActivate = new GameObject[1];
-        cm.choreSpawnPositions = new[] { Obj("CandlesSpawn", null).transform };
+        cm.challenges = new[] { "Put Out the Candles", "Knock Down the Pictures" };
+        cm.challengeTimes = new[] { 60f, 60f };
+        cm.challengeCount = new[] { 1f, 1f };
+        cm.curChallengeCounts = new[] { 0f, 0f };
+        cm.challengeGoldTimes = new[] { 5f, 5f };
+        cm.challengeSilverTimes = new[] { 10f, 10f };
+        cm.objToActivate = new GameObject[2];
+        cm.choreSpawnPositions = new[] { Obj("CandlesSpawn", null).transform, Obj("PicturesSpawn", null).transform };
         cm.choreSpawnPositions[0].position = new Vector3(-10, 1, -10);
+        cm.choreSpawnPositions[1].position = new Vector3(10, 1, -10);
         cm.challengeRetryObj = Prefab("ChallengeRetry", () => Obj("ChallengeRetry", null, typeof(ChallengeRetry)));
 
         // The baby that the dad's challenges spawn out of the way has its stats off.
@@ -57,6 +59,11 @@ public static partial class House
         starter.challengeManager = cm;
         candles.onClick.AddListener(() => cm.SetChallengeMode(true));
         candles.onClick.AddListener(() => starter.StartChallenge("0000"));
+        var pictures = Btn("Pictures", challenges);
+        var picturesStarter = pictures.gameObject.AddComponent<ChallengeStarter>();
+        picturesStarter.challengeManager = cm;
+        pictures.onClick.AddListener(() => cm.SetChallengeMode(true));
+        pictures.onClick.AddListener(() => picturesStarter.StartChallenge("0101"));
         Btn("Back", challenges, () => menu.ChangeToMenu(0));
         Btn("Challenges", menu.menus[0], () => menu.ChangeToMenu(2));
 
@@ -90,5 +97,19 @@ public static partial class House
             Obj("Glow", candle);
             counter.pictures.Add(candle);
         }
+
+        // A picture on the wall to the dad's front right, hung by a joint that a hard hit breaks, and a ball on a shelf
+        // in front of him: he picks it up, swings round to his right and lets go.
+        var knockDown = Add<PictureKnockDown>("PictureChallenge", cm.gameObject);
+        knockDown.challengeId = 1;
+        var picture = Obj("Picture", null, typeof(BoxCollider), typeof(Rigidbody), typeof(PictureJointBreak));
+        picture.transform.position = new Vector3(12, 1.6f, -11);
+        picture.GetComponent<BoxCollider>().size = new Vector3(0.6f, 0.4f, 0.1f);
+        picture.AddComponent<HingeJoint>().breakForce = 100;
+        knockDown.pictures.Add(picture);
+        var ball = Obj("Ball", null, typeof(SphereCollider), typeof(Rigidbody), typeof(PhotonView), typeof(Grab));
+        ball.layer = 18;
+        ball.transform.position = new Vector3(10, 1.6f, -9);
+        ball.GetComponent<SphereCollider>().radius = 0.1f;
     }
 }

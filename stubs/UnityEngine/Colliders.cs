@@ -1,6 +1,6 @@
 // Stand-in for Unity's physics components (Collider, BoxCollider, SphereCollider, CharacterController,
-// Rigidbody, HingeJoint, SpringJoint): colliders are boxes or spheres in world space, a Rigidbody moves by
-// its velocity, a CharacterController moves where it is told; joints hold their values.
+// Rigidbody, Joint, HingeJoint, SpringJoint): colliders are boxes or spheres in world space, a Rigidbody moves by
+// its velocity, a CharacterController moves where it is told; joints hold their values until a hit breaks them.
 using System;
 
 namespace UnityEngine
@@ -114,10 +114,16 @@ namespace UnityEngine
         public float targetPosition;
     }
 
-    public class HingeJoint : Component
+    // A joint breaks when a hit's force exceeds its break force (see Physics).
+    public class Joint : Component
+    {
+        public float breakForce = float.PositiveInfinity;
+    }
+
+    public class HingeJoint : Joint
     {
         public JointSpring spring;
     }
 
-    public class SpringJoint : Component { }
+    public class SpringJoint : Joint { }
 }

@@ -1,6 +1,7 @@
 // Stand-in for Unity's physics scene (UnityEngine.Physics, RaycastHit, Collision, ControllerColliderHit,
 // LayerMask): each fixed step Rigidbodies move by their velocity and overlapping colliders get
-// OnTrigger/OnCollision Enter, Stay and Exit; raycasts and sphere casts hit the boxes and spheres.
+// OnTrigger/OnCollision Enter, Stay and Exit, a hard enough hit breaks joints; raycasts and sphere casts hit the
+// boxes and spheres.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -92,7 +93,24 @@ namespace UnityEngine
             foreach (var (key, (a, b)) in last)
                 if (!now.ContainsKey(key) && a.TakesPart && b.TakesPart) Tell(a, b, key.Item3, "Exit");
             foreach (var (key, (a, b)) in now)
+            {
+                if (!key.Item3 && !last.ContainsKey(key)) { Break(a, b, dt); Break(b, a, dt); }
                 Tell(a, b, key.Item3, last.ContainsKey(key) ? "Stay" : "Enter");
+            }
+        }
+
+        // A hit on a body with joints: its force is the other body's momentum stopped in one step. Each joint whose
+        // break force it exceeds is removed, and the body's object gets OnJointBreak with that force.
+        static void Break(Collider self, Collider other, float dt)
+        {
+            GameObject go = self.attachedRigidbody?.gameObject ?? self.gameObject;
+            float force = (Velocity(other) - Velocity(self)).magnitude * (other.attachedRigidbody?.mass ?? 0) / dt;
+            foreach (var joint in go.GetComponents<Joint>())
+                if (force > joint.breakForce)
+                {
+                    Object.Destroy(joint);
+                    Messages.Send(go, "OnJointBreak", force, false);
+                }
         }
 
         static void Tell(Collider a, Collider b, bool trigger, string phase)

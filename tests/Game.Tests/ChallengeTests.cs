@@ -1,4 +1,5 @@
-// The dad's challenges: the candles challenge chosen from the challenge menu, played to its end, and retried.
+// The dad's challenges: the candles challenge chosen from the challenge menu, played to its end, and retried; the
+// pictures challenge, completed by a ball thrown hard at its picture.
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.Characters.FirstPerson;
@@ -55,6 +56,21 @@ public class ChallengeTests : Play
         Assert.True(float.Parse(Find<Text>("YourTime").text) > best);
         Assert.Equal(best.ToString(), Find<Text>("BestTime").text);
         Assert.Equal(best, Record);
+        Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void ABallThrownHardKnocksThePictureDownAndTheChallengeCompletes()
+    {
+        Type("click Challenges", "click Pictures", "wait 0.5", "press p1 Interact", "wait 0.5");
+        Assert.Contains("[ActionText] You Pick Up the Ball", screen.ToString());
+        Assert.NotNull(GameObject.Find("Picture").GetComponent<HingeJoint>());
+
+        Type("axis Mouse X 45", "axis Mouse X 0", "press p1 Interact", "wait 0.5");
+        Assert.Contains("[ActionText] You Drop the Ball", screen.ToString());
+        Assert.Null(GameObject.Find("Picture").GetComponent<HingeJoint>());
+        Assert.Null(GameObject.Find("PictureChallenge"));
+        Assert.Contains("[Title] Challenge complete!", screen.ToString());
         Assert.Empty(errors);
     }
 }
