@@ -1,5 +1,6 @@
 // The dad's challenges: the candles challenge chosen from the challenge menu, played to its end, and retried; its
-// board on the leaderboards menu. And a baby's challenge (the baby cooking on the stove), retried.
+// board on the leaderboards menu; the pictures challenge, completed by a ball thrown hard at its picture. And a
+// baby's challenge (the baby cooking on the stove), retried.
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.Characters.FirstPerson;
@@ -83,6 +84,21 @@ public class ChallengeTests : Play
         Type("click MainMenu", "wait 1.2", "click Leaderboards", "click CandlesBoard");
         Assert.Equal("Player\n", Find<Text>("Names").text);
         Assert.Equal(Record + "\n", Find<Text>("Times").text);
+        Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void ABallThrownHardKnocksThePictureDownAndTheChallengeCompletes()
+    {
+        Type("click Challenges", "click Pictures", "wait 0.5", "press p1 Interact", "wait 0.5");
+        Assert.Contains("[ActionText] You Pick Up the Ball", screen.ToString());
+        Assert.NotNull(GameObject.Find("Picture").GetComponent<HingeJoint>());
+
+        Type("axis Mouse X 45", "axis Mouse X 0", "press p1 Interact", "wait 0.5");
+        Assert.Contains("[ActionText] You Drop the Ball", screen.ToString());
+        Assert.Null(GameObject.Find("Picture").GetComponent<HingeJoint>());
+        Assert.Null(GameObject.Find("PictureChallenge"));
+        Assert.Contains("[Title] Challenge complete!", screen.ToString());
         Assert.Empty(errors);
     }
 }
