@@ -208,6 +208,9 @@ public static partial class House
             crouch.crouchHeight = -0.5f;
             crouch.proneHeight = -1;
             crouch.proneDis = 0.5f;
+            var breaking = root.AddComponent<BreakingDad>();
+            breaking.dadSkin = model.GetComponent<SkinnedMeshRenderer>();
+            breaking.dadSkin.materials = new[] { new Material((Shader)null), new Material((Shader)null), new Material((Shader)null) };
         }
         else
         {
@@ -219,6 +222,7 @@ public static partial class House
             targeting.fpsController = fps;
             var stats = root.AddComponent<BabyStats>();
             root.AddComponent<ImpactReceiver>();
+            root.AddComponent<GivePills>();
             targeting.babyStats = stats;
             stats.babyRend = model.GetComponent<SkinnedMeshRenderer>();
             stats.bloomEffect = cam.AddComponent<Bloom>();

@@ -327,11 +327,6 @@ public class DadItemTargeting : MonoBehaviour
 										actionText.SendMessage("ActionDone", "You " + curTarget.tag + " the " + curTarget.name.Substring(0, curTarget.gameObject.name.Length - 5));
 										hit.transform.gameObject.SendMessage("Interact", this.gameObject);
 									}
-									else
-									{
-										actionText.SendMessage("ActionDone", "You " + curTarget.tag + " the " + curTarget.name.Substring(0, curTarget.gameObject.name.Length - 5));
-										hit.transform.gameObject.SendMessage("Interact", this.gameObject.name);
-									}
 								}
 							}
 						}

@@ -39,6 +39,7 @@ public class MendsTests : Play
         Type("click LocalGame", "wait 0.5", "axis Mouse X -67.5", "axis Mouse X 0", "press p1 Interact",
              "axis Mouse Y -1", "wait 0.3", "axis Mouse Y 0", "press p1 Interact", "wait 1");
         Assert.Contains("[MicrowaveDisplay] 00:09", screen.ToString());
+        Assert.Contains("[MicrowaveDisplay] 00:00", screen.ToString());
         Assert.StartsWith("Radioactive Pill", Object.FindObjectsOfType(typeof(PillsMicrowave))[0].name);
         Assert.Empty(errors);
     }

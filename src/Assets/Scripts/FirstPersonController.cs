@@ -65,6 +65,7 @@ namespace UnityStandardAssets.Characters.FirstPerson
 			{
 				Transform holder = restrainer.transform.GetChild(0);
 				transform.position = holder.position + holder.forward;
+				energy = Mathf.Min(energy + Time.deltaTime / m_RecoverTime, 1);
 				return;
 			}
 
@@ -153,6 +154,11 @@ namespace UnityStandardAssets.Characters.FirstPerson
 		public void RestrainHeld(string input)
 		{
 			restrainer = GameObject.Find(input);
+		}
+
+		public void Drop(Vector3 input)
+		{
+			restrainer = null;
 		}
 
 		public void restoreStamina()

@@ -15,7 +15,7 @@ public class ToasterPlug : MonoBehaviour {
 		rb = GetComponent<Rigidbody>();
 	}
 
-	public void Interact (GameObject inputObj) {
+	public void Interact (Transform inputObj) {
 		GetComponent<PhotonView>().RPC("RPCInteract2", PhotonTargets.All);
 	}
 

@@ -73,8 +73,7 @@ public class Cookable : MonoBehaviour
 			GetComponent<Fork>().enabled = true;
 		
 		//send a message to the oven which holds an amount of meat
-		if (GameObject.Find("ChallengeManager"))
-			GameObject.Find("Oven").SendMessage("ChoreCompleted", meatHolder);
+		GameObject.Find("Oven").SendMessage("ChoreCompleted", meatHolder);
 		
 		achievementManager.AddToAchievement(0, 1);
 	}

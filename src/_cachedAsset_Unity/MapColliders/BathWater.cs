@@ -56,6 +56,7 @@ public class BathWater : MonoBehaviour
     for (int i = 0; i < babys.Count; i++) {
       if (!(curHeight < drownHeight) && (bool) babys[i].GetComponent<BabyStats>()) {
         BabyStats component = babys[i].GetComponent<BabyStats>();
+        component.SendMessage(component.hasFloaty ? "DrowningOff" : "DrowningOn");
         if (!component.hasFloaty) component.drownness += 25f * Time.deltaTime; else {
           float y = babyHeight[i];
           Vector3 position = ((Component) component).gameObject.transform.position;
@@ -63,6 +64,7 @@ public class BathWater : MonoBehaviour
           ((Component) component).gameObject.transform.position = position;
         }
       }
+      else babys[i].SendMessage("DrowningOff", SendMessageOptions.DontRequireReceiver);
     }
   }
   
@@ -104,6 +106,7 @@ public class BathWater : MonoBehaviour
   {
     for (int i = 0; i < babys.Count; i++) {
       if (((UnityEngine.Object) babys[i]).name == input) {
+        babys[i].SendMessage("DrowningOff", SendMessageOptions.DontRequireReceiver);
         babys.RemoveAt(i);
         babyHeight.RemoveAt(i);
       }

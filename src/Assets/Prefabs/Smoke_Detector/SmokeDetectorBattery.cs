@@ -19,7 +19,7 @@ public class SmokeDetectorBattery : MonoBehaviour {
 		GameObject.Find("Smoke Detector").SendMessage("StartChore");
 	}
 	
-	public void Interact (GameObject inputObj) {
+	public void Interact (Transform inputObj) {
 
 		if(!choreStarted && netManager.isDad == true) {
 			bigAction.SendMessage("ActionDone", "Chore Started");

@@ -19,12 +19,12 @@ public class BabySeeThrough : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(isSeeThrough == true) {
-			if(babyStat.sickness >= babyStat.drownness && babyStat.sickness >= babyStat.heat)
+			if(babyStat.sickness >= babyStat.drownness && babyStat.sickness >= Mathf.Abs(babyStat.heat))
 				highVal = babyStat.sickness;
-			else if(babyStat.drownness >= babyStat.sickness && babyStat.drownness >= babyStat.heat)
+			else if(babyStat.drownness >= babyStat.sickness && babyStat.drownness >= Mathf.Abs(babyStat.heat))
 				highVal = babyStat.drownness;
 			else
-				highVal = babyStat.heat;
+				highVal = Mathf.Abs(babyStat.heat);
 
 			rend.material.SetColor("_OcclusionColor", Color.Lerp(colorRange[0], colorRange[1], highVal/100));
 		}

@@ -92,7 +92,7 @@ public class MicrowavePanel : MonoBehaviour
     public string Format2(string input)
     {
         int temp = int.Parse(input);
-        if (temp % 100 == 0)
+        if (temp % 100 == 0 && temp > 0)
         {
             temp -= 40;
         }

@@ -25,10 +25,10 @@ public class BabyStatusText : MonoBehaviour {
 	public void Update () {
 		if(baby && babyStats) //only if this exists does anything
 		{
-			if(babyStats.sickness > babyStats.heat && babyStats.sickness > babyStats.drownness)
+			if(babyStats.sickness > Mathf.Abs(babyStats.heat) && babyStats.sickness > babyStats.drownness)
 				worstCondition = babyStats.sickness;
-			else if(babyStats.heat > babyStats.sickness && babyStats.heat > babyStats.drownness)
-				worstCondition = babyStats.heat;
+			else if(Mathf.Abs(babyStats.heat) > babyStats.sickness && Mathf.Abs(babyStats.heat) > babyStats.drownness)
+				worstCondition = Mathf.Abs(babyStats.heat);
 			else
 				worstCondition = babyStats.drownness;
 			
