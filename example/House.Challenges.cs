@@ -5,6 +5,7 @@
 // BabyChallengeManager (child 7, off too), sharing the timer and the done menu, and its cooking challenge (3), the
 // baby on the stove.
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 public static partial class House
@@ -75,21 +76,17 @@ public static partial class House
         var menu = GameObject.Find("Menu").GetComponent<MenuController>();
         var challenges = menu.menus[2];
         Label("Title", challenges, "Challenges");
-        var candles = Btn("Candles", challenges);
-        var starter = candles.gameObject.AddComponent<ChallengeStarter>();
-        starter.challengeManager = cm;
-        candles.onClick.AddListener(() => cm.SetChallengeMode(true));
-        candles.onClick.AddListener(() => starter.StartChallenge("0000"));
-        var stove = Btn("CookYourself", challenges);
-        var stoveStarter = stove.gameObject.AddComponent<ChallengeStarter>();
-        stoveStarter.babyChallengeManager = bcm;
-        stove.onClick.AddListener(() => bcm.SetChallengeMode(true));
-        stove.onClick.AddListener(() => stoveStarter.StartChallenge("0303"));
-        var pictures = Btn("Pictures", challenges);
-        var picturesStarter = pictures.gameObject.AddComponent<ChallengeStarter>();
-        picturesStarter.challengeManager = cm;
-        pictures.onClick.AddListener(() => cm.SetChallengeMode(true));
-        pictures.onClick.AddListener(() => picturesStarter.StartChallenge("0101"));
+        // A challenge's button: it sets its manager's challenge mode, then its starter begins the challenge.
+        void Challenge(string name, string code, ChallengeManager dad, BabyChallengeManager baby, UnityAction mode)
+        {
+            var button = Btn(name, challenges, mode);
+            var starter = button.gameObject.AddComponent<ChallengeStarter>();
+            (starter.challengeManager, starter.babyChallengeManager) = (dad, baby);
+            button.onClick.AddListener(() => starter.StartChallenge(code));
+        }
+        Challenge("Candles", "0000", cm, null, () => cm.SetChallengeMode(true));
+        Challenge("CookYourself", "0303", null, bcm, () => bcm.SetChallengeMode(true));
+        Challenge("Pictures", "0101", cm, null, () => cm.SetChallengeMode(true));
         Btn("Back", challenges, () => menu.ChangeToMenu(0));
         Btn("Challenges", menu.menus[0], () => menu.ChangeToMenu(2));
 
