@@ -2,8 +2,8 @@
 // off until a challenge starts), its timer and challenge-done menu, the candles challenge (three candles over a sink
 // that the dad turns on, the water rising to put them out) and the pictures challenge (a picture on the wall that a
 // ball thrown hard knocks down); the leaderboards menu with the candles' board. And a baby's challenge: the
-// BabyChallengeManager (child 7, off too), sharing the timer and the done menu, and its cooking challenge (3), the
-// baby on the stove.
+// BabyChallengeManager (child 7, off too), sharing the timer and the done menu, its cooking challenge (3), the
+// baby on the stove, and its bedroom challenge (9), the baby running from an AI dad to the bedroom in front of it.
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -56,14 +56,16 @@ public static partial class House
         cm.recordFinishedTimeObj = Label("BestTime", done, "");
         var bcm = Add<BabyChallengeManager>("BabyChallengeManager", managers);
         bcm.gameObject.SetActive(false);
-        bcm.challenges = new[] { "", "", "", "Cook Yourself" };
-        bcm.challengeTimes = new[] { 0, 0, 0, 60f };
-        bcm.challengeCount = new[] { 0, 0, 0, 1f };
-        bcm.curChallengeCounts = new float[4];
-        bcm.challengeGoldTimes = new[] { 0, 0, 0, 5f };
-        bcm.challengeSilverTimes = new[] { 0, 0, 0, 10f };
-        bcm.objToActivate = new GameObject[4];
-        bcm.choreSpawnPositions = new[] { null, null, null, pnm.babySpawnPos };
+        bcm.challenges = new[] { "", "", "", "Cook Yourself", "", "", "", "", "", "Get to the Bedroom" };
+        bcm.challengeTimes = new[] { 0, 0, 0, 60f, 0, 0, 0, 0, 0, 60f };
+        bcm.challengeCount = new[] { 0, 0, 0, 1f, 0, 0, 0, 0, 0, 1f };
+        bcm.curChallengeCounts = new float[10];
+        bcm.challengeGoldTimes = new[] { 0, 0, 0, 5f, 0, 0, 0, 0, 0, 5f };
+        bcm.challengeSilverTimes = new[] { 0, 0, 0, 10f, 0, 0, 0, 0, 0, 10f };
+        bcm.objToActivate = new GameObject[10];
+        var bedroomSpawn = Obj("BedroomSpawn", null).transform;
+        bedroomSpawn.position = new Vector3(-5, 0.3f, 10);
+        bcm.choreSpawnPositions = new[] { null, null, null, pnm.babySpawnPos, null, null, null, null, null, bedroomSpawn };
         bcm.timerObj = timer.gameObject;
         bcm.challengeRetryObj = cm.challengeRetryObj;
         bcm.inGameMenu = inGame.gameObject;
@@ -87,6 +89,7 @@ public static partial class House
         Challenge("Candles", "0000", cm, null, () => cm.SetChallengeMode(true));
         Challenge("CookYourself", "0303", null, bcm, () => bcm.SetChallengeMode(true));
         Challenge("Pictures", "0101", cm, null, () => cm.SetChallengeMode(true));
+        Challenge("GetToTheBedroom", "0909", null, bcm, () => bcm.SetChallengeMode(true));
         Btn("Back", challenges, () => menu.ChangeToMenu(0));
         Btn("Challenges", menu.menus[0], () => menu.ChangeToMenu(2));
 
@@ -146,5 +149,15 @@ public static partial class House
         ball.layer = 18;
         ball.transform.position = new Vector3(10, 1.6f, -9);
         ball.GetComponent<SphereCollider>().radius = 0.1f;
+
+        // The bedroom challenge: the AI dad, off until the challenge starts, behind the baby; the bedroom in front.
+        var aiDad = Obj("AIDad", null, typeof(AIDaddyFollow));
+        aiDad.transform.position = new Vector3(-5, 0, 6);
+        aiDad.SetActive(false);
+        bcm.objToActivate[9] = aiDad;
+        var bedroom = Obj("Bedroom", null, typeof(BoxCollider));
+        bedroom.transform.position = new Vector3(-5, 0.5f, 12);
+        bedroom.GetComponent<BoxCollider>().isTrigger = true;
+        bedroom.AddComponent<SendToBabyChallenge>().challengeId = 9;
     }
 }

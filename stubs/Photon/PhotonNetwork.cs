@@ -210,7 +210,7 @@ public static class PhotonNetwork
         });
     }
 
-    // Leaving: the networked objects go, the next player becomes master.
+    // Leaving: the networked objects go, the player's view IDs start again, the next player becomes master.
     static void LeaveCurrentRoom()
     {
         var r = room;
@@ -220,6 +220,7 @@ public static class PhotonNetwork
         r.Remove(player);
         if (r.players.Count == 0) rooms.Remove(r);
         room = null;
+        lastViewId.Remove(player.ID);
         player.ID = -1;
     }
 

@@ -1,6 +1,6 @@
 // The dad's challenges: the candles challenge chosen from the challenge menu, played to its end, and retried; its
 // board on the leaderboards menu; the pictures challenge, completed by a ball thrown hard at its picture. And a
-// baby's challenge (the baby cooking on the stove), retried.
+// baby's challenges (the baby cooking on the stove; the baby running from an AI dad to the bedroom), retried.
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.Characters.FirstPerson;
@@ -70,6 +70,22 @@ public class ChallengeTests : Play
         Assert.Equal((3, true, false), (manager.currentChallenges, manager.timeGo, manager.isComplete));
         Assert.Same(manager.babyObj.GetComponent<FirstPersonController>(), Find<ActionInput>("Player1Input").myPlayer);
         Assert.Null(GameObject.Find("ChallengeManager"));
+        Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void TheAIDadOfARetriedBedroomChallengeFollowsTheRetriedBaby()
+    {
+        Type("click Challenges", "click GetToTheBedroom", "wait 0.5");
+        Assert.Same(GameObject.Find("Baby01001").transform, Find<AIDaddyFollow>("AIDad").followee);
+        Type("hold p1 Forward", "wait 0.5", "release p1 Forward", "wait 0.5");
+        Assert.Contains("[Title] Challenge complete!", screen.ToString());
+
+        Type("click Retry", "wait 1");
+        var baby = Find<BabyChallengeManager>("BabyChallengeManager").babyObj.transform;
+        var aiDad = Find<AIDaddyFollow>("AIDad");
+        Assert.Same(baby, aiDad.followee);
+        Assert.InRange(Vector3.Distance(aiDad.transform.position, baby.position), 0, 3);
         Assert.Empty(errors);
     }
 
