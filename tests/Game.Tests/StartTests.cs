@@ -1,6 +1,6 @@
 // The start's jobs: the local split-screen game from the main menu, the options kept for the next start (applied
 // there before the options menu is opened), the resolution applied in them kept too, the wide split's toggle, a
-// toggle on a player's key, a text fading.
+// toggle on a player's key, a text and the fader fading.
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -144,17 +144,25 @@ public class StartTests : Play
         Assert.False(Find<Toggle>("120T").isOn);
     }
 
-    [Fact]
-    public void AFadedTextFadesInAgain()
+    [Theory]
+    [InlineData(1)]
+    [InlineData(2)]
+    public void AFadedTextAndTheFaderFadeInAgainInTheirFadeTime(float fadeTime)
     {
         var text = new GameObject("Hint", typeof(RectTransform)).AddComponent<Text>();
-        text.gameObject.AddComponent<TextFade>().fadeTime = 1;
+        text.gameObject.AddComponent<TextFade>().fadeTime = fadeTime;
+        var fader = Find<ImgFade>("Fader");
+        fader.fadeTime = fadeTime;
         Type("wait 0.1");
         text.SendMessage("Fade");
-        Type("wait 1.2");
+        fader.SendMessage("Fade");
+        Type($"wait {fadeTime}", "wait 0.2");
         Assert.Equal(0, text.color.a);
+        Assert.InRange(fader.GetComponent<Image>().color.a, 0.9f, 1);
         text.SendMessage("Fade");
-        Type("wait 1.2");
-        Assert.True(text.color.a > 0.9f);
+        fader.SendMessage("Fade");
+        Type($"wait {fadeTime}", "wait 0.2");
+        Assert.Equal(1, text.color.a);
+        Assert.InRange(fader.GetComponent<Image>().color.a, 0, 0.1f);
     }
 }

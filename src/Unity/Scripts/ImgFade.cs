@@ -33,7 +33,7 @@ public class ImgFade : MonoBehaviour
         fadingOut = !fadingOut;
         if (fadingOut)
         {
-            while (!(timer >= fadeTime) && fadingOut)
+            while (!(timer >= 1) && fadingOut)
             {
                 imgComp.color = new Color(imgComp.color.r, imgComp.color.g, imgComp.color.b, timer);
                 timer += Time.deltaTime / fadeTime;
@@ -53,7 +53,7 @@ public class ImgFade : MonoBehaviour
         }
         else
         {
-            timer = fadeTime;
+            timer = 1;
             while (!(timer < 0) && fadingOut == false)
             {
                 imgComp.color = new Color(imgComp.color.r, imgComp.color.g, imgComp.color.b, timer);

@@ -28,7 +28,7 @@ public class TextFade : MonoBehaviour
 		{
 			float timer = 0;
 			
-			while(timer < fadeTime)
+			while(timer < 1)
 			{
 				float alpha = timer;
 				Color color = textComp.color;
@@ -39,10 +39,11 @@ public class TextFade : MonoBehaviour
 				timer += Time.deltaTime / fadeTime;
 				yield return null;
 			}
+			textComp.color = new Color(textComp.color.r, textComp.color.g, textComp.color.b, 1);
 		}
 		else
 		{
-			float timer = fadeTime;
+			float timer = 1;
 			
 			while(timer > 0)
 			{
