@@ -7,7 +7,7 @@ using System.Linq;
 namespace UnityEngine
 {
     public enum CameraClearFlags { Skybox = 1, SolidColor }
-    public enum RenderingPath { VertexLit, Forward }
+    public enum RenderingPath { VertexLit, Forward, DeferredShading = 3 }
     public enum LightShadows { None, Soft }
 
     public struct Rect

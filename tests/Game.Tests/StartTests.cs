@@ -94,6 +94,17 @@ public class StartTests : Play
     }
 
     [Fact]
+    public void TheDeferredRenderingOptionRendersTheLocalGamesCamerasDeferred()
+    {
+        Type("click Options");
+        var deferred = new GameObject("DeferredRendering", typeof(RectTransform)).AddComponent<Toggle>();
+        deferred.onValueChanged.AddListener(Find<OptionsController>("OptionsMenu").ToggleDeferred);
+        Type("click Back", "click LocalGame", "wait 0.5", "click DeferredRendering");
+        Assert.Equal(RenderingPath.DeferredShading, Find<Camera>("DadCam").renderingPath);
+        Assert.Equal(RenderingPath.DeferredShading, Find<Camera>("BabyCam").renderingPath);
+    }
+
+    [Fact]
     public void OnAFirstRunTheWideSplitToggleShowsTheWideSplitInUse()
     {
         Type("click Options");

@@ -32,7 +32,7 @@ public class SpecFXHelper : MonoBehaviour
 		dofComp.enabled = (PlayerPrefs.GetInt("UseDepthOfField", 0) == 1 ? true : false);
 		aoComp.enabled = (PlayerPrefs.GetInt("UseAmbientOcclusion", 0) == 1 ? true : false);
 		fxaaComp.enabled = (PlayerPrefs.GetInt("UseFXAA", 0) == 1 ? true : false);
-		cam.renderingPath = PlayerPrefs.GetInt("UseDeferredRendering", 0) == 1 ? RenderingPath.VertexLit : RenderingPath.Forward;
+		cam.renderingPath = PlayerPrefs.GetInt("UseDeferredRendering", 0) == 1 ? RenderingPath.DeferredShading : RenderingPath.Forward;
 		if (PlayerPrefs.GetInt("LimitViewDistance", 0) == 1) {
 			cam.farClipPlane = 10.0f;
 			cam.clearFlags = CameraClearFlags.SolidColor;
