@@ -53,7 +53,7 @@ public class ToggleOwners : global::UnityEngine.MonoBehaviour {
             this.Cams(5);
         }
         if (global::UnityEngine.Input.GetMouseButtonDown(0)) {
-            global::UnityEngine.ScreenCapture.CaptureScreenshot(((global::System.String)(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("Screenshot_", typeof(global::System.DateTime)), ".png"))));
+            global::UnityEngine.ScreenCapture.CaptureScreenshot(((global::System.String)(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("Screenshot_", global::System.DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss-fff")), ".png"))));
             global::UnityEngine.MonoBehaviour.print("ScreenShotTaken");
         }
     }
