@@ -68,6 +68,7 @@ public class OptionsController : MonoBehaviour
 		if (!found)
 		{
 			Screen.SetResolution(allRes[allRes.Length - 1].width, allRes[allRes.Length - 1].height, useFullScreen);
+			curRes = allRes.Length - 1;
 		}
 		if ((bool) aaText)
 		{
@@ -233,7 +234,7 @@ public class OptionsController : MonoBehaviour
 	public virtual void ToggleHideChat(bool isOn)
 	{
 		PlayerPrefs.SetInt("HideChat", !isOn ? 0 : 1);
-		var value = 0f;
+		var value = !isOn ? 1f : 0f;
 		var to_ = isOn;
 		var color = chatBox.color;
 		color.a = value;

@@ -8,7 +8,7 @@ public class SetOptions : MonoBehaviour
 	public virtual void Start() {
 		QualitySettings.antiAliasing = PlayerPrefs.GetInt("AntiAliasing", 0);
 		QualitySettings.vSyncCount = PlayerPrefs.GetInt("UseVSync", 1);
-		AudioListener.volume = PlayerPrefs.GetFloat("MasterVolume", 1.0f);
+		AudioListener.volume = PlayerPrefs.GetFloat("MasterVolume", 0.75f);
 	}
 	
 	public virtual void Update() {
