@@ -11,6 +11,8 @@ public class ActionText : global::UnityEngine.MonoBehaviour {
     
     private global::UnityEngine.AudioSource aud;
     
+    private int shown;
+    
     public ActionText() {
         this.startAlpha = 1F;
     }
@@ -21,6 +23,7 @@ public class ActionText : global::UnityEngine.MonoBehaviour {
     }
 
     public virtual global::System.Collections.IEnumerator ActionDone(string input) {
+        int mine = ++this.shown;
         this.txt.text = input;
         {
             global::UnityEngine.Color startColor = this.txt.color;
@@ -28,7 +31,7 @@ public class ActionText : global::UnityEngine.MonoBehaviour {
             this.txt.color = startColor;
         }
         yield return new global::UnityEngine.WaitForSeconds(1.5F);
-        while ((this.txt.color.a > 0)) {
+        while (((this.txt.color.a > 0) && (mine == this.shown))) {
             float fadedAlpha = (this.txt.color.a - (global::UnityEngine.Time.deltaTime / 2));
             global::UnityEngine.Color fadeColor = this.txt.color;
             fadeColor.a = fadedAlpha;

@@ -42,7 +42,7 @@ public class RandomCam : MonoBehaviour
 		float timer = 0;
 		bool fadeStarted = new bool();
 		while (timer < time) {
-			transform.Translate((transform.position+dir)*0.025f*Time.deltaTime);
+			transform.Translate(dir*0.025f*Time.deltaTime);
 			timer += Time.deltaTime;
 			if (!(timer < time-1f) && !fadeStarted) {
 				fadeStarted = true;

@@ -20,7 +20,7 @@ public class DOFHelper : MonoBehaviour
 		cam = Camera.main;
 		if ((bool)cam)
 		{
-			Vector3 dir = transform.TransformDirection(cam.transform.forward);
+			Vector3 dir = cam.transform.forward;
 			if (Physics.Raycast(cam.transform.position, dir, out hit, 1000.0f, 85199873))
 			{
 				posTarget = hit.point;
