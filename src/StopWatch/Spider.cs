@@ -120,6 +120,7 @@ poopCount = 2;
 		UnityEngine.Debug.Log ("pooping");
 		poopSound.clip = poopSounds [UnityEngine.Random.Range (0, poopSounds.Length)];
 		poopSound.Play ();
+		if (!PhotonNetwork.isMasterClient) return;
 		GameObject p = PhotonNetwork.Instantiate (poop.name, poopPos.position, poop.transform.rotation, 0) as GameObject;
 		p.GetComponent<Rigidbody> ().AddForce (-transform.forward * 10f, ForceMode.Impulse);
 	}

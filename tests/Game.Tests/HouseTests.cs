@@ -126,6 +126,33 @@ public class HouseTests : Play
         Assert.Empty(errors);
     }
 
+    // A shower door in front of the dad: he opens it, closes it, and opens it again.
+    [Fact]
+    public void TheDadOpensTheShowerDoorAgainAfterClosingIt()
+    {
+        Type("click LocalGame", "wait 0.5");
+        var door = Item("Shower Door", new Vector3(0, 1.6f, 0.6f), 0.3f, 8, "Open", typeof(Rigidbody), typeof(HingeJoint), typeof(PhotonView)).AddComponent<Door1>();
+
+        Type("wait 0.1", "press p1 Interact", "press p1 Interact", "press p1 Interact");
+        Assert.True(door.state);
+        Assert.Equal("Close", door.tag);
+        Assert.Empty(errors);
+    }
+
+    // In a Great Dadlympics round, the dad walks out of the dish rack's trigger around him.
+    [Fact]
+    public void TheDadWalksOutOfTheDishRackInADadlympicsRound()
+    {
+        Type("type LobbyName Alice", "click Online", "click GreatDadlympics", "wait 1.5", "click StartDadlympics", "wait 7");
+        var rack = Item("Dish Rack", Player("DadCam").position, 0.8f, 17, "Untagged", typeof(DishTrigger));
+        rack.GetComponent<BoxCollider>().isTrigger = true;
+        rack.GetComponent<DishTrigger>().layerNum2 = 17;
+
+        Type("wait 0.1", "hold p1 Back", "wait 1", "release p1 Back");
+        Assert.True(Vector3.Distance(rack.transform.position, Player("DadCam").position) > 1);
+        Assert.Equal(new[] { "Clocks Started", "IsMasterClient?: True" }, errors); // the game's own logs
+    }
+
     // The baby runs to the dad's right; he turns, takes it up, turns with it and, once it has rested, puts it down.
     [Fact]
     public void TheDadCarriesTheTiredBabyAndPutsItDown()

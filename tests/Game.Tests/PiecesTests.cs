@@ -140,6 +140,23 @@ public class PiecesTests : Play
         Assert.Equal(new[] { "Clocks Started", "IsMasterClient?: True" }, errors); // the game's own logs
     }
 
+    // A spider in a room whose master is another player: the dropping that its RPC asks for is the master's to make.
+    [Fact]
+    public void TheSpidersDroppingIsMadeByTheMasterAlone()
+    {
+        PlayDaddysNightmareAsDad();
+        var poop = new GameObject("Spider Poop", typeof(Rigidbody), typeof(PhotonView));
+        Engine.AddPrefab(poop.name, poop);
+        var spider = new GameObject("Spider", typeof(Animator), typeof(AudioSource), typeof(PhotonView)).AddComponent<Spider>();
+        (spider.anim, spider.poop, spider.poopPos, spider.poopCount) = (spider.GetComponent<Animator>(), poop, spider.transform, 0);
+        (spider.poopSound, spider.poopSounds) = (spider.GetComponent<AudioSource>(), new[] { new AudioClip("Plop", 0.2f) });
+
+        Type("wait 0.1");
+        PhotonServer.ReceiveRPC(spider.GetComponent<PhotonView>(), "RPCPoop");
+        Assert.Null(GameObject.Find("Spider Poop(Clone)"));
+        Assert.Empty(errors);
+    }
+
     [Fact]
     public void TheConsolesShowUIBringsBackTheHiddenHUDThatTheOptionsShow()
     {

@@ -69,7 +69,7 @@ public class DishTrigger : MonoBehaviour //this is used for dad's chores
 		
 		//if this is co op then send a message to the player using these items
 		if (netManager.curGameMode == 3) {
-			var whoeverdoesthestuff = other.gameObject.GetComponent<Grab>().choreDoer;
+			var whoeverdoesthestuff = other.GetComponent<Grab>() ? other.gameObject.GetComponent<Grab>().choreDoer : string.Empty;
 			
 			//subtract the count on all players
 			if (b) {

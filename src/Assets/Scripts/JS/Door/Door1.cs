@@ -107,7 +107,7 @@ public class Door1 : MonoBehaviour
                 while (timer >= 0)
                 {
                     rb.rotation = startRot;
-                    GetComponent<Collider>().enabled = false;
+                    GetComponent<Collider>().enabled = true;
                     return;
                 }
             }
