@@ -90,6 +90,7 @@ public class Cabinet : MonoBehaviour
 			{
 				if (cabOpen)
 					UnityEngine.Object.Instantiate(cabOpen, transform.position, transform.rotation);
+				rb.constraints = (RigidbodyConstraints) RigidbodyConstraints.None;
 				target = (float) open;
 				spring = hinge.spring;
 				spring.targetPosition = target;

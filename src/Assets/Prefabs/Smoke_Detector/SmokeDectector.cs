@@ -78,6 +78,8 @@ public class SmokeDectector : MonoBehaviour {
 	public void UseInteract (string[] input) {
 		if(PhotonNetwork.connected)
 			netView.RPC ("RPCUseInteract", PhotonTargets.All, new object[]{input[0], input[1]});
+		else if(input[0].Substring(0, input[0].Length - 5) == "Smoke Detector Battery")
+			BatteryReplace();
 	}
 
 	[PunRPC]

@@ -73,7 +73,7 @@ public class Drawer : MonoBehaviour
             }
             else if (state == false)
             {
-                direction = -direction;
+                target = startPos;
                 gameObject.tag = "Open";
             }
         }

@@ -21,7 +21,7 @@ public class PowerOutlet : MonoBehaviour
             netView.RPC("RPCUseInteract", PhotonTargets.All, input[0], input[1]);
         else
         {
-            if (input[0].Substring(0, input[0].Length - 5) == "Fork" && input[1].Substring(0, 4) == "Baby" && !covered)
+            if ((input[0].Substring(0, input[0].Length - 5) == "Fork" || input[0].Substring(0, input[0].Length - 5) == "Knife") && input[1].Substring(0, 4) == "Baby" && !covered)
             {
                 yield return new WaitForSeconds(0.25f);
                 GameObject.Find(input[1]).SendMessage("Shocked");
@@ -34,6 +34,12 @@ public class PowerOutlet : MonoBehaviour
                 Instantiate(coverPrefab, transform.position, transform.rotation);
                 covered = true;
                 gameObject.name = "Power Outlet (Blocked)";
+            }
+
+            if (input[0].Substring(0, input[0].Length - 5) == "Toaster Plug")
+            {
+                GameObject.Find(input[0]).SendMessage("PlugIn", transform);
+                GameObject.Find(input[1]).SendMessage("DropItem");
             }
         }
     }

@@ -56,7 +56,7 @@ public class Oven : MonoBehaviour
                     DynamicGI.SetEmissive(coilRenderer, new Color(1, 0.15f, 0, 1) * 3);
 
                     if (pan)
-                        print("Pan can Cook");
+                        pan.SendMessage("CanCook", true);
                 }
                 else
                 {
@@ -71,7 +71,7 @@ public class Oven : MonoBehaviour
                     DynamicGI.SetEmissive(coilRenderer, new Color(1, 0.15f, 0, 1) * 3);
 
                     if (pan)
-                        print("Pan can't Cook");
+                        pan.SendMessage("CanCook", false);
                 }
             }
         }

@@ -45,7 +45,7 @@ public class Door : MonoBehaviour
 
     public void Interact(GameObject inputObj)
     {
-        if (PhotonNetwork.connected && !locked)
+        if (!locked)
         {
             var playerPosition = transform.InverseTransformPoint(Camera.main.transform.position);
 
@@ -60,7 +60,10 @@ public class Door : MonoBehaviour
 
                 playerPosition = transform.InverseTransformPoint(playerInteract);
             }
-            netView.RPC("RPCInteract", PhotonTargets.All, new object[] { playerPosition });
+            if (PhotonNetwork.connected)
+                netView.RPC("RPCInteract", PhotonTargets.All, new object[] { playerPosition });
+            else
+                StartCoroutine(RPCInteract(playerPosition));
         }
         else
             actionText.SendMessage("ActionDone", "This Door is Locked");

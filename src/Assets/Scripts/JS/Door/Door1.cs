@@ -35,11 +35,9 @@ public class Door1 : MonoBehaviour
 
     public void Interact(GameObject inputObj)
     {
-        Vector3 localObjectPosition = new Vector3();
+        Vector3 localObjectPosition = transform.InverseTransformPoint(Camera.main.transform.position);
         if (PhotonNetwork.connected)
         {
-            localObjectPosition = transform.InverseTransformPoint(Camera.main.transform.position);
-
             netView.RPC("RPCInteract", PhotonTargets.All, new object[] { localObjectPosition });
         }
         else if (!locked)

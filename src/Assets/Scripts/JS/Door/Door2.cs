@@ -52,7 +52,7 @@ public class Door2 : MonoBehaviour
 
     public void Interact(GameObject inputObj)
     {
-        if (PhotonNetwork.connected && !locked)
+        if (!locked)
         {
             var playerPosition = transform.InverseTransformPoint(Camera.main.transform.position);
 
@@ -67,7 +67,10 @@ public class Door2 : MonoBehaviour
 
                 playerPosition = transform.InverseTransformPoint(playerInteract);
             }
-            netView.RPC("RPCInteract", PhotonTargets.All, new object[] { playerPosition });
+            if (PhotonNetwork.connected)
+                netView.RPC("RPCInteract", PhotonTargets.All, new object[] { playerPosition });
+            else
+                StartCoroutine(RPCInteract(playerPosition));
         }
         else
             actionText.SendMessage("ActionDone", "This Door is Locked");
