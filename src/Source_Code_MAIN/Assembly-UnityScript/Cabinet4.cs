@@ -96,7 +96,7 @@ public class Cabinet4 : MonoBehaviour
 		if (!permaLocked) {
 			state = !state;
 			if (state) {
-				if (!locked || input.y > 0.15f) {
+				if (!locked || input.x > 0.15f) {
 					if (cabOpen)
 						Instantiate(cabOpen, transform.position, transform.rotation);
 					gameObject.tag = "Close";

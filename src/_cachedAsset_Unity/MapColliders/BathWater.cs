@@ -108,7 +108,7 @@ public class BathWater : MonoBehaviour
       if (((UnityEngine.Object) babys[i]).name == input) {
         babys[i].SendMessage("DrowningOff", SendMessageOptions.DontRequireReceiver);
         babys.RemoveAt(i);
-        babyHeight.RemoveAt(i);
+        babyHeight.RemoveAt(i--);
       }
     }
   }

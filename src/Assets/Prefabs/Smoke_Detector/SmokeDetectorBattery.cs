@@ -22,6 +22,7 @@ public class SmokeDetectorBattery : MonoBehaviour {
 	public void Interact (Transform inputObj) {
 
 		if(!choreStarted && netManager.isDad == true) {
+			choreStarted = true;
 			bigAction.SendMessage("ActionDone", "Chore Started");
 			bigAction.SendMessage("PlaySound", 0);
 			

@@ -76,7 +76,7 @@ public class Fridge : MonoBehaviour
         for (var i = 0; i < babys.Count; i++)
         {
             if (babys[i].name == input)
-                babys.RemoveAt(i);
+                babys.RemoveAt(i--);
         }
     }
 }

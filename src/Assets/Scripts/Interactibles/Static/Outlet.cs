@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class PowerOutlet : MonoBehaviour
+public class Outlet : MonoBehaviour
 {
     public GameObject shockSound;
     public GameObject explosion;

@@ -185,7 +185,7 @@ public class Oven : MonoBehaviour
         {
             if (babys[num].name == input)
             {
-                babys.RemoveAt(num);
+                babys.RemoveAt(num--);
             }
         }
     }
