@@ -1,6 +1,6 @@
 // The house's chores and hazards, each with the objects it needs added to the start's level in front of the dad or
 // around the baby: the cooking chore, the smoke detector battery and the toaster plug, a full tub, a freezer, the
-// dad eating trash, and the dad carrying the tired baby.
+// dad eating trash, a shower door, a dish rack in a Dadlympics round, and the dad carrying the tired baby.
 using System;
 using UnityEngine;
 using Xunit;

@@ -1,7 +1,7 @@
 // The small pieces' jobs: a chore credited to its doer, Daddy's Nightmare putting out the lights, the TV toggling
 // its camera, a dad's death showing its effect, a held item found by its hand, the movement sync turned off when
 // the other player leaves, the console's "-seeal" and its "-hideui" and "-showui", the Dadlympics score board
-// shown while Tab is held.
+// shown while Tab is held, the spider's dropping made by the master.
 using System.Linq;
 using UnityEngine;
 using Xunit;
