@@ -1,7 +1,7 @@
 // The small pieces' jobs: a chore credited to its doer, Daddy's Nightmare putting out the lights, the TV toggling
 // its camera, a dad's death showing its effect, a held item found by its hand, the movement sync turned off when
 // the other player leaves, the console's "-seeal" and its "-hideui" and "-showui", the Dadlympics score board
-// shown while Tab is held.
+// shown while Tab is held, the spider's dropping made by the master.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -138,6 +138,23 @@ public class PiecesTests : Play
         Type("release Tab");
         Assert.Null(GameObject.Find("ScoreBoard"));
         Assert.Equal(new[] { "Clocks Started", "IsMasterClient?: True" }, errors); // the game's own logs
+    }
+
+    // A spider in a room whose master is another player: the dropping that its RPC asks for is the master's to make.
+    [Fact]
+    public void TheSpidersDroppingIsMadeByTheMasterAlone()
+    {
+        PlayDaddysNightmareAsDad();
+        var poop = new GameObject("Spider Poop", typeof(Rigidbody), typeof(PhotonView));
+        Engine.AddPrefab(poop.name, poop);
+        var spider = new GameObject("Spider", typeof(Animator), typeof(AudioSource), typeof(PhotonView)).AddComponent<Spider>();
+        (spider.anim, spider.poop, spider.poopPos, spider.poopCount) = (spider.GetComponent<Animator>(), poop, spider.transform, 0);
+        (spider.poopSound, spider.poopSounds) = (spider.GetComponent<AudioSource>(), new[] { new AudioClip("Plop", 0.2f) });
+
+        Type("wait 0.1");
+        PhotonServer.ReceiveRPC(spider.GetComponent<PhotonView>(), "RPCPoop");
+        Assert.Null(GameObject.Find("Spider Poop(Clone)"));
+        Assert.Empty(errors);
     }
 
     [Fact]
