@@ -109,7 +109,7 @@ poopCount = 2;
 
 	public virtual void Poop ()
 	{
-		if (PhotonNetwork.connected) {
+		if (PhotonNetwork.connected && PhotonNetwork.isMasterClient) {
 			GetComponent<PhotonView> ().RPC ("RPCPoop", PhotonTargets.All);
 		}
 	}

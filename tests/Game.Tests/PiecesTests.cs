@@ -140,7 +140,8 @@ public class PiecesTests : Play
         Assert.Equal(new[] { "Clocks Started", "IsMasterClient?: True" }, errors); // the game's own logs
     }
 
-    // A spider in a room whose master is another player: the dropping that its RPC asks for is the master's to make.
+    // A spider in a room whose master is another player: its timer here asks for no dropping, and the dropping that
+    // the master's RPC asks for is the master's to make.
     [Fact]
     public void TheSpidersDroppingIsMadeByTheMasterAlone()
     {
@@ -152,7 +153,11 @@ public class PiecesTests : Play
         (spider.poopSound, spider.poopSounds) = (spider.GetComponent<AudioSource>(), new[] { new AudioClip("Plop", 0.2f) });
 
         Type("wait 0.1");
+        (spider.canPoopTime, spider.poopCount) = (0, 1);
+        Type("wait 0.1");
+        Assert.False(spider.poopSound.isPlaying);
         PhotonServer.ReceiveRPC(spider.GetComponent<PhotonView>(), "RPCPoop");
+        Assert.True(spider.poopSound.isPlaying);
         Assert.Null(GameObject.Find("Spider Poop(Clone)"));
         Assert.Empty(errors);
     }
