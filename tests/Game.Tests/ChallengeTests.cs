@@ -1,6 +1,7 @@
 // The dad's challenges: the candles challenge chosen from the challenge menu, played to its end, and retried; its
-// board on the leaderboards menu; the pictures challenge, completed by a ball thrown hard at its picture. And a
-// baby's challenges (the baby cooking on the stove; the baby running from an AI dad to the bedroom), retried.
+// board on the leaderboards menu; a toy baby burning on a stove during the candles; the pictures challenge, completed
+// by a ball thrown hard at its picture. And a baby's challenges (the baby cooking on the stove; the baby running from
+// an AI dad to the bedroom), retried.
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.Characters.FirstPerson;
@@ -100,6 +101,33 @@ public class ChallengeTests : Play
         Type("click MainMenu", "wait 1.2", "click Leaderboards", "click CandlesBoard");
         Assert.Equal("Player\n", Find<Text>("Names").text);
         Assert.Equal(Record + "\n", Find<Text>("Times").text);
+        Assert.Empty(errors);
+    }
+
+    // While the dad does the candles, a toy baby lies on a stove at his left, which he turns on: the meat challenge
+    // isn't running, and the toy baby burns all the same.
+    [Fact]
+    public void AToyBabyOnAStoveBurnsWhileAnotherChallengeRuns()
+    {
+        Type("click Challenges", "click Candles", "wait 0.5");
+        var stove = new GameObject("Cooker", typeof(BoxCollider), typeof(PhotonView), typeof(MeshRenderer));
+        (stove.layer, stove.tag, stove.transform.position) = (8, "Turn On", new Vector3(-11.2f, 1.6f, -10));
+        stove.GetComponent<BoxCollider>().size = Vector3.one * 0.2f;
+        var oven = stove.AddComponent<Oven>();
+        (oven.coilRenderer, oven.cookSpeed) = (stove.GetComponent<MeshRenderer>(), 150);
+        var top = new GameObject("CookerTop", typeof(BoxCollider)).AddComponent<SendObjMessage>();
+        (top.obj, top.message, top.GetComponent<BoxCollider>().isTrigger) = (stove, "AddBaby", true);
+        var toy = new GameObject("Toy Baby", typeof(Animator), typeof(Rigidbody), typeof(PoolBaby));
+        toy.GetComponent<Rigidbody>().isKinematic = true;
+        toy.transform.position = top.transform.position = new Vector3(-12, 0.5f, -12);
+        var doll = new GameObject("Baby Doll", typeof(BoxCollider), typeof(MeshRenderer)).AddComponent<CookableToyBaby>();
+        doll.transform.SetParent(toy.transform, false);
+        (doll.babyRend, doll.smokeEffect) = (doll.GetComponent<MeshRenderer>(), new GameObject("Toy Smoke"));
+
+        Type("axis Mouse X -45", "axis Mouse X 0", "press p1 Interact", "wait 2");
+        Assert.Contains("[ActionText] You Turn On the Cooker", screen.ToString());
+        Assert.NotNull(GameObject.Find("Burnt Baby"));
+        Assert.NotNull(GameObject.Find("Toy Smoke(Clone)"));
         Assert.Empty(errors);
     }
 

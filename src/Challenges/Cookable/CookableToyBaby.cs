@@ -21,7 +21,7 @@ public class CookableToyBaby : MonoBehaviour
 	{
 		babyRend.material.SetColor ("_Color", Color.Lerp (healthyColor, burntColor, (heat / 100)));
 		if (heat > 100) {
-			if (GameObject.Find ("ChallengeManager")) {
+			if (GameObject.Find ("ChallengeManager") && GameObject.Find ("MeatChallenge")) {
 				GameObject.Find ("MeatChallenge").SendMessage ("AddMeat", "Baby");
 			}
 			Instantiate (smokeEffect, transform.position, transform.rotation);

@@ -52,7 +52,7 @@ public class Cookable : MonoBehaviour
 		}
 	
 	public void  DoneCooking (){
-		if (GameObject.Find("ChallengeManager"))
+		if (GameObject.Find("ChallengeManager") && GameObject.Find("MeatChallenge"))
 			GameObject.Find("MeatChallenge").SendMessage("AddMeat", meatName);
 		
 		gameObject.tag = "Food";

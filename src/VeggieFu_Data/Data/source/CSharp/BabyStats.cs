@@ -183,7 +183,7 @@ public class BabyStats : MonoBehaviour {
 				if(heat > 100){
 					//toasted
 					achievementManager.AddToAchievement(19, 1);
-                    if (GameObject.Find("ChallengeManager"))
+                    if (GameObject.Find("ChallengeManager") && GameObject.Find("MeatChallenge"))
                     {
                         GameObject.Find("MeatChallenge").SendMessage("AddMeat", "Baby");
                     }
