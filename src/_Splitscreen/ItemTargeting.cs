@@ -163,7 +163,7 @@ public class ItemTargeting : MonoBehaviour
 					        textComp.text = "Dad";
 				        }
 				        
-				        if (heldItem && GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>().curGameMode == 2)
+				        if (heldItem && GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>().curGameMode == 2 && hit.transform.gameObject.GetComponent<BabyStats>())
 				        {
 
                             textComp.text = "Use " + heldItem.gameObject.name.Substring(0, heldItem.gameObject.name.Length - 5) + " on " + curTarget.name + "\n" + "Health: " + (100-hit.transform.gameObject.GetComponent<BabyStats>().sickness).ToString("#.0");
@@ -216,7 +216,7 @@ public class ItemTargeting : MonoBehaviour
 						        }
 					        }
 				        }
-				        else if (heldLeftItem)
+				        else if (heldLeftItem && hit.transform.gameObject.GetComponent<BabyStats>())
 				        {
 					        textComp.text = "Health: " + (100-hit.transform.gameObject.GetComponent<BabyStats>().sickness).ToString("#.0");
 				        }
@@ -318,7 +318,7 @@ public class ItemTargeting : MonoBehaviour
 				        }
 			        }
 		        }
-		        else if (curTarget.name.Substring(0,4) == "Foam")
+		        else if (curTarget.name.Substring(0,Mathf.Clamp(curTarget.name.Length,0,4)) == "Foam")
 		        {
 			        textComp.text = curTarget.name.Substring(0, curTarget.name.Length - 5);
 			        reticle.color = Color.green;
@@ -517,6 +517,14 @@ public class ItemTargeting : MonoBehaviour
     {
         if (PhotonNetwork.connected) {
             GetComponent<PhotonView>().RPC("RPCDropItem2", PhotonTargets.All);
+        }
+        else {
+            if (heldItem2) {
+                heldItem2.SendMessage("PutDown");
+            }
+
+            heldItem2 = null;
+            fpsController.heldRb = null;
         }
     }
 

@@ -25,6 +25,15 @@ public class PlayerTests : Play
         return Vector3.Distance(at, player.position);
     }
 
+    // A thing of the house on the baby's eye level, with a tag and its scripts.
+    static GameObject Thing(string name, Vector3 at, Vector3 size, string tag, params System.Type[] components)
+    {
+        var go = new GameObject(name, components);
+        go.AddComponent<BoxCollider>().size = size;
+        (go.transform.position, go.layer, go.tag) = (at, 11, tag);
+        return go;
+    }
+
     [Fact]
     public void TheDadRunsUntilHisEnergyIsSpentAndRunsAgainAfterARest()
     {
@@ -131,5 +140,22 @@ public class PlayerTests : Play
         Type("wait 0.5");
         Assert.Equal(Vector3.one * 1.5f, baby.localScale);
         Assert.InRange(GameObject.Find("BabyCam").transform.position.y, 0.7f, 0.8f);
+    }
+
+    // A crib to use (not a baby) at the baby's left, a rattle and a spoon in front of it, 1.5 m and 3 m along: the baby
+    // holds the rattle to the crib and drops it; in the Hungry Games it holds the spoon to the crib.
+    [Fact]
+    public void TheBabyHoldsWhatItTakesUpToACrib()
+    {
+        Thing("Crib", new Vector3(2.75f, 0.5f, 0.9f), new Vector3(2.5f, 0.4f, 0.3f), "Use");
+        var things = new[] { typeof(Rigidbody), typeof(PhotonView), typeof(NetworkMovementRB) };
+        Thing("Rattle", new Vector3(3.5f, 0.5f, 0.5f), Vector3.one * 0.1f, "LeftGrab", things).AddComponent<LeftHand>().changeName = false;
+        Thing("Spoon", new Vector3(2, 0.5f, 0.5f), Vector3.one * 0.1f, "Grab", things).AddComponent<Fork>().changeName = false;
+
+        Type("hold p2 Left", "wait 0.25", "release p2 Left", "press p2 Interact", "press p2 Drop");
+        Assert.Contains("[ActionText] You Drop the Rattle", screen.ToString());
+        Find<PhotonNetworkManager>("NetworkManager").SetMode(2);
+        Type("hold p2 Left", "wait 0.25", "release p2 Left", "press p2 Interact");
+        Assert.EndsWith("[SightText2] Use Spoon on Crib", screen.ToString().Trim());
     }
 }
