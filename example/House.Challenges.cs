@@ -136,8 +136,9 @@ public static partial class House
             counter.pictures.Add(candle);
         }
 
-        // A picture on the wall to the dad's front right, hung by a joint that a hard hit breaks, and a ball on a shelf
-        // in front of him: he picks it up, swings round to his right and lets go.
+        // A picture on the wall 2 m to the dad's right and 1 m behind him, hung by a joint that a hard hit breaks, and a
+        // ball on a shelf in front of him: he picks it up, swings round to his right and lets go, and the ball flies on
+        // the way it swung, out to his right and back, into the picture.
         var knockDown = Add<PictureKnockDown>("PictureChallenge", cm.gameObject);
         knockDown.challengeId = 1;
         var picture = Obj("Picture", null, typeof(BoxCollider), typeof(Rigidbody), typeof(PictureJointBreak));
