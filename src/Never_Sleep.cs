@@ -5,7 +5,7 @@ public class NeverSleep : UnityEngine.MonoBehaviour
 {
     public virtual void Start()
     {
-        GetComponent<Rigidbody>().sleepThreshold = 0.01f;
+        GetComponent<Rigidbody>().sleepThreshold = 0;
     }
 
     public virtual void Main()

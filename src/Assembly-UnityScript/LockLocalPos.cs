@@ -28,6 +28,10 @@ public class LockLocalPos : MonoBehaviour
 		{
 			transform.localPosition = startPos;
 		}
+		else
+		{
+			transform.position = (Vector3) startPos2;
+		}
 	}
 
 	public virtual void Main()

@@ -77,7 +77,7 @@ public class Grenade : UnityEngine.MonoBehaviour
 
 	public virtual void OnTriggerStay(UnityEngine.Collider other)
 	{
-		if (((UnityEngine.Collider)poisonCol).enabled)
+		if ((UnityEngine.Object)poisonCol != (UnityEngine.Object)null && ((UnityEngine.Collider)poisonCol).enabled)
 		{
 			if ((UnityEngine.Object)((UnityEngine.Component)other).gameObject.GetComponent(typeof(BabyStats)) != (UnityEngine.Object)null)
 			{

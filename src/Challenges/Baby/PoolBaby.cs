@@ -11,6 +11,7 @@ public class PoolBaby : MonoBehaviour
 	float dir;
 	float amount;
 	float angle;
+	int turns;
 	bool grabbed;
 
 	public GameObject babyModel;
@@ -53,10 +54,11 @@ speed = 0.1f;
 
 	public virtual IEnumerator Turn ()
 	{
+		int turn = ++turns;
 		dir = 0;
 		amount = UnityEngine.Random.Range (-100, 100);
 		angle = transform.eulerAngles.y;
-		while (dir < 1) {
+		while (dir < 1 && turn == turns) {
 			dir += UnityEngine.Time.deltaTime;
 			float newY = angle + dir * amount;
 			Vector3 angles = transform.eulerAngles;
@@ -68,10 +70,11 @@ speed = 0.1f;
 
 	public virtual IEnumerator Turn180 ()
 	{
+		int turn = ++turns;
 		dir = 0;
 		amount = 180;
 		angle = transform.eulerAngles.y;
-		while (dir < 1) {
+		while (dir < 1 && turn == turns) {
 			dir += UnityEngine.Time.deltaTime;
 			float newY = angle + dir * amount;
 			Vector3 angles = transform.eulerAngles;

@@ -109,7 +109,7 @@ public class GivePills : MonoBehaviour
 			}
 
 			// If baby with knife comes in contact with dad in the bath
-			if(input1.Substring(0, 5) == "Knife" &&
+			if(input1.StartsWith("Knife") &&
 			GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>().curGameMode == GameMode.Singleplayer &&
 			input2.Substring(0, 4) == "Baby")
 			{
@@ -129,7 +129,7 @@ public class GivePills : MonoBehaviour
 			}
 
 			// If baby with handcuffs
-			if(input1.Substring(0, 9) == "Handcuffs" &&
+			if(input1.StartsWith("Handcuffs") &&
 			input2.Substring(0, 4) == "Baby")
 			{
 				GameObject.Find(input2).SendMessage("DropItem");
@@ -149,7 +149,7 @@ public class GivePills : MonoBehaviour
 			}
 
 			// If butter makes baby not able to hold items
-			if(input1.Substring(0, 6) == "Butter")
+			if(input1.StartsWith("Butter"))
 			{
 				ItemTargeting itemTarg = this.gameObject.GetComponent<ItemTargeting>();
 				if(itemTarg.heldItem) itemTarg.DropItem();
@@ -167,7 +167,8 @@ public class GivePills : MonoBehaviour
 			{
 				if(input1.Substring(0, 11) == "Head Camera"){
 					headCam.GetComponent<MeshRenderer>().enabled = true;
-					actionText.SendMessage("ActionDone", "Someone is watching you");
+					if(netView.isMine)
+						actionText.SendMessage("ActionDone", "Someone is watching you");
 					Destroy( GameObject.Find(input1) );
 				}
 			}

@@ -188,7 +188,7 @@ public class BabyStats : MonoBehaviour {
                         GameObject.Find("MeatChallenge").SendMessage("AddMeat", "Baby");
                     }
 				}
-                if (GameObject.Find("BabyChallengeManager"))
+                if (heat > 100 && GameObject.Find("BabyChallengeManager"))
                 {
                     GameObject.Find("BabyChallengeManager").GetComponent<BabyChallengeManager>().FinishChallenge(cookChallengeId);
                     GameObject.Find("BabyChallengeManager").GetComponent<BabyChallengeManager>().FinishChallenge(washerChallengeId);
@@ -271,6 +271,8 @@ public class BabyStats : MonoBehaviour {
 				}
 				if(PlayerPrefs.GetInt("MuteBabyScreams", 0) == 1 && fireStuff.transform.childCount == 9)
 					Destroy(fireStuff.transform.GetChild(8).gameObject);
+				if(tempSiz != null)
+					Destroy(tempSiz);
 			tempSiz = (GameObject)Instantiate(sizzleSound, transform.position, transform.rotation);
 			}
 		}

@@ -17,12 +17,12 @@ public class Crouch : MonoBehaviour {
 	public bool crouchButton;
 	public bool proneButton;
 		float camStartY;
-	float camStartX;
+	float camStartZ;
 
         // Use this for initialization
         public void  Start (){
 		camStartY = cam.localPosition.y;
-		camStartX = cam.localPosition.x;
+		camStartZ = cam.localPosition.z;
 			charCont = GetComponent<CharacterController>();
 		charContScript = charCont.GetComponent<UnityStandardAssets.Characters.FirstPerson.FirstPersonController>();
 		
@@ -42,7 +42,7 @@ public class Crouch : MonoBehaviour {
 		else if (btn2Down)
 		{
 			cam.localPosition = new Vector3(cam.localPosition.x, camStartY + proneHeight, cam.localPosition.z);
-			cam.localPosition = new Vector3(cam.localPosition.x, cam.localPosition.y ,camStartX + proneDis);
+			cam.localPosition = new Vector3(cam.localPosition.x, cam.localPosition.y ,camStartZ + proneDis);
 			charCont.height = 1;
 			charCont.center = Vector3.Lerp(charCont.center, new Vector3(0, -0.8f, 0.9f), Time.deltaTime * 15);
 			goBack = false;
@@ -60,7 +60,7 @@ public class Crouch : MonoBehaviour {
 					
 					if(hit.distance <= 1.8f){
 					cam.localPosition = new Vector3(cam.localPosition.x, camStartY + proneHeight, cam.localPosition.z);
-					cam.localPosition = new Vector3(cam.localPosition.x, cam.localPosition.y ,camStartX + proneDis);
+					cam.localPosition = new Vector3(cam.localPosition.x, cam.localPosition.y ,camStartZ + proneDis);
 					
 					}
 					else
