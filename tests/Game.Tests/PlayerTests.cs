@@ -1,5 +1,5 @@
 // The players' jobs in the local game: running on energy, the halt of the pause menu, the taser, the stun trap,
-// the candy and the Hungry Games packs, each changing what the player does.
+// the candy and the Hungry Games packs, each changing what the player does; and what the baby holds to a crib.
 using UnityEngine;
 using UnityStandardAssets.Characters.FirstPerson;
 using Xunit;
