@@ -318,7 +318,7 @@ public class ItemTargeting : MonoBehaviour
 				        }
 			        }
 		        }
-		        else if (curTarget.name.Substring(0,Mathf.Clamp(curTarget.name.Length,0,4)) == "Foam")
+		        else if (curTarget.name.StartsWith("Foam"))
 		        {
 			        textComp.text = curTarget.name.Substring(0, curTarget.name.Length - 5);
 			        reticle.color = Color.green;
