@@ -251,7 +251,7 @@ public class ItemTargeting : MonoBehaviour
 					        }
 				        }
 			
-				        if (interactButton && curTarget.layer != 20)
+				        else if (interactButton && curTarget.layer != 20)
 				        {
 					        if ( heldItem)
 					        {

@@ -157,5 +157,6 @@ public class PlayerTests : Play
         Find<PhotonNetworkManager>("NetworkManager").SetMode(2);
         Type("hold p2 Left", "wait 0.25", "release p2 Left", "press p2 Interact");
         Assert.EndsWith("[SightText2] Use Spoon on Crib", screen.ToString().Trim());
+        Assert.Empty(errors);
     }
 }
