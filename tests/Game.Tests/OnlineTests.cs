@@ -1,5 +1,5 @@
 // The online moves: what the other machine serializes for the views it owns (its baby, an item of the room it is
-// the master of) moves their copies here.
+// the master of) moves their copies here; a private game, listed without its password and joined with it.
 using UnityEngine;
 using Xunit;
 
@@ -30,6 +30,31 @@ public class OnlineTests : Play
         Type("wait 2");
         Assert.Equal(0, Vector3.Distance(new Vector3(0, 1.6f, -3), fork.position), 1);
         Assert.Equal(0, Quaternion.Angle(Quaternion.Euler(0, 45, 0), fork.rotation), 0);
+        Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void APrivateGameIsListedWithoutItsPasswordAndTheJoinerTypingItMeetsTheHost()
+    {
+        var pnm = Find<PhotonNetworkManager>("NetworkManager");
+        (pnm.joinGameButton, pnm.searchInput) = (new GameObject("JoinPrivate"), "");
+        Type("click Online");
+        pnm.ChangeLobby("Private");
+        Type("wait 0.5");
+        (pnm.gameName, pnm.privatePass, pnm.curGameMode) = ("Alice", "hush", 1);
+        pnm.CreatePrivateFamilyGatheringGame();
+        Type("wait 1");
+        PhotonServer.AddPlayer();
+        pnm.DisconnectGame();
+        Type("wait 0.5");
+        Assert.DoesNotContain(PhotonNetwork.GetRoomList(), r => r.name.Contains("hush"));
+        Assert.Equal("FG_Alice", Find<UnityEngine.UI.Text>("GameName").text);
+
+        Type("click JoinButton");
+        pnm.privateJoinPass = "hush";
+        pnm.JoinPrivateServer();
+        Type("wait 0.5");
+        Assert.Equal(2, PhotonNetwork.room.playerCount);
         Assert.Empty(errors);
     }
 }

@@ -158,7 +158,7 @@ public class PhotonNetworkManager : MonoBehaviour
 		{
 			pw += "X" ; 
 		}
-		PhotonNetwork.CreateRoom ("DNM_" + gameName + gameNum + pw, newRoomOptions, PhotonNetwork.lobby);
+		PhotonNetwork.CreateRoom (PrivateRoomName ("DNM_" + gameName + gameNum, pw), newRoomOptions, PhotonNetwork.lobby);
 	}
 
 	public void CreatePrivateGreatDadlympics()
@@ -176,7 +176,7 @@ public class PhotonNetworkManager : MonoBehaviour
 		{
 			pw += "X" ; 
 		}
-		PhotonNetwork.CreateRoom ("TGD_" + gameName + gameNum + pw, newRoomOptions, PhotonNetwork.lobby);
+		PhotonNetwork.CreateRoom (PrivateRoomName ("TGD_" + gameName + gameNum, pw), newRoomOptions, PhotonNetwork.lobby);
 	}
 
 	public void CreatePrivateHungryGame()
@@ -194,7 +194,7 @@ public class PhotonNetworkManager : MonoBehaviour
 		{
 			pw += "X" ; 
 		}
-		PhotonNetwork.CreateRoom ("THG_" + gameName + gameNum + pw, newRoomOptions, PhotonNetwork.lobby);
+		PhotonNetwork.CreateRoom (PrivateRoomName ("THG_" + gameName + gameNum, pw), newRoomOptions, PhotonNetwork.lobby);
 	}
 
 	public void CreatePrivateFamilyGatheringGame()
@@ -212,7 +212,7 @@ public class PhotonNetworkManager : MonoBehaviour
 		{
 			pw += "X" ; 
 		}
-		PhotonNetwork.CreateRoom ("FG_" + gameName + gameNum + pw, newRoomOptions, PhotonNetwork.lobby);
+		PhotonNetwork.CreateRoom (PrivateRoomName ("FG_" + gameName + gameNum, pw), newRoomOptions, PhotonNetwork.lobby);
 	}
 
 	public void IncreasePlayerCount()
@@ -689,6 +689,12 @@ public class PhotonNetworkManager : MonoBehaviour
 		privateJoinPass = input ; 
 	}
 
+	//the room's name ends in a salted hash of the password (12 characters), not in the password, so the room list doesn't show it
+	public string PrivateRoomName (string room, string pw)
+	{
+		return room + BitConverter.ToString (System.Security.Cryptography.Rfc2898DeriveBytes.Pbkdf2 (pw, System.Text.Encoding.UTF8.GetBytes (room), 100000, System.Security.Cryptography.HashAlgorithmName.SHA256, 6)).Replace ("-", "") ;
+	}
+
 	public void CreatePrivateGame()
 	{
 		GenerateGameName ();
@@ -705,7 +711,7 @@ public class PhotonNetworkManager : MonoBehaviour
 			pw += "X" ; 
 		}
 		
-		PhotonNetwork.CreateRoom (gameName + gameNum + pw, newRoomOptions, PhotonNetwork.lobby);
+		PhotonNetwork.CreateRoom (PrivateRoomName (gameName + gameNum, pw), newRoomOptions, PhotonNetwork.lobby);
 	}
 	//Private game functions end
 
@@ -963,7 +969,7 @@ public class PhotonNetworkManager : MonoBehaviour
 			pw += "X" ; 
 		}
 		print (joinGameName.Substring( 0, joinGameName.Length - 12)) ; 
-		PhotonNetwork.JoinRoom (joinGameName.Substring( 0, joinGameName.Length - 12) + pw) ;
+		PhotonNetwork.JoinRoom (PrivateRoomName (joinGameName.Substring( 0, joinGameName.Length - 12), pw)) ;
 	}
 	
 	//player joining the room, call function to add player to lobby for the names 
