@@ -1,4 +1,5 @@
-// The jobs of the mended messages: the online round's end (at four, and with all must die), the spawned dad's own
+// The jobs of the mended messages: the online round's end (at four, and with all must die), the Hungry Games round
+// (a player back in the room spawns), the spawned dad's own
 // crouch (his pause menu is in PlayerTests), the microwave, the turret and the multi-display option; and the oven
 // lock, whose cabinet closes before it locks.
 using UnityEngine;
@@ -49,6 +50,35 @@ public class MendsTests : Play
         Assert.True(bobsBaby.transform.GetChild(2).gameObject.activeSelf);
         Assert.Contains("[Title] Baby wins!", screen.ToString());
         Assert.Equal(new[] { "Baby Wins", "Baby Wins" }, errors);
+    }
+
+    // The Hungry Games' scene objects (two spawn points), and the local player in the room that Bob hosts.
+    PhotonPlayer JoinBobsHungryGames()
+    {
+        var pnm = Find<PhotonNetworkManager>("NetworkManager");
+        (pnm.hungryGamesObj, pnm.hgCountdown) = (new GameObject("HungryGames"), new GameObject("HGCountdown"));
+        pnm.hungryGamesSpawnPos = new[] { new GameObject("HGSpawn1").transform, new GameObject("HGSpawn2").transform };
+        pnm.hungryGamesSpawnPos[1].position = new Vector3(4, 0.3f, 0);
+        var bob = PhotonServer.CreateRoom("THG_Bob12345678", new RoomOptions { maxPlayers = 8 }, new TypedLobby("Public", LobbyType.Default));
+        Type("click Online");
+        pnm.ChangeTag("THG");
+        pnm.ChangeLobby("Public");
+        Type("wait 1.5");
+        PhotonServer.ReceiveRPC(pnm.netView, "PlayerJoinedHungryGames");
+        return bob;
+    }
+
+    [Fact]
+    public void BackInTheHungryGamesRoomThePlayerSpawnsAtTheSecondSpawnPoint()
+    {
+        JoinBobsHungryGames();
+        Find<PhotonNetworkManager>("NetworkManager").DisconnectGame();
+        Type("wait 1.5");
+        PhotonServer.ReceiveRPC(Find<PhotonView>("NetworkManager"), "RespawnHungryPlayers");
+        Type("wait 0.1");
+        Assert.Equal(3, PhotonNetwork.player.ID);
+        Assert.Equal(new Vector3(4, 0.3f, 0), GameObject.Find("BabyCam").transform.parent.position);
+        Assert.Equal(new[] { "SendMessage Countdown has no receiver!" }, errors);
     }
 
     [Fact]

@@ -1186,7 +1186,8 @@ public class PhotonNetworkManager : MonoBehaviour
 		menuObj.SendMessage ("CloseMenu");
 		
 		GameObject tempObj = null ; 
-		tempObj = PhotonNetwork.Instantiate("babyObj", hungryGamesSpawnPos[PhotonNetwork.player.ID - 1].position, hungryGamesSpawnPos[PhotonNetwork.player.ID - 1].rotation, 0) ; 
+		int spawnNum = Array.FindAll (PhotonNetwork.playerList, p => p.ID < PhotonNetwork.player.ID).Length ; //the player's place in the room, as IDs grow past the spawn count when players leave and join
+		tempObj = PhotonNetwork.Instantiate("babyObj", hungryGamesSpawnPos[spawnNum].position, hungryGamesSpawnPos[spawnNum].rotation, 0) ; 
 		playerObj = tempObj ; 
 		tempObj.BroadcastMessage ("SetOwned") ; 
 		gameStateController.GetComponent<PhotonView>().RPC ("AddBaby", PhotonTargets.AllBuffered, tempObj) ; 
