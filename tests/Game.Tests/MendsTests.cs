@@ -1,7 +1,8 @@
 // The jobs of the mended messages: the online round's end (at four, and with all must die), the Hungry Games round
-// (a player back in the room spawns), the spawned dad's own
+// (a player back in the room spawns, the round ends with the last baby though one has left), the spawned dad's own
 // crouch (his pause menu is in PlayerTests), the microwave, the turret and the multi-display option; and the oven
 // lock, whose cabinet closes before it locks.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.Characters.FirstPerson;
@@ -79,6 +80,39 @@ public class MendsTests : Play
         Assert.Equal(3, PhotonNetwork.player.ID);
         Assert.Equal(new Vector3(4, 0.3f, 0), GameObject.Find("BabyCam").transform.parent.position);
         Assert.Equal(new[] { "SendMessage Countdown has no receiver!" }, errors);
+    }
+
+    [Fact]
+    public void WithBabiesGoneTheHungryGamesGoOnWhileTwoLiveAndTheLastOneWins()
+    {
+        var bob = JoinBobsHungryGames();
+        var (carl, dan, eve) = (PhotonServer.AddPlayer(), PhotonServer.AddPlayer(), PhotonServer.AddPlayer());
+        var addBaby = Find<PhotonView>("GameStateController");
+        GameObject Baby(PhotonPlayer p)
+        {
+            var baby = PhotonServer.Instantiate(p, "babyObj", new Vector3(8, 0.3f, p.ID), Quaternion.identity);
+            PhotonServer.ReceiveRPC(addBaby, "AddBaby", baby);
+            return baby;
+        }
+        // The babies in turn: Bob's, Carl's, the local one, Dan's and Eve's; Carl and Eve leave.
+        var bobs = Baby(bob);
+        Baby(carl);
+        PhotonServer.ReceiveRPC(Find<PhotonView>("NetworkManager"), "RespawnHungryPlayers");
+        var dans = Baby(dan);
+        Baby(eve);
+        PhotonServer.RemovePlayer(carl);
+        PhotonServer.RemovePlayer(eve);
+        Type("wait 0.1");
+
+        bobs.GetComponent<BabyStats>().sickness = 101;
+        Type("wait 0.1");
+        Assert.False(Find<GameStateController>("GameStateController").gameOver);
+        dans.GetComponent<BabyStats>().sickness = 101;
+        Type("wait 0.1");
+        Assert.True(Find<GameStateController>("GameStateController").gameOver);
+        Assert.True(Find<PhotonNetworkManager>("NetworkManager").playerObj.transform.GetChild(2).gameObject.activeSelf);
+        Assert.Contains("[Title] Baby wins!", screen.ToString());
+        Assert.Equal(new[] { "SendMessage Countdown has no receiver!", "Baby Wins", "Baby Wins" }, errors);
     }
 
     [Fact]

@@ -194,14 +194,14 @@ public class GameStateController : MonoBehaviour
                         //If the game is in multitouch mode (Chaos), do the check for the player count.
                         if (netManager.curGameMode == 2)
                         {
-                            //Checking for baby objs that are not null
+                            //Counting the babies that are dead or have left the game (null): either way they are out
                             for (int i = 0; i < babyObjs.Count; i++)
                             {
-                                if (babyObjs[i] != null)
-                                {
-                                    if (babyObjs[i].GetComponent<BabyStats>().dead)
-                                        deadcount++;
+                                if (babyObjs[i] == null || babyObjs[i].GetComponent<BabyStats>().dead)
+                                    deadcount++;
 
+                                //At the last baby, whether it is still in the game or has left
+                                {
                                     if (i == babyObjs.Count - 1)
                                     {
                                         if (deadcount == babyObjs.Count - 1)
@@ -209,17 +209,19 @@ public class GameStateController : MonoBehaviour
                                             //Turning off all baby camera players
                                             for (int k = 0; k < babyObjs.Count; k++)
                                             {
-                                                //Turning off the win cam for the section to win
-                                                babyObjs[k].transform.GetChild(0).SendMessage("DeactivateWinCam");
+                                                //Turning off the win cam for the section to win, if the player has not left
+                                                if (babyObjs[k] != null)
+                                                    babyObjs[k].transform.GetChild(0).SendMessage("DeactivateWinCam");
 
-                                                babyObjs[k].transform.GetChild(0).SendMessage("TurnOffPlayer");
+                                                if (babyObjs[k] != null)
+                                                    babyObjs[k].transform.GetChild(0).SendMessage("TurnOffPlayer");
                                             }
                                             
                                             //Looping through all babies
                                             for (int w = 0; w < babyObjs.Count; w++)
                                             {
                                                 //If the baby has not left the game and it is not dead
-                                                if (!babyObjs[w].GetComponent<BabyStats>().dead)
+                                                if (babyObjs[w] != null && !babyObjs[w].GetComponent<BabyStats>().dead)
                                                 {
                                                     //Turning on the baby win camera
                                                     babyObjs[w].transform.GetChild(0).SendMessage("ActivateWinCam");
