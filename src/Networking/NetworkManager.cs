@@ -27,7 +27,7 @@ public class NetworkManager : MonoBehaviour
 	
 	public Text activeGamesText;
 	
-	private HostData[] tempHostList;
+	private HostData[] tempHostList = new HostData[0]; //no hosts until the master server's first list arrives
 	private HostData[] finalHostList;
 	
 	private bool searching;
@@ -217,13 +217,19 @@ public class NetworkManager : MonoBehaviour
 		GameObject baby = GameObject.Find("BabyCam");
 		GameObject dad = GameObject.Find("DadCam");
 		
-		baby.SendMessage("TurnOffPlayer", false);
-		baby.GetComponent<NetworkMovement>().enabled = false;
-		baby.transform.parent.GetComponent<NetworkMovement>().enabled = false;
+		if(baby)
+		{
+			baby.SendMessage("TurnOffPlayer", false);
+			baby.GetComponent<NetworkMovement>().enabled = false;
+			baby.transform.parent.GetComponent<NetworkMovement>().enabled = false;
+		}
 		
-		dad.SendMessage("TurnOffPlayer", true);
-		dad.GetComponent<NetworkMovement>().enabled = false;
-		dad.transform.parent.GetComponent<NetworkMovement>().enabled = false;
+		if(dad)
+		{
+			dad.SendMessage("TurnOffPlayer", true);
+			dad.GetComponent<NetworkMovement>().enabled = false;
+			dad.transform.parent.GetComponent<NetworkMovement>().enabled = false;
+		}
 		
 		inGameMenu.SendMessage("ChangeToMenu", 3);
 		
@@ -237,13 +243,19 @@ public class NetworkManager : MonoBehaviour
 			GameObject baby = GameObject.Find("BabyCam");
 			GameObject dad = GameObject.Find("DadCam");
 			
-			baby.SendMessage("TurnOffPlayer", true);
-			baby.GetComponent<NetworkMovement>().enabled = false;
-			baby.transform.parent.GetComponent<NetworkMovement>().enabled = false;
+			if(baby)
+			{
+				baby.SendMessage("TurnOffPlayer", true);
+				baby.GetComponent<NetworkMovement>().enabled = false;
+				baby.transform.parent.GetComponent<NetworkMovement>().enabled = false;
+			}
 			
-			dad.SendMessage("TurnOffPlayer", false);
-			dad.GetComponent<NetworkMovement>().enabled = false;
-			dad.transform.parent.GetComponent<NetworkMovement>().enabled = false;
+			if(dad)
+			{
+				dad.SendMessage("TurnOffPlayer", false);
+				dad.GetComponent<NetworkMovement>().enabled = false;
+				dad.transform.parent.GetComponent<NetworkMovement>().enabled = false;
+			}
 			
 			inGameMenu.SendMessage("ChangeToMenu", 3);
 		}
