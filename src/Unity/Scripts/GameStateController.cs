@@ -264,7 +264,7 @@ public class GameStateController : MonoBehaviour
                                     if (netManager.curGameMode == 1 && i == babyObjs.Count - 1)
                                     {
                                         //Checking for achievement -> Cat and Mouse
-                                        if (deadcount == 1 && babyObjs.Count > 1 && netManager.playerObj.GetComponent<BabyStats>().dead)
+                                        if (deadcount == 1 && babyObjs.Count > 1 && netManager.playerObj.GetComponent<BabyStats>() != null && netManager.playerObj.GetComponent<BabyStats>().dead)
                                             achievementManager.AddToAchievement(17, 1);
 
                                         //If the deadcount equals the amount of babies, it is the last player and we can end the game
