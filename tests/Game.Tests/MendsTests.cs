@@ -1,8 +1,7 @@
 // The jobs of the mended messages: the online round's end (at four, and with all must die), the Hungry Games round
-// (a player back in the room spawns, the round ends with the last baby though one has left), the spawned dad's own
+// (a player back in the room spawns, the round ends with the last baby though some have left), the spawned dad's own
 // crouch (his pause menu is in PlayerTests), the microwave, the turret and the multi-display option; and the oven
 // lock, whose cabinet closes before it locks.
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.Characters.FirstPerson;
