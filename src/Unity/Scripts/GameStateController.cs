@@ -211,10 +211,11 @@ public class GameStateController : MonoBehaviour
                                             {
                                                 //Turning off the win cam for the section to win, if the player has not left
                                                 if (babyObjs[k] != null)
+                                                {
                                                     babyObjs[k].transform.GetChild(0).SendMessage("DeactivateWinCam");
 
-                                                if (babyObjs[k] != null)
                                                     babyObjs[k].transform.GetChild(0).SendMessage("TurnOffPlayer");
+                                                }
                                             }
                                             
                                             //Looping through all babies
