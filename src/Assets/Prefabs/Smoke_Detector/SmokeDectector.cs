@@ -98,9 +98,9 @@ public class SmokeDectector : MonoBehaviour {
 				//give points to battery holder
 				string holdName = input2;
 				GameObject holdObj = GameObject.Find(holdName);
-				if(((PhotonView)holdObj.GetComponent(typeof(PhotonView))).owner.ID == PhotonNetwork.player.ID) {
+				if(holdObj.GetComponent<PhotonView>().owner.ID == PhotonNetwork.player.ID) {
 					holdObj.SendMessage("RandomPowerUp");
-					((DadPowerUps)holdObj.GetComponent(typeof(DadPowerUps))).ChangeScore(3);
+					holdObj.GetComponent<DadPowerUps>().ChangeScore(3);
 				}
 
 

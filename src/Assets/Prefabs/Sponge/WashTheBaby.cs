@@ -123,9 +123,9 @@ public class WashTheBaby : MonoBehaviour {
 					//give points to sponge holder
 					string holdName = pickUpScript.holding;
 					GameObject holdObj = GameObject.Find(holdName);
-					if(((PhotonView)holdObj.GetComponent(typeof(PhotonView))).owner.ID == PhotonNetwork.player.ID) {
+					if(holdObj.GetComponent<PhotonView>().owner.ID == PhotonNetwork.player.ID) {
 						holdObj.SendMessage("RandomPowerUp");
-						((DadPowerUps)holdObj.GetComponent(typeof(DadPowerUps))).ChangeScore(3);
+						holdObj.GetComponent<DadPowerUps>().ChangeScore(3);
 					}
 
 					choreCompleted = true;
