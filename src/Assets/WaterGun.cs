@@ -26,9 +26,8 @@ public class WaterGun : MonoBehaviour {
 	  	if(Physics.Raycast(transform.position, transform.forward , out hit, 	waterLength, 1100110001)){
 		if(hit.collider.gameObject.GetComponent(typeof(BabyStats))) {
 			if (hit.collider.gameObject == transform.root.gameObject) return;
-			((ImpactReceiver)hit.collider.gameObject.GetComponent(typeof(ImpactReceiver))).AddImpact(transform.forward, 5);
-			((BabyStats)hit.collider.gameObject.GetComponent(typeof(BabyStats))).sickness =
-			((BabyStats)hit.collider.gameObject.GetComponent(typeof(BabyStats))).sickness + Time.deltaTime;
+			hit.collider.gameObject.GetComponent<ImpactReceiver>().AddImpact(transform.forward, 5);
+			hit.collider.gameObject.GetComponent<BabyStats>().sickness += Time.deltaTime;
 		}
 	}
 	}
