@@ -16,9 +16,9 @@ public class PillsMicrowave : MonoBehaviour
         particleSys.SetActive(true);
         gameObject.tag = "DadEat";
         gameObject.AddComponent(typeof(MakeSick));
-        MakeSick temp = GetComponent<MakeSick>();
-        temp.destruct = true;
-        temp.soundObj = crunch;
+        MakeSick sickMaker = GetComponent<MakeSick>();
+        sickMaker.destruct = true;
+        sickMaker.soundObj = crunch;
         Destroy(GetComponent<Fork>());
     }
 }

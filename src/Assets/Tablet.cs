@@ -18,10 +18,10 @@ public class Tablet : MonoBehaviour
     {
         if (held)
         {
-            GameObject temp = GameObject.Find("HeadCam");
-            if (temp && temp.GetComponent<MeshRenderer>().enabled)
+            GameObject headCam = GameObject.Find("HeadCam");
+            if (headCam && headCam.GetComponent<MeshRenderer>().enabled)
             {
-                babyCam = temp.transform.root.GetChild(0).gameObject;
+                babyCam = headCam.transform.root.GetChild(0).gameObject;
                 babyCam.GetComponent<Camera>().targetTexture = rend;
                 babyCam.GetComponent<Camera>().enabled = !babyCam.GetComponent<Camera>().enabled;
                 GetComponent<Renderer>().materials = babyCam.GetComponent<Camera>().enabled ? OnMats : OffMats;
