@@ -23,16 +23,16 @@ public class PoolTrigger : UnityEngine.MonoBehaviour
 
 	public virtual void OnTriggerEnter(UnityEngine.Collider other)
 	{
-		if (poolObjs.Contains(((UnityEngine.Component)other).gameObject))
+		if (poolObjs.Contains(other.gameObject))
 		{
 			triggerHolder.SendMessage("AddDish");
-			string text = ((Grab)(object)((UnityEngine.Component)other).gameObject.GetComponent(typeof(Grab))).choreDoer;
-			if ((UnityEngine.Object)UnityEngine.GameObject.Find("ChallengeManager") == (UnityEngine.Object)null && text != string.Empty)
+			string choreDoer = other.gameObject.GetComponent<Grab>().choreDoer;
+			if (UnityEngine.GameObject.Find("ChallengeManager") == null && choreDoer != string.Empty)
 			{
-				PhotonView val = (PhotonView)(object)UnityEngine.GameObject.Find(text).GetComponent(typeof(PhotonView));
-				if ((int)((PhotonPlayer)val.owner).ID == PhotonNetwork.player.ID)
+				PhotonView view = UnityEngine.GameObject.Find(choreDoer).GetComponent<PhotonView>();
+				if (view.owner.ID == PhotonNetwork.player.ID)
 				{
-					((DadPowerUps)(object)UnityEngine.GameObject.Find(text).GetComponent(typeof(DadPowerUps))).ChangeScore(-1);
+					UnityEngine.GameObject.Find(choreDoer).GetComponent<DadPowerUps>().ChangeScore(-1);
 				}
 			}
 		}
@@ -40,39 +40,39 @@ public class PoolTrigger : UnityEngine.MonoBehaviour
 
 	public virtual void OnTriggerExit(UnityEngine.Collider other)
 	{
-		if (poolObjs.Contains(((UnityEngine.Component)other).gameObject))
+		if (poolObjs.Contains(other.gameObject))
 		{
-			Grab obj = (Grab)(object)((UnityEngine.Component)other).gameObject.GetComponent(typeof(Grab));
-			string text = obj.lastHolder;
-			UnityEngine.GameObject obj2 = null;
-			if (obj.holding == string.Empty)
+			Grab grab = other.gameObject.GetComponent<Grab>();
+			string choreDoer = grab.lastHolder;
+			UnityEngine.GameObject doer = null;
+			if (grab.holding == string.Empty)
 			{
-				if ((UnityEngine.Object)((UnityEngine.Component)UnityEngine.GameObject.Find("Pool Skimmer00365").transform.root).gameObject != (UnityEngine.Object)UnityEngine.GameObject.Find("Pool Skimmer00365"))
+				if (UnityEngine.GameObject.Find("Pool Skimmer00365").transform.root.gameObject != UnityEngine.GameObject.Find("Pool Skimmer00365"))
 				{
-					text = ((UnityEngine.Component)UnityEngine.GameObject.Find("Pool Skimmer00365").transform.root).gameObject.name;
-					obj2 = UnityEngine.GameObject.Find(text);
+					choreDoer = UnityEngine.GameObject.Find("Pool Skimmer00365").transform.root.gameObject.name;
+					doer = UnityEngine.GameObject.Find(choreDoer);
 					if (!PhotonNetwork.offlineMode)
 					{
-						PhotonView val = (PhotonView)(object)obj2.GetComponent(typeof(PhotonView));
-						if ((int)((PhotonPlayer)val.owner).ID == PhotonNetwork.player.ID)
+						PhotonView view = doer.GetComponent<PhotonView>();
+						if (view.owner.ID == PhotonNetwork.player.ID)
 						{
-							((DadPowerUps)(object)UnityEngine.GameObject.Find(((UnityEngine.Component)UnityEngine.GameObject.Find("Pool Skimmer00365").transform.root).gameObject.name).GetComponent(typeof(DadPowerUps))).ChangeScore(1);
+							UnityEngine.GameObject.Find(UnityEngine.GameObject.Find("Pool Skimmer00365").transform.root.gameObject.name).GetComponent<DadPowerUps>().ChangeScore(1);
 						}
 					}
-					((Grab)(object)((UnityEngine.Component)other).gameObject.GetComponent(typeof(Grab))).SetChoreDoer(text);
-					triggerHolder.SendMessage("SubtractDish", text);
+					other.gameObject.GetComponent<Grab>().SetChoreDoer(choreDoer);
+					triggerHolder.SendMessage("SubtractDish", choreDoer);
 				}
 			}
 			else
 			{
-				obj2 = UnityEngine.GameObject.Find(text);
-				PhotonView val2 = (PhotonView)(object)obj2.GetComponent(typeof(PhotonView));
-				if ((int)((PhotonPlayer)val2.owner).ID == PhotonNetwork.player.ID)
+				doer = UnityEngine.GameObject.Find(choreDoer);
+				PhotonView view = doer.GetComponent<PhotonView>();
+				if (view.owner.ID == PhotonNetwork.player.ID)
 				{
-					((DadPowerUps)(object)obj2.GetComponent(typeof(DadPowerUps))).ChangeScore(1);
+					doer.GetComponent<DadPowerUps>().ChangeScore(1);
 				}
-				((Grab)(object)((UnityEngine.Component)other).gameObject.GetComponent(typeof(Grab))).SetChoreDoer(text);
-				triggerHolder.SendMessage("SubtractDish", text);
+				other.gameObject.GetComponent<Grab>().SetChoreDoer(choreDoer);
+				triggerHolder.SendMessage("SubtractDish", choreDoer);
 			}
 		}
 	}
