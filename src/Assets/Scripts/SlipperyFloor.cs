@@ -12,29 +12,29 @@ public class SlipperyFloor : UnityEngine.MonoBehaviour
 
 	public virtual void Start()
 	{
-		endpoint1 = ((UnityEngine.Component)this).transform.GetChild(0);
-		endpoint2 = ((UnityEngine.Component)this).transform.GetChild(1);
+		endpoint1 = transform.GetChild(0);
+		endpoint2 = transform.GetChild(1);
 	}
 
 	public virtual void OnTriggerEnter(UnityEngine.Collider other)
 	{
-		UnityEngine.Object.Destroy((UnityEngine.Object)(UnityEngine.Rigidbody)(object)((UnityEngine.Component)this).GetComponent(typeof(UnityEngine.Rigidbody)));
-		if ((UnityEngine.Object)((UnityEngine.Component)other).gameObject.GetComponent(typeof(BabyStats)) != (UnityEngine.Object)null)
+		UnityEngine.Object.Destroy(GetComponent<UnityEngine.Rigidbody>());
+		if (other.gameObject.GetComponent<BabyStats>() != null)
 		{
-			if (UnityEngine.Vector3.Distance(((UnityEngine.Component)other).transform.position, endpoint1.position) > UnityEngine.Vector3.Distance(((UnityEngine.Component)other).transform.position, endpoint2.position))
+			if (UnityEngine.Vector3.Distance(other.transform.position, endpoint1.position) > UnityEngine.Vector3.Distance(other.transform.position, endpoint2.position))
 			{
-				((UnityStandardAssets.Characters.FirstPerson.FirstPersonController)(object)((UnityEngine.Component)other).gameObject.GetComponent(typeof(UnityStandardAssets.Characters.FirstPerson.FirstPersonController))).blasted = -1f;
-				StartCoroutine(LerpToEndPoint(((UnityEngine.Component)other).transform, endpoint2));
+				other.gameObject.GetComponent<UnityStandardAssets.Characters.FirstPerson.FirstPersonController>().blasted = -1f;
+				StartCoroutine(LerpToEndPoint(other.transform, endpoint2));
 			}
-			else if (UnityEngine.Vector3.Distance(((UnityEngine.Component)other).transform.position, endpoint1.position) < UnityEngine.Vector3.Distance(((UnityEngine.Component)other).transform.position, endpoint2.position))
+			else if (UnityEngine.Vector3.Distance(other.transform.position, endpoint1.position) < UnityEngine.Vector3.Distance(other.transform.position, endpoint2.position))
 			{
-				((UnityStandardAssets.Characters.FirstPerson.FirstPersonController)(object)((UnityEngine.Component)other).gameObject.GetComponent(typeof(UnityStandardAssets.Characters.FirstPerson.FirstPersonController))).blasted = -1f;
-				StartCoroutine(LerpToEndPoint(((UnityEngine.Component)other).transform, endpoint1));
+				other.gameObject.GetComponent<UnityStandardAssets.Characters.FirstPerson.FirstPersonController>().blasted = -1f;
+				StartCoroutine(LerpToEndPoint(other.transform, endpoint1));
 			}
 			else
 			{
-				((UnityStandardAssets.Characters.FirstPerson.FirstPersonController)(object)((UnityEngine.Component)other).gameObject.GetComponent(typeof(UnityStandardAssets.Characters.FirstPerson.FirstPersonController))).blasted = -1f;
-				StartCoroutine(LerpToEndPoint(((UnityEngine.Component)other).transform, endpoint1));
+				other.gameObject.GetComponent<UnityStandardAssets.Characters.FirstPerson.FirstPersonController>().blasted = -1f;
+				StartCoroutine(LerpToEndPoint(other.transform, endpoint1));
 			}
 		}
 	}
@@ -50,14 +50,14 @@ public class SlipperyFloor : UnityEngine.MonoBehaviour
 		float timer = 0f;
 		while (timer < timeOrig)
 		{
-			((UnityStandardAssets.Characters.FirstPerson.FirstPersonController)(object)((UnityEngine.Component)baby).gameObject.GetComponent(typeof(UnityStandardAssets.Characters.FirstPerson.FirstPersonController))).blasted = -1f;
+			baby.gameObject.GetComponent<UnityStandardAssets.Characters.FirstPerson.FirstPersonController>().blasted = -1f;
 			baby.position = UnityEngine.Vector3.Lerp(startPos, endpoint.position, timer / timeOrig);
 			baby.rotation = UnityEngine.Quaternion.Lerp(startRot, endRot, timer / timeOrig);
 			timer += UnityEngine.Time.deltaTime;
-			yield return (object)new UnityEngine.WaitForSeconds(0f);
+			yield return new UnityEngine.WaitForSeconds(0f);
 		}
-		((UnityStandardAssets.Characters.FirstPerson.FirstPersonController)(object)((UnityEngine.Component)baby).gameObject.GetComponent(typeof(UnityStandardAssets.Characters.FirstPerson.FirstPersonController))).isOwner = true;
-		StartCoroutine(((BabyStats)(object)((UnityEngine.Component)baby).gameObject.GetComponent(typeof(BabyStats))).Shocked());
-		UnityEngine.Object.Instantiate<UnityEngine.GameObject>(explosion, ((UnityEngine.Component)this).transform.position, ((UnityEngine.Component)this).transform.rotation);
+		baby.gameObject.GetComponent<UnityStandardAssets.Characters.FirstPerson.FirstPersonController>().isOwner = true;
+		StartCoroutine(baby.gameObject.GetComponent<BabyStats>().Shocked());
+		UnityEngine.Object.Instantiate<UnityEngine.GameObject>(explosion, transform.position, transform.rotation);
 	}
 }
