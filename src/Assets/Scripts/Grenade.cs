@@ -24,10 +24,10 @@ public class Grenade : UnityEngine.MonoBehaviour
 
 	public virtual void Start()
 	{
-		netView = ((UnityEngine.Component)this).GetComponent<PhotonView>();
-		if ((UnityEngine.Object)poisonCol != (UnityEngine.Object)null)
+		netView = GetComponent<PhotonView>();
+		if (poisonCol != null)
 		{
-			((UnityEngine.Collider)poisonCol).enabled = false;
+			poisonCol.enabled = false;
 		}
 	}
 
@@ -39,7 +39,7 @@ public class Grenade : UnityEngine.MonoBehaviour
 		}
 		if (!(counter < 6f))
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
 
@@ -48,44 +48,44 @@ public class Grenade : UnityEngine.MonoBehaviour
 		if (held)
 		{
 			held = false;
-			UnityEngine.Debug.Log((object)"throwing grenade");
-			((UnityEngine.Component)player).gameObject.SendMessage("DropLeftItem");
-			netView.RPC("ThrowGrenade", PhotonTargets.All, ((UnityEngine.Component)UnityEngine.Camera.main).transform.forward);
+			UnityEngine.Debug.Log("throwing grenade");
+			player.gameObject.SendMessage("DropLeftItem");
+			netView.RPC("ThrowGrenade", PhotonTargets.All, UnityEngine.Camera.main.transform.forward);
 		}
 	}
 
 	[PunRPC]
 	public virtual IEnumerator ThrowGrenade(UnityEngine.Vector3 dir)
 	{
-		((UnityEngine.Component)this).GetComponent<UnityEngine.Rigidbody>().AddForce(dir * 10f, UnityEngine.ForceMode.Impulse);
-		((UnityEngine.Behaviour)((UnityEngine.Component)this).GetComponent<LeftHand>()).enabled = false;
+		GetComponent<UnityEngine.Rigidbody>().AddForce(dir * 10f, UnityEngine.ForceMode.Impulse);
+		GetComponent<LeftHand>().enabled = false;
 		float timer = 1f;
 		while (timer > 0f)
 		{
 			timer -= UnityEngine.Time.deltaTime;
 			yield return new UnityEngine.WaitForSeconds(0f);
 		}
-		UnityEngine.Object.Instantiate<UnityEngine.GameObject>(explosiveEffect, ((UnityEngine.Component)this).transform.position, UnityEngine.Quaternion.identity);
-		if ((UnityEngine.Object)poisonCol != (UnityEngine.Object)null)
+		UnityEngine.Object.Instantiate<UnityEngine.GameObject>(explosiveEffect, transform.position, UnityEngine.Quaternion.identity);
+		if (poisonCol != null)
 		{
-			((UnityEngine.Collider)poisonCol).enabled = true;
+			poisonCol.enabled = true;
 		}
-		((UnityEngine.Collider)mainCollider).enabled = false;
+		mainCollider.enabled = false;
 		rb.isKinematic = true;
 		beginCount = true;
 	}
 
 	public virtual void OnTriggerStay(UnityEngine.Collider other)
 	{
-		if ((UnityEngine.Object)poisonCol != (UnityEngine.Object)null && ((UnityEngine.Collider)poisonCol).enabled)
+		if (poisonCol != null && poisonCol.enabled)
 		{
-			if ((UnityEngine.Object)((UnityEngine.Component)other).gameObject.GetComponent(typeof(BabyStats)) != (UnityEngine.Object)null)
+			if (other.gameObject.GetComponent<BabyStats>() != null)
 			{
-				((BabyStats)(object)((UnityEngine.Component)other).gameObject.GetComponent(typeof(BabyStats))).PoisonBaby();
+				other.gameObject.GetComponent<BabyStats>().PoisonBaby();
 			}
-			else if ((UnityEngine.Object)((UnityEngine.Component)other).gameObject.GetComponent<DadPowerUps>() != (UnityEngine.Object)null)
+			else if (other.gameObject.GetComponent<DadPowerUps>() != null)
 			{
-				((UnityEngine.Component)other).gameObject.GetComponent<DadPowerUps>().PoisonDad();
+				other.gameObject.GetComponent<DadPowerUps>().PoisonDad();
 			}
 		}
 	}
