@@ -32,10 +32,10 @@ public class Turrent : UnityEngine.MonoBehaviour
 	public virtual void Start()
 	{
 		curBallCount = balls.Length;
-		netView = ((UnityEngine.Component)this).GetComponent<PhotonView>();
-		startPos = ((UnityEngine.Component)this).transform.position;
-		startRot = ((UnityEngine.Component)this).transform.rotation;
-		rb = (UnityEngine.Rigidbody)(object)((UnityEngine.Component)this).GetComponent(typeof(UnityEngine.Rigidbody));
+		netView = GetComponent<PhotonView>();
+		startPos = transform.position;
+		startRot = transform.rotation;
+		rb = GetComponent<UnityEngine.Rigidbody>();
 	}
 
 	public virtual void ButtonDown()
@@ -58,8 +58,8 @@ public class Turrent : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			((UnityEngine.Component)this).transform.position = startPos;
-			((UnityEngine.Component)this).transform.rotation = startRot;
+			transform.position = startPos;
+			transform.rotation = startRot;
 			rb.isKinematic = true;
 		}
 	}
@@ -74,38 +74,38 @@ public class Turrent : UnityEngine.MonoBehaviour
 	{
 		if (curBallCount > 0)
 		{
-			UnityEngine.GameObject gameObject = PhotonNetwork.Instantiate(bullet.name, shootPos.position, shootPos.rotation, (byte)0);
+			UnityEngine.GameObject shot = PhotonNetwork.Instantiate(bullet.name, shootPos.position, shootPos.rotation, (byte)0);
 			if (!PhotonNetwork.offlineMode)
 			{
-				PhotonView component = gameObject.GetComponent<PhotonView>();
-				object[] value = new object[3]
+				PhotonView shotView = shot.GetComponent<PhotonView>();
+				object[] fireArgs = new object[3]
 				{
-					((UnityEngine.Component)UnityEngine.Camera.main).transform.forward,
+					UnityEngine.Camera.main.transform.forward,
 					UnityEngine.Camera.main.name[0].ToString(),
-					((UnityEngine.Component)this).gameObject.name
+					gameObject.name
 				};
-				component.RPC("Fire", PhotonTargets.All, value);
+				shotView.RPC("Fire", PhotonTargets.All, fireArgs);
 				return;
 			}
-			UnityEngine.GameObject val = null;
-			UnityEngine.GameObject obj = UnityEngine.GameObject.Find("DadCam");
-			UnityEngine.GameObject obj2 = UnityEngine.GameObject.Find("BabyCam");
-			if (UnityEngine.Vector3.Distance(obj.transform.position, ((UnityEngine.Component)this).transform.position) < UnityEngine.Vector3.Distance(obj2.transform.position, ((UnityEngine.Component)this).transform.position))
+			UnityEngine.GameObject nearestCam = null;
+			UnityEngine.GameObject dadCam = UnityEngine.GameObject.Find("DadCam");
+			UnityEngine.GameObject babyCam = UnityEngine.GameObject.Find("BabyCam");
+			if (UnityEngine.Vector3.Distance(dadCam.transform.position, transform.position) < UnityEngine.Vector3.Distance(babyCam.transform.position, transform.position))
 			{
-				val = obj;
+				nearestCam = dadCam;
 			}
 			else
 			{
-				val = obj2;
+				nearestCam = babyCam;
 			}
-			PhotonView component2 = gameObject.GetComponent<PhotonView>();
-			object[] value2 = new object[3]
+			PhotonView localShotView = shot.GetComponent<PhotonView>();
+			object[] localFireArgs = new object[3]
 			{
-				val.transform.forward,
-				val.name[0].ToString(),
-				((UnityEngine.Component)this).gameObject.name
+				nearestCam.transform.forward,
+				nearestCam.name[0].ToString(),
+				gameObject.name
 			};
-			component2.RPC("Fire", PhotonTargets.All, value2);
+			localShotView.RPC("Fire", PhotonTargets.All, localFireArgs);
 		}
 	}
 
