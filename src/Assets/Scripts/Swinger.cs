@@ -14,7 +14,7 @@ public class Swinger : UnityEngine.MonoBehaviour
 
 	public virtual void Start()
 	{
-		netView = ((UnityEngine.Component)this).GetComponent<PhotonView>();
+		netView = GetComponent<PhotonView>();
 	}
 
 	public virtual void ButtonDown()
@@ -29,31 +29,31 @@ public class Swinger : UnityEngine.MonoBehaviour
 	public virtual IEnumerator SwingWeapon()
 	{
 		swinging = true;
-		((LeftHand)(object)((UnityEngine.Component)this).GetComponent(typeof(LeftHand))).held = false;
+		GetComponent<LeftHand>().held = false;
 		float timer = 0f;
 		while (timer < 0.25f)
 		{
 			timer += UnityEngine.Time.deltaTime;
-			((UnityEngine.Component)this).transform.RotateAround(((UnityEngine.Component)this).transform.parent.position, ((UnityEngine.Component)this).transform.forward, -450f * UnityEngine.Time.deltaTime);
+			transform.RotateAround(transform.parent.position, transform.forward, -450f * UnityEngine.Time.deltaTime);
 			yield return new UnityEngine.WaitForSeconds(0f);
 		}
-		((LeftHand)(object)((UnityEngine.Component)this).GetComponent(typeof(LeftHand))).held = true;
+		GetComponent<LeftHand>().held = true;
 		swinging = false;
 	}
 
 	public virtual void OnTriggerEnter(UnityEngine.Collider other)
 	{
-		if (held && swinging && (((UnityEngine.Object)((UnityEngine.Component)other).gameObject.GetComponent<BabyStats>() != (UnityEngine.Object)null) ? true : false) | (((UnityEngine.Object)((UnityEngine.Component)other).gameObject.GetComponent<DadPowerUps>() != (UnityEngine.Object)null) ? true : false))
+		if (held && swinging && (other.gameObject.GetComponent<BabyStats>() != null || other.gameObject.GetComponent<DadPowerUps>() != null))
 		{
-			if ((UnityEngine.Object)((UnityEngine.Component)other).gameObject != (UnityEngine.Object)((UnityEngine.Component)((UnityEngine.Component)this).transform.root).gameObject)
+			if (other.gameObject != transform.root.gameObject)
 			{
 				if (sword)
 				{
-					((UnityEngine.Component)other).gameObject.SendMessage("Sworded");
+					other.gameObject.SendMessage("Sworded");
 				}
 				else
 				{
-					((UnityEngine.Component)other).gameObject.SendMessage("Hammered");
+					other.gameObject.SendMessage("Hammered");
 				}
 			}
 		}
