@@ -12,17 +12,17 @@ public class LaserTrap : UnityEngine.MonoBehaviour
 	public virtual void Start()
 	{
 		laserEffect.SetActive(true);
-		netView = ((UnityEngine.Component)this).GetComponent<PhotonView>();
+		netView = GetComponent<PhotonView>();
 	}
 
 	public virtual void Update()
 	{
-		UnityEngine.RaycastHit val = default(UnityEngine.RaycastHit);
-		UnityEngine.Debug.DrawRay(((UnityEngine.Component)this).transform.position, ((UnityEngine.Component)this).transform.forward * laserLength, UnityEngine.Color.green);
-		if (UnityEngine.Physics.Raycast(((UnityEngine.Component)this).transform.position, ((UnityEngine.Component)this).transform.forward, out val, laserLength, 134742529) && (UnityEngine.Object)((UnityEngine.Component)val.collider).gameObject.GetComponent(typeof(BabyStats)) != (UnityEngine.Object)null)
+		UnityEngine.RaycastHit hit = default(UnityEngine.RaycastHit);
+		UnityEngine.Debug.DrawRay(transform.position, transform.forward * laserLength, UnityEngine.Color.green);
+		if (UnityEngine.Physics.Raycast(transform.position, transform.forward, out hit, laserLength, 134742529) && hit.collider.gameObject.GetComponent<BabyStats>() != null)
 		{
-			UnityEngine.Debug.Log((object)"hit");
-			((BabyStats)(object)((UnityEngine.Component)val.collider).gameObject.GetComponent(typeof(BabyStats))).LaserCook();
+			UnityEngine.Debug.Log("hit");
+			hit.collider.gameObject.GetComponent<BabyStats>().LaserCook();
 		}
 	}
 }
