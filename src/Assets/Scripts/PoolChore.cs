@@ -46,13 +46,12 @@ public class PoolChore : UnityEngine.MonoBehaviour
 	public virtual void AddDish()
 	{
 		curPoolObjCount++;
-		string choreDoer = null;
-		CheckIfDone(choreDoer);
+		CheckIfDone(null);
 	}
 
 	public virtual void SubtractDish(string choreDoer)
 	{
-		if (!choreStarted && netManager.isDad && (UnityEngine.Object)UnityEngine.GameObject.Find("ChallengeManager") == (UnityEngine.Object)null)
+		if (!choreStarted && netManager.isDad && UnityEngine.GameObject.Find("ChallengeManager") == null)
 		{
 			bigAction.SendMessage("ActionDone", "Chore Started");
 			smallAction.SendMessage("ActionDone", smallActionMessage);
@@ -76,13 +75,13 @@ public class PoolChore : UnityEngine.MonoBehaviour
 			isDone = true;
 			if (netManager.isDad)
 			{
-				if ((UnityEngine.Object)UnityEngine.GameObject.Find("ChallengeManager") == (UnityEngine.Object)null)
+				if (UnityEngine.GameObject.Find("ChallengeManager") == null)
 				{
 					bigAction.SendMessage("ActionDone", "Chore Completed");
 					bigAction.SendMessage("PlaySound", 0);
-					UnityEngine.GameObject gameObject = UnityEngine.GameObject.Find(choreDoer);
-					PhotonView val = (PhotonView)(object)gameObject.GetComponent(typeof(PhotonView));
-					if ((int)((PhotonPlayer)val.owner).ID == PhotonNetwork.player.ID)
+					UnityEngine.GameObject doer = UnityEngine.GameObject.Find(choreDoer);
+					PhotonView view = doer.GetComponent<PhotonView>();
+					if (view.owner.ID == PhotonNetwork.player.ID)
 					{
 						UnityEngine.GameObject.Find(choreDoer).SendMessage("RandomPowerUp");
 					}
@@ -90,7 +89,7 @@ public class PoolChore : UnityEngine.MonoBehaviour
 				else
 				{
 					UnityEngine.GameObject.Find("ChallengeManager").GetComponent<ChallengeManager>().FinishChallenge(challengeId);
-					if ((UnityEngine.Object)UnityEngine.GameObject.Find("ChallengeManager") == (UnityEngine.Object)null)
+					if (UnityEngine.GameObject.Find("ChallengeManager") == null)
 					{
 						bigAction.SendMessage("ActionDone", "Chore Completed");
 						netManager.playerObj.SendMessage("RandomPowerUp");
@@ -98,7 +97,7 @@ public class PoolChore : UnityEngine.MonoBehaviour
 					}
 				}
 			}
-			UnityEngine.Object.Destroy((UnityEngine.Object)(PoolTrigger)(object)((UnityEngine.Component)this).GetComponent(typeof(PoolTrigger)));
+			UnityEngine.Object.Destroy(GetComponent<PoolTrigger>());
 		}
 	}
 }
