@@ -13,15 +13,15 @@ public class TriggerCabinet : UnityEngine.MonoBehaviour
 
 	public virtual void OnTriggerEnter(UnityEngine.Collider other)
 	{
-		if ((UnityEngine.Object)((UnityEngine.Component)other).gameObject.GetComponent(typeof(UnityEngine.Rigidbody)) != (UnityEngine.Object)null)
+		if (other.gameObject.GetComponent<UnityEngine.Rigidbody>() != null)
 		{
 			cabinetToTrigger.PermaLockCabinet();
 			if (!knobToTrigger.state)
 			{
-				StartCoroutine(knobToTrigger.Interact(((UnityEngine.Component)this).gameObject));
+				StartCoroutine(knobToTrigger.Interact(gameObject));
 			}
 			knobToTrigger.LockKnob();
-			UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
 }
