@@ -17,15 +17,15 @@ public class ImpactReceiver : UnityEngine.MonoBehaviour
 
 	public virtual void Start()
 	{
-		character = (UnityEngine.CharacterController)(object)((UnityEngine.Component)this).GetComponent(typeof(UnityEngine.CharacterController));
+		character = GetComponent<UnityEngine.CharacterController>();
 	}
 
 	public virtual void AddImpact(UnityEngine.Vector3 dir, float force)
 	{
 		dir.Normalize();
-		if ((double)dir.y < 0.0)
+		if (dir.y < 0f)
 		{
-			dir.y = 0f - dir.y;
+			dir.y = -dir.y;
 		}
 		impact += dir.normalized * force / mass;
 	}
