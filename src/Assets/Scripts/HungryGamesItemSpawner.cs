@@ -45,7 +45,7 @@ public class HungryGamesItemSpawner : UnityEngine.MonoBehaviour
 
 	public virtual void NetworkSpawnWeapons()
 	{
-		((UnityEngine.Component)this).GetComponent<PhotonView>().RPC("ActivateStr", PhotonTargets.All, new object[0]);
+		GetComponent<PhotonView>().RPC("ActivateStr", PhotonTargets.All, new object[0]);
 		for (int i = 0; i < weaponsPos.Length; i++)
 		{
 			int index = UnityEngine.Random.Range(0, weapons.Length);
