@@ -43,7 +43,7 @@ public class OptionsController : MonoBehaviour
 		useFullScreen = Screen.fullScreen;
 		allRes = Screen.resolutions;
 		QualitySettings.vSyncCount = PlayerPrefs.GetInt("UseVSync", 0);
-		if ((bool) dispText)
+		if (dispText)
 		{
 			if (PlayerPrefs.GetInt("UnitySelectMonitor", 0) >= Display.displays.Length)
 			{
@@ -52,7 +52,7 @@ public class OptionsController : MonoBehaviour
 			dispText.text = PlayerPrefs.GetInt("UnitySelectMonitor", 0).ToString();
 			curDisplay = PlayerPrefs.GetInt("UnitySelectMonitor", 0);
 		}
-		if ((bool) resText)
+		if (resText)
 		{
 			resText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(Screen.width, " x "), Screen.height);
 		}
@@ -70,7 +70,7 @@ public class OptionsController : MonoBehaviour
 			Screen.SetResolution(allRes[allRes.Length - 1].width, allRes[allRes.Length - 1].height, useFullScreen);
 			curRes = allRes.Length - 1;
 		}
-		if ((bool) aaText)
+		if (aaText)
 		{
 			aaText.text = RuntimeServices.op_Addition(QualitySettings.antiAliasing, "x");
 			aaText.text = RuntimeServices.op_Addition(PlayerPrefs.GetInt("AntiAliasing", 0).ToString(), "x");
@@ -110,9 +110,8 @@ public class OptionsController : MonoBehaviour
 
 	public virtual void ToggleSteamName(bool isOn)
 	{
-		var use_ = true;
 		PlayerPrefs.SetInt("UseSteamName", !isOn ? 0 : 1);
-		if (isOn == use_)
+		if (isOn)
 		{
 			GameObject.Find("SteamManager").SendMessage("SetName");
 		}
@@ -126,7 +125,7 @@ public class OptionsController : MonoBehaviour
 			GameObject.Find("BabyCam").SendMessage("RefreshFX");
 			GameObject.Find("DadCam").SendMessage("RefreshFX");
 		}
-		if ((bool) Camera.main)
+		if (Camera.main)
 		{
 			Camera.main.SendMessage("RefreshFX");
 		}
@@ -144,7 +143,7 @@ public class OptionsController : MonoBehaviour
 	public virtual void ToggleViewDistance(bool isOn)
 	{
 		PlayerPrefs.SetInt("LimitViewDistance", !isOn ? 0 : 1);
-		if ((bool) Camera.main)
+		if (Camera.main)
 		{
 			Camera.main.SendMessage("RefreshFX");
 		}
@@ -162,7 +161,7 @@ public class OptionsController : MonoBehaviour
 			GameObject.Find("BabyCam").SendMessage("RefreshFX");
 			GameObject.Find("DadCam").SendMessage("RefreshFX");
 		}
-		if ((bool) Camera.main)
+		if (Camera.main)
 		{
 			Camera.main.SendMessage("RefreshFX");
 		}
@@ -180,7 +179,7 @@ public class OptionsController : MonoBehaviour
 			GameObject.Find("BabyCam").SendMessage("RefreshFX");
 			GameObject.Find("DadCam").SendMessage("RefreshFX");
 		}
-		if ((bool) Camera.main)
+		if (Camera.main)
 		{
 			Camera.main.SendMessage("RefreshFX");
 		}
@@ -198,7 +197,7 @@ public class OptionsController : MonoBehaviour
 			GameObject.Find("BabyCam").SendMessage("RefreshFX");
 			GameObject.Find("DadCam").SendMessage("RefreshFX");
 		}
-		if ((bool) Camera.main)
+		if (Camera.main)
 		{
 			Camera.main.SendMessage("RefreshFX");
 		}
@@ -221,7 +220,7 @@ public class OptionsController : MonoBehaviour
 			GameObject.Find("BabyCam").SendMessage("RefreshFX");
 			GameObject.Find("DadCam").SendMessage("RefreshFX");
 		}
-		if ((bool) Camera.main)
+		if (Camera.main)
 		{
 			Camera.main.SendMessage("RefreshFX");
 		}
@@ -234,13 +233,11 @@ public class OptionsController : MonoBehaviour
 	public virtual void ToggleHideChat(bool isOn)
 	{
 		PlayerPrefs.SetInt("HideChat", !isOn ? 0 : 1);
-		var value = !isOn ? 1f : 0f;
-		var to_ = isOn;
 		var color = chatBox.color;
-		color.a = value;
+		color.a = !isOn ? 1f : 0f;
 		chatBox.color = color;
-		chatScript.enabled = !to_;
-		chatField.interactable = !to_;
+		chatScript.enabled = !isOn;
+		chatField.interactable = !isOn;
 	}
 
 	public virtual IEnumerator SetRes()
