@@ -28,10 +28,10 @@ public class SpecFXHelper : MonoBehaviour
 	
 	public virtual void RefreshFX() {
 		cam = GetComponent<Camera>();
-		ssComp.enabled = (PlayerPrefs.GetInt("UseSunShafts", 0) == 1 ? true : false);
-		dofComp.enabled = (PlayerPrefs.GetInt("UseDepthOfField", 0) == 1 ? true : false);
-		aoComp.enabled = (PlayerPrefs.GetInt("UseAmbientOcclusion", 0) == 1 ? true : false);
-		fxaaComp.enabled = (PlayerPrefs.GetInt("UseFXAA", 0) == 1 ? true : false);
+		ssComp.enabled = PlayerPrefs.GetInt("UseSunShafts", 0) == 1;
+		dofComp.enabled = PlayerPrefs.GetInt("UseDepthOfField", 0) == 1;
+		aoComp.enabled = PlayerPrefs.GetInt("UseAmbientOcclusion", 0) == 1;
+		fxaaComp.enabled = PlayerPrefs.GetInt("UseFXAA", 0) == 1;
 		cam.renderingPath = PlayerPrefs.GetInt("UseDeferredRendering", 0) == 1 ? RenderingPath.DeferredShading : RenderingPath.Forward;
 		if (PlayerPrefs.GetInt("LimitViewDistance", 0) == 1) {
 			cam.farClipPlane = 10.0f;
