@@ -161,13 +161,13 @@ public class Oven : MonoBehaviour
 
     public virtual void Update()
     {
-        for (int num = 0; num < babys.Count; num++)
+        for (int i = 0; i < babys.Count; i++)
         {
-            if (state && babys[num].GetComponent<BabyStats>())
-                babys[num].GetComponent<BabyStats>().heat += ((cookSpeed / 2) * Time.deltaTime);
+            if (state && babys[i].GetComponent<BabyStats>())
+                babys[i].GetComponent<BabyStats>().heat += ((cookSpeed / 2) * Time.deltaTime);
 
-            if (state && babys[num].GetComponent<CookableToyBaby>())
-                babys[num].GetComponent<CookableToyBaby>().heat += ((cookSpeed / 2) * Time.deltaTime);
+            if (state && babys[i].GetComponent<CookableToyBaby>())
+                babys[i].GetComponent<CookableToyBaby>().heat += ((cookSpeed / 2) * Time.deltaTime);
         }
 
         if (pan && state)
@@ -181,11 +181,11 @@ public class Oven : MonoBehaviour
 
     public virtual void RemoveBaby(string input)
     {
-        for (int num = 0; num < babys.Count; num++)
+        for (int i = 0; i < babys.Count; i++)
         {
-            if (babys[num].name == input)
+            if (babys[i].name == input)
             {
-                babys.RemoveAt(num--);
+                babys.RemoveAt(i--);
             }
         }
     }
