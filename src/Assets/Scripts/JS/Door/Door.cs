@@ -16,7 +16,7 @@ public class Door : MonoBehaviour
     public Quaternion startRot;
     public Quaternion targetRot;
     public int dir;
-    public int dir2 = (int)1;
+    public int dir2 = 1;
     public bool useX;
     public bool useY;
     public float doorTurn = 92;
