@@ -93,9 +93,9 @@ public class Door1 : MonoBehaviour
                 }
                 else
                 {
-                    JointSpring sprng3 = hinge.spring;
-                    sprng3.targetPosition = -open;
-                    hinge.spring = sprng3;
+                    JointSpring sprng = hinge.spring;
+                    sprng.targetPosition = -open;
+                    hinge.spring = sprng;
                     gameObject.tag = "Close";
                 }
             }
