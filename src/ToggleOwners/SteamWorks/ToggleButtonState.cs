@@ -1,8 +1,8 @@
 using System;
 
 [global::System.Serializable]
-public class page0 : global::UnityEngine.MonoBehaviour {
-    public page0() {
+public class ToggleButtonState : global::UnityEngine.MonoBehaviour {
+    public ToggleButtonState() {
     }
     
     public virtual void Start() {

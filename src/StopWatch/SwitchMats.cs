@@ -2,10 +2,10 @@ using UnityEngine;
 using System;
 
 [System.Serializable]
-public class SwitchMtas : MonoBehaviour
+public class SwitchMats : MonoBehaviour
 {
 	public Material newMat;
-	public SwitchMtas ()
+	public SwitchMats ()
 	{
 	}
 
