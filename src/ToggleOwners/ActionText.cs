@@ -18,8 +18,8 @@ public class ActionText : global::UnityEngine.MonoBehaviour {
     }
     
     public virtual void Awake() {
-        this.txt = ((global::UnityEngine.UI.Text)(this.GetComponent<global::UnityEngine.UI.Text>()));
-        this.aud = ((global::UnityEngine.AudioSource)(this.GetComponent<global::UnityEngine.AudioSource>()));
+        this.txt = this.GetComponent<global::UnityEngine.UI.Text>();
+        this.aud = this.GetComponent<global::UnityEngine.AudioSource>();
     }
 
     public virtual global::System.Collections.IEnumerator ActionDone(string input) {

@@ -17,14 +17,14 @@ public class CanvasHelper: global::UnityEngine.MonoBehaviour {
     
     public virtual void Start() {
         this.canvas = this.GetComponent<global::UnityEngine.Canvas>();
-        this.cScale = ((global::UnityEngine.UI.CanvasScaler)(this.GetComponent<global::UnityEngine.UI.CanvasScaler>()));
+        this.cScale = this.GetComponent<global::UnityEngine.UI.CanvasScaler>();
     }
 
     public virtual void UpdateCanvas(global::UnityEngine.Camera inputCam) {
         canvas.worldCamera = inputCam;
         canvas.planeDistance = (inputCam.nearClipPlane * 2);
         cScale.referenceResolution = new  global::UnityEngine.Vector2((1920 * verSplit), (1080 * horSplit));
-        if ((((global::UnityEngine.Object)(inputCam.gameObject)).name.Substring(0, 3) == "Bab")) {
+        if ((inputCam.gameObject.name.Substring(0, 3) == "Bab")) {
             transform.parent = inputCam.gameObject.transform;
         }
     }

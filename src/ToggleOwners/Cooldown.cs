@@ -9,7 +9,7 @@ public class Cooldown : global::UnityEngine.MonoBehaviour {
     }
     
     public virtual void Start() {
-        this.img = ((global::UnityEngine.UI.Image)(this.GetComponent<global::UnityEngine.UI.Image>()));
+        this.img = this.GetComponent<global::UnityEngine.UI.Image>();
     }
 
     public virtual global::System.Collections.IEnumerator ShowCooldown(float input) {

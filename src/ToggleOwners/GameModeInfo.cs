@@ -8,7 +8,7 @@ public class GameModeInfo : global::UnityEngine.MonoBehaviour {
     }
     
     public virtual void Start() {
-        this.txt = ((global::UnityEngine.UI.Text)(this.GetComponent<global::UnityEngine.UI.Text>()));
+        this.txt = this.GetComponent<global::UnityEngine.UI.Text>();
     }
 
     public virtual void Clear() {

@@ -44,7 +44,7 @@ public class MenuController : global::UnityEngine.MonoBehaviour {
         if ((this.startBtn[val] != null)) {
             this.eventSys.SetSelectedGameObject(this.startBtn[val]);
         }
-        if (((bool)(this.charCam))) {
+        if (this.charCam) {
             if ((val == 16)) {
                 this.charCam.SetActive(true);
             }
@@ -57,7 +57,7 @@ public class MenuController : global::UnityEngine.MonoBehaviour {
     public virtual void DeactivateAll() {
         {
             int i = 0;
-            while ((i < ((global::System.Array)(this.menus)).Length)) {
+            while ((i < this.menus.Length)) {
                 this.menus[i].SetActive(false);
                 i++;
             }

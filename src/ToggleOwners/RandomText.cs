@@ -8,7 +8,7 @@ public class RandomText : global::UnityEngine.MonoBehaviour {
     }
     
     public virtual void Start() {
-        this.GetComponent<global::UnityEngine.UI.Text>().text = this.messages[global::UnityEngine.Random.Range(0, ((global::System.Array)(this.messages)).Length)];
+        this.GetComponent<global::UnityEngine.UI.Text>().text = this.messages[global::UnityEngine.Random.Range(0, this.messages.Length)];
     }
 
     public virtual void Main() {

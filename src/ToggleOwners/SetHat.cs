@@ -14,7 +14,7 @@ public class SetHat : global::UnityEngine.MonoBehaviour {
     }
     
     public virtual void Start() {
-        this.achievementManager = ((AchievementManager)(global::UnityEngine.GameObject.Find("AchievementManager").GetComponent<AchievementManager>()));
+        this.achievementManager = global::UnityEngine.GameObject.Find("AchievementManager").GetComponent<AchievementManager>();
         if (this.GetComponent<PhotonView>().isMine) {
             this.GetComponent<PhotonView>().RPC("UpdateHat", PhotonTargets.All, new object[] {
                     global::UnityEngine.PlayerPrefs.GetInt(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(this.charName, "CustomizationItem0"), 0),

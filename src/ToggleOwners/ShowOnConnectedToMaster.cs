@@ -13,7 +13,7 @@ public class ShowOnConnectedToMaster : global::UnityEngine.MonoBehaviour {
     public virtual void OnConnectedToMaster() {
         {
             int i = 0;
-            while ((i < ((global::System.Array)(this.obj)).Length)) {
+            while ((i < this.obj.Length)) {
                 this.obj[i].SetActive(true);
                 i++;
             }
@@ -23,7 +23,7 @@ public class ShowOnConnectedToMaster : global::UnityEngine.MonoBehaviour {
     public virtual void OnDisconnectedFromPhoton() {
         {
             int i = 0;
-            while ((i < ((global::System.Array)(this.obj)).Length)) {
+            while ((i < this.obj.Length)) {
                 this.obj[i].SetActive(false);
                 i++;
             }

@@ -20,7 +20,7 @@ public class ShowPlayerCount : global::UnityEngine.MonoBehaviour {
             {
                 int i = 0;
                 while ((i < PhotonNetwork.LobbyStatistics.Count)) {
-                    if ((PhotonNetwork.lobby.Name == ((TypedLobby)(PhotonNetwork.LobbyStatistics[i])).Name)) {
+                    if ((PhotonNetwork.lobby.Name == PhotonNetwork.LobbyStatistics[i].Name)) {
                         this.txt.text = (PhotonNetwork.LobbyStatistics[i].PlayerCount + 1).ToString("00000");
                     }
                     i++;

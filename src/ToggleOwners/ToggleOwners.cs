@@ -28,7 +28,7 @@ public class ToggleOwners : global::UnityEngine.MonoBehaviour {
     }
 
     public virtual void Update() {
-        if ((((bool)(global::UnityEngine.Input.GetKeyDown("v"))) 
+        if ((global::UnityEngine.Input.GetKeyDown("v") 
                     && (this.curCam == 99))) {
             this.ToggleBaby();
             this.ToggleDad();
@@ -53,7 +53,7 @@ public class ToggleOwners : global::UnityEngine.MonoBehaviour {
             this.Cams(5);
         }
         if (global::UnityEngine.Input.GetMouseButtonDown(0)) {
-            global::UnityEngine.ScreenCapture.CaptureScreenshot(((global::System.String)(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("Screenshot_", global::System.DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss-fff")), ".png"))));
+            global::UnityEngine.ScreenCapture.CaptureScreenshot(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("Screenshot_", global::System.DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss-fff")), ".png"));
             global::UnityEngine.MonoBehaviour.print("ScreenShotTaken");
         }
     }
@@ -61,7 +61,7 @@ public class ToggleOwners : global::UnityEngine.MonoBehaviour {
     public virtual void ToggleBaby() {
         {
             int i = 0;
-            while ((i < ((global::System.Array)(this.babyobjs)).Length)) {
+            while ((i < this.babyobjs.Length)) {
                 this.babyobjs[i].SendMessage("ToggleOwner");
                 i++;
             }
@@ -73,7 +73,7 @@ public class ToggleOwners : global::UnityEngine.MonoBehaviour {
     public virtual void ToggleDad() {
         {
             int i = 0;
-            while ((i < ((global::System.Array)(this.dadobjs)).Length)) {
+            while ((i < this.dadobjs.Length)) {
                 this.dadobjs[i].SendMessage("ToggleOwner");
                 i++;
             }
@@ -99,7 +99,7 @@ public class ToggleOwners : global::UnityEngine.MonoBehaviour {
             if ((input <= 3)) {
                 {
                     int i = 0;
-                    while ((i < ((global::System.Array)(this.cams)).Length)) {
+                    while ((i < this.cams.Length)) {
                         if ((i == (input - 1))) {
                             this.cams[i].SetActive(true);
                         }

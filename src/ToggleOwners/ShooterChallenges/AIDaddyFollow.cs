@@ -30,7 +30,7 @@ public class AIDaddyFollow : global::UnityEngine.MonoBehaviour {
                     this.gameObject.name});
             this.timer = 0;
         }
-        if (((bool)(this.followee))) {
+        if (this.followee) {
             if ((this.followee.transform.root == this.babyChallT)) {
                 this.transform.rotation = global::UnityEngine.Quaternion.Lerp(this.transform.rotation, global::UnityEngine.Quaternion.LookRotation((this.startPos - this.transform.position)), ((global::UnityEngine.Time.deltaTime * this.speed) * 2f));
                 this.transform.position = global::UnityEngine.Vector3.Lerp(this.transform.position, (this.startPos + (global::UnityEngine.Vector3.up * 2f)), (global::UnityEngine.Time.deltaTime * this.speed));

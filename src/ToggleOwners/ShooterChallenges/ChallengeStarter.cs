@@ -20,7 +20,7 @@ public class ChallengeStarter : global::UnityEngine.MonoBehaviour {
         lBoards.SendMessage("ChangeLeaderboard", this.transform.GetChild(0).GetComponent<global::UnityEngine.UI.Text>().text);
         int val1 = UnityBuiltins.parseInt(input.Substring(0, 2));
         int val2 = UnityBuiltins.parseInt(input.Substring(2, 2));
-        if (((bool)(this.challengeManager))) {
+        if (this.challengeManager) {
             this.challengeManager.gameObject.SetActive(true);
             this.challengeManager.BeginChore(val1, val2);
         }

@@ -14,8 +14,8 @@ public class SendToBabyChallenge : global::UnityEngine.MonoBehaviour {
     }
 
     public virtual void OnTriggerEnter(global::UnityEngine.Collider other) {
-        if (((bool)(other.gameObject.GetComponent<BabyStats>())) 
-                    && ((bool)(global::UnityEngine.GameObject.Find("BabyChallengeManager")))) {
+        if ((other.gameObject.GetComponent<BabyStats>() 
+                    && global::UnityEngine.GameObject.Find("BabyChallengeManager"))) {
             global::UnityEngine.GameObject.Find("BabyChallengeManager").GetComponent<BabyChallengeManager>().FinishChallenge(this.challengeId);
         }
     }
