@@ -39,13 +39,13 @@ public class SetHat : global::UnityEngine.MonoBehaviour {
     }
 
     [PunRPC()]
-    public virtual void UpdateHat(int input, int input2) {
-        this.hatHolder.transform.GetChild(input).gameObject.SetActive(true);
-        if (((input == 5) 
+    public virtual void UpdateHat(int hat, int sunGlasses) {
+        this.hatHolder.transform.GetChild(hat).gameObject.SetActive(true);
+        if (((hat == 5) 
                     && this.GetComponent<PhotonView>().isMine)) {
             this.achievementManager.AddToAchievement(21, 1);
         }
-        this.sunGlassesHolder.transform.GetChild(input2).gameObject.SetActive(true);
+        this.sunGlassesHolder.transform.GetChild(sunGlasses).gameObject.SetActive(true);
     }
 
     public virtual void Main() {

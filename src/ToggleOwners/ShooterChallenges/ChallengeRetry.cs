@@ -36,9 +36,9 @@ public class ChallengeRetry : global::UnityEngine.MonoBehaviour {
         global::UnityEngine.Object.Destroy(this.gameObject);
     }
 
-    public virtual void SetValues(int val1, int val2) {
-        this.v1 = val1;
-        this.v2 = val2;
+    public virtual void SetValues(int currentChallenge, int selectedChallenge) {
+        this.v1 = currentChallenge;
+        this.v2 = selectedChallenge;
         this.valsSet = true;
     }
 

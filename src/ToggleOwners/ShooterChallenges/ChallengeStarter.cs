@@ -18,15 +18,15 @@ public class ChallengeStarter : global::UnityEngine.MonoBehaviour {
     public virtual void StartChallenge(string input) {
         lBoards = global::UnityEngine.GameObject.Find("SteamManager");
         lBoards.SendMessage("ChangeLeaderboard", this.transform.GetChild(0).GetComponent<global::UnityEngine.UI.Text>().text);
-        int val1 = UnityBuiltins.parseInt(input.Substring(0, 2));
-        int val2 = UnityBuiltins.parseInt(input.Substring(2, 2));
+        int currentChallenge = UnityBuiltins.parseInt(input.Substring(0, 2));
+        int selectedChallenge = UnityBuiltins.parseInt(input.Substring(2, 2));
         if (this.challengeManager) {
             this.challengeManager.gameObject.SetActive(true);
-            this.challengeManager.BeginChore(val1, val2);
+            this.challengeManager.BeginChore(currentChallenge, selectedChallenge);
         }
         else {
             this.babyChallengeManager.gameObject.SetActive(true);
-            this.babyChallengeManager.BeginChore(val1, val2);
+            this.babyChallengeManager.BeginChore(currentChallenge, selectedChallenge);
         }
     }
 
