@@ -121,8 +121,8 @@ poopCount = 2;
 		poopSound.clip = poopSounds [UnityEngine.Random.Range (0, poopSounds.Length)];
 		poopSound.Play ();
 		if (!PhotonNetwork.isMasterClient) return;
-		GameObject p = PhotonNetwork.Instantiate (poop.name, poopPos.position, poop.transform.rotation, 0) as GameObject;
-		p.GetComponent<Rigidbody> ().AddForce (-transform.forward * 10f, ForceMode.Impulse);
+		GameObject droppedPoop = PhotonNetwork.Instantiate (poop.name, poopPos.position, poop.transform.rotation, 0);
+		droppedPoop.GetComponent<Rigidbody> ().AddForce (-transform.forward * 10f, ForceMode.Impulse);
 	}
 
 	public virtual void Main ()
