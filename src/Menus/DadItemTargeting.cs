@@ -36,7 +36,6 @@ public class DadItemTargeting : MonoBehaviour
 
 	public virtual void Start()
 	{
-		bool flag = true;
 		netView = GetComponent<PhotonView>();
 		useLayer = LayerMask.NameToLayer("Useable");
 		if (reticle == null)
@@ -52,13 +51,13 @@ public class DadItemTargeting : MonoBehaviour
 			babyStatObj = Instantiate(babyStatObjPrefab);
 			babyStatObj.transform.SetParent(GameObject.Find("InGameElements").transform,false);
 		}
-		else if (!(bool) (UnityEngine.Object) GameObject.Find("BabyChallengeManager"))
+		else if (!GameObject.Find("BabyChallengeManager"))
 		{
             BabyStats[] babyStats = FindObjectsOfType(typeof(BabyStats)) as BabyStats[];
             if (babyStats.Length > 0)
             {
                 babyStatObj = Instantiate(babyStatObjPrefab2);
-                if (babyStats[0].enabled == flag)
+                if (babyStats[0].enabled)
 					babyStatObj.transform.SetParent(GameObject.Find("Player1IngameUI").transform,false);
             }
             else
@@ -78,7 +77,6 @@ public class DadItemTargeting : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		if (butteredUp)
 		{
 			butterTimer += Time.deltaTime;
@@ -88,34 +86,32 @@ public class DadItemTargeting : MonoBehaviour
 			butteredUp = false;
 			butterTimer = 0;
 		}
-		if ((bool) camComp.enabled == flag)
+		if (camComp.enabled)
 		{
-			if ((bool)useLeft && (bool) (UnityEngine.Object) heldLeftItem)
+			if (useLeft && heldLeftItem)
 			{
 				heldLeftItem.SendMessage("ButtonDown");
 			}
 			Vector3 direction = cam.TransformDirection(Vector3.forward);
 			Physics.Raycast(cam.position, direction, out hit, rayDis, 353635585);
-			if ((UnityEngine.Object) hit.collider != (UnityEngine.Object) null && !(bool) (UnityEngine.Object) heldItem2 && (UnityEngine.Object) hit.collider.gameObject != (UnityEngine.Object) gameObject)
+			if (hit.collider != null && !heldItem2 && hit.collider.gameObject != gameObject)
 			{
 				curTarget = null;
 				textComp.text = string.Empty;
 				reticle.color = Color.white;
-				float a;
 				Color color = reticle.color;
-				color.a = a = 0.25f;
-				Color color2;
-				reticle.color = color2 = color;
+				color.a = 0.25f;
+				reticle.color = color;
 				if (hit.transform.tag == "Pet")
 				{
 					textComp.text = "Pet " + hit.transform.name.Substring(0, hit.transform.name.Length - 7);
-					if ((bool)interactButton)
+					if (interactButton)
 					{
 						Debug.Log("you petted the doge");
-						hit.transform.gameObject.SendMessage("Interact", (object) gameObject.name);
+						hit.transform.gameObject.SendMessage("Interact", gameObject.name);
 					}
 				}
-				if (hit.transform.gameObject.layer == 0 && interactButton && (bool) (UnityEngine.Object) heldItem)
+				if (hit.transform.gameObject.layer == 0 && interactButton && heldItem)
 				{
 					DropItem();
 				}
@@ -129,11 +125,11 @@ public class DadItemTargeting : MonoBehaviour
 						babyStatObj.SetActive(true);
 						babyStatObj.GetComponent<BabyStatusText>().baby = curTarget;
 						babyStatObj.GetComponent<BabyStatusText>().babyStats = curTarget.GetComponent<BabyStats>();
-						if (! (bool) (UnityEngine.Object) heldItem)
+						if (!heldItem)
 						{
 							if (interactButton && canPickUpBaby == true)
 							{
-								if (((PhotonNetworkManager) GameObject.Find("NetworkManager").GetComponent(typeof(PhotonNetworkManager))).curGameMode != 4)
+								if (GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>().curGameMode != 4)
 								{
 									string[] args = null;
 									string[] array = new string[2];
@@ -146,9 +142,9 @@ public class DadItemTargeting : MonoBehaviour
 						}
 						else if ((heldItem.gameObject.name.Substring(0, (heldItem.gameObject.name.Length - 5))) != "Pill" && (heldItem.gameObject.name.Substring(0, (heldItem.gameObject.name.Length - 5))) != "Butter" && (heldItem.gameObject.name.Substring(0, (heldItem.gameObject.name.Length - 5))) != "Head Camera" && heldItem.tag != "Food" && heldItem.tag != "Floaty" )
 						{
-							if ( (bool) interactButton == true && canPickUpBaby == true)
+							if (interactButton && canPickUpBaby == true)
 							{
-								if (((PhotonNetworkManager) GameObject.Find("NetworkManager").GetComponent(typeof(PhotonNetworkManager))).curGameMode != 4)
+								if (GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>().curGameMode != 4)
 								{
 									Debug.Log("here");
 									string[] args2 = null;
@@ -170,11 +166,9 @@ public class DadItemTargeting : MonoBehaviour
 					if (curTarget.tag != "Untagged")
 					{
 						reticle.color = Color.green;
-						float a2;
 						Color color3 = reticle.color;
-						color3.a = a2 = 0.75f;
-						Color color4;
-						reticle.color = color4 = color3;
+						color3.a = 0.75f;
+						reticle.color = color3;
 						textComp.text = curTarget.name;
 						if (babyStatObj.activeSelf)
 						{
@@ -184,7 +178,7 @@ public class DadItemTargeting : MonoBehaviour
 						{
 							if (curTarget.tag != "Use" && curTarget.tag != "Eat" && curTarget.tag != "Drink")
 							{
-								if ((UnityEngine.Object) heldItem != (UnityEngine.Object) null)
+								if (heldItem != null)
 								{
 									if ((heldItem.name.Substring(0, heldItem.gameObject.name.Length - 5)) == "Cabinet Locks" && ((curTarget.name == "Cabinet" || curTarget.name == "Cabinet (Locked)")))
 									{
@@ -211,14 +205,14 @@ public class DadItemTargeting : MonoBehaviour
 								{
 									if (interactButton == true)
 									{
-										if ((UnityEngine.Object) heldItem != (UnityEngine.Object) null)
+										if (heldItem != null)
 										{
 											if (curTarget.name == "Cabinet" || curTarget.name == "Cabinet (Locked)")
 											{
 												if ((heldItem.name.Substring(0, heldItem.gameObject.name.Length - 5)) == "Cabinet Locks")
 												{
 													actionText.SendMessage("ActionDone", "You Lock the " + curTarget.name);
-													if ((bool) curTarget.GetComponent<Cabinet2>().state && (curTarget.GetComponent<Cabinet2>().locked == false) || curTarget.GetComponent<Cabinet2>().locked == true)
+													if (curTarget.GetComponent<Cabinet2>().state && (curTarget.GetComponent<Cabinet2>().locked == false) || curTarget.GetComponent<Cabinet2>().locked == true)
 													{
 														curTarget.SendMessage("DadInteract");
 													}
@@ -251,14 +245,14 @@ public class DadItemTargeting : MonoBehaviour
 						}
 						else
 						{
-							if ((bool) (UnityEngine.Object) heldItem)
+							if (heldItem)
 							{
 								textComp.text = "Use " + heldItem.gameObject.name.Substring(0, (heldItem.gameObject.name.Length - 5)) + " on " + curTarget.name;
 								if ((curTarget.name.Substring(0, Mathf.Clamp(curTarget.name.Length, 0, 4))) == "Baby")
 								{
 									textComp.text = "Use " + heldItem.gameObject.name.Substring(0, (heldItem.gameObject.name.Length - 5)) + " on " + "Baby";
 								}
-								if ((bool)interactButton)
+								if (interactButton)
 								{
 									string[] args3 = null;
 									string[] array3 = new string[2];
@@ -271,16 +265,14 @@ public class DadItemTargeting : MonoBehaviour
 						}
 					}
 				}
-				else if ((hit.transform.gameObject.layer == 11 || hit.transform.gameObject.layer == 26 || hit.transform.gameObject.layer == 28) && (bool) isDad)
+				else if ((hit.transform.gameObject.layer == 11 || hit.transform.gameObject.layer == 26 || hit.transform.gameObject.layer == 28) && isDad)
 				{
 					babyStatObj.SetActive(false);
 					curTarget = hit.transform.gameObject;
 					reticle.color = Color.yellow;
-					float a3;
 					Color color5 = reticle.color;
-					color5.a = a3 = 0.75f;
-					Color color6;
-					reticle.color = color6 = color5;
+					color5.a = 0.75f;
+					reticle.color = color5;
 					if (!(curTarget.tag == "Use"))
 					{
 						if (curTarget.tag != "Untagged" && curTarget.tag != "Eat" && curTarget.tag != "Drink" && curTarget.tag != "Douse Body In")
@@ -302,15 +294,15 @@ public class DadItemTargeting : MonoBehaviour
 									text = curTarget.tag;
 								}
 								textComp.text = text + " " + curTarget.name.Substring(0, curTarget.gameObject.name.Length - 5);
-								if ((bool)interactButton)
+								if (interactButton)
 								{
 									actionText.SendMessage("ActionDone", "You " + text + " the " + curTarget.name.Substring(0, curTarget.gameObject.name.Length - 5));
-									if ((bool) (UnityEngine.Object) heldItem && curTarget.tag != "LeftGrab")
+									if (heldItem && curTarget.tag != "LeftGrab")
 									{
 										DropItem();
 										actionText.SendMessage("ActionDone", "You " + text + " the " + curTarget.name.Substring(0, curTarget.gameObject.name.Length - 5));
 									}
-									else if ((bool) (UnityEngine.Object) heldLeftItem && curTarget.tag == "LeftGrab")
+									else if (heldLeftItem && curTarget.tag == "LeftGrab")
 									{
 										DropLeftItem();
 										actionText.SendMessage("ActionDone", "You " + text + " the " + curTarget.name.Substring(0, curTarget.gameObject.name.Length - 5));
@@ -350,7 +342,7 @@ public class DadItemTargeting : MonoBehaviour
 					}
 					else
 					{
-						if ((bool) (UnityEngine.Object) heldItem)
+						if (heldItem)
 						{
 							textComp.text = "Use " + heldItem.gameObject.name + " on " + curTarget.name.Substring(0, curTarget.gameObject.name.Length - 5);
 							if (interactButton)
@@ -370,17 +362,15 @@ public class DadItemTargeting : MonoBehaviour
 					babyStatObj.SetActive(false);
 					curTarget = hit.transform.gameObject;
 					reticle.color = Color.yellow;
-					float a4;
 					Color color7 = reticle.color;
-					color7.a = a4 = 0.75f;
-					Color color8;
-					reticle.color = color8 = color7;
+					color7.a = 0.75f;
+					reticle.color = color7;
 					textComp.text = curTarget.name.Substring(0, curTarget.gameObject.name.Length - 5);
 					if (curTarget.tag == "Grab")
 					{
 						textComp.text = curTarget.name.Substring(0, curTarget.gameObject.name.Length - 5);
 					}
-					if ((bool)interactButton)
+					if (interactButton)
 					{
 						actionText.SendMessage("ActionDone", "You Pick Up the " + curTarget.name.Substring(0, curTarget.gameObject.name.Length - 5));
 						hit.transform.gameObject.SendMessage("PickUp", this.transform);
@@ -397,17 +387,15 @@ public class DadItemTargeting : MonoBehaviour
 				babyStatObj.SetActive(false);
 				textComp.text = string.Empty;
 				reticle.color = Color.white;
-				float a5;
 				Color color9 = reticle.color;
-				color9.a = a5 = 0.25f;
-				Color color10;
-				reticle.color = color10 = color9;
-				if ((bool)interactButton && (bool) (UnityEngine.Object) heldItem2)
+				color9.a = 0.25f;
+				reticle.color = color9;
+				if (interactButton && heldItem2)
 				{
 					DropItem2();
 				}
 			}
-			if ((bool)dropLeft && (bool) (UnityEngine.Object) heldLeftItem)
+			if (dropLeft && heldLeftItem)
 			{
 				DropLeftItem();
 			}
@@ -416,14 +404,14 @@ public class DadItemTargeting : MonoBehaviour
 
 	public virtual void SetItem(string inputName)
 	{
-		if ((UnityEngine.Object)heldItem == (UnityEngine.Object)null && !butteredUp)
+		if (heldItem == null && !butteredUp)
 		{
 			GameObject gameObject = GameObject.Find(inputName);
 			heldItem = gameObject.transform;
 			heldItem.gameObject.SendMessage("Grab");
 			gameObject.layer = 2;
 		}
-		else if (butteredUp && inputName != (string) null)
+		else if (butteredUp && inputName != null)
 		{
 			actionText.SendMessage("ActionDone", "The " + inputName.Substring(0, inputName.Length - 5) + " slips through your buttery fingers.");
 		}
@@ -431,9 +419,9 @@ public class DadItemTargeting : MonoBehaviour
 
 	public virtual void SetLeftItem(string inputName)
 	{
-		if ((UnityEngine.Object)heldLeftItem == (UnityEngine.Object)null && !butteredUp)
+		if (heldLeftItem == null && !butteredUp)
 		{
-			if ((bool) heldItem)
+			if (heldItem)
 			{
 				if (!heldItem.gameObject.GetComponent<Fork>().isGasCan)
 				{
@@ -451,7 +439,7 @@ public class DadItemTargeting : MonoBehaviour
 				gameObject.layer = 2;
 			}
 		}
-		else if (butteredUp && inputName != (string) null)
+		else if (butteredUp && inputName != null)
 		{
 			actionText.SendMessage("ActionDone", "The " + inputName.Substring(0, inputName.Length - 5) + " slips through your buttery fingers.");
 		}
@@ -459,7 +447,7 @@ public class DadItemTargeting : MonoBehaviour
 
 	public virtual void SetItem2(string inputName)
 	{
-		if ((UnityEngine.Object) heldItem2 == (UnityEngine.Object) null)
+		if (heldItem2 == null)
 		{
 			GameObject gameObject = GameObject.Find(inputName);
 			heldItem2 = gameObject.transform;
@@ -480,10 +468,10 @@ public class DadItemTargeting : MonoBehaviour
 	[PunRPC]
 	public virtual void RPCDropItem()
 	{
-		if (GetComponent<PhotonView>().isMine && (UnityEngine.Object) heldItem != (UnityEngine.Object) null)
+		if (GetComponent<PhotonView>().isMine && heldItem != null)
 		{
 			actionText.SendMessage("ActionDone", "You Drop the " + heldItem.name.Substring(0, heldItem.gameObject.name.Length - 5));
-			if ((UnityEngine.Object) hit.collider != (UnityEngine.Object) null)
+			if (hit.collider != null)
 			{
 				heldItem.SendMessage("Drop", hit.point);
 			}
@@ -498,7 +486,7 @@ public class DadItemTargeting : MonoBehaviour
 
 	public virtual void DropLeftItem()
 	{
-		if (PhotonNetwork.connected && (bool) (UnityEngine.Object) heldLeftItem)
+		if (PhotonNetwork.connected && heldLeftItem)
 		{
 			netView.RPC("RPCDropLeftItem", PhotonTargets.All);
 		}
@@ -516,7 +504,7 @@ public class DadItemTargeting : MonoBehaviour
 		if (GetComponent<PhotonView>().isMine)
 		{
 			actionText.SendMessage("ActionDone", "You Drop the " + heldLeftItem.name.Substring(0, heldLeftItem.gameObject.name.Length - 5));
-			if ((UnityEngine.Object) hit.collider != (UnityEngine.Object) null)
+			if (hit.collider != null)
 			{
 				heldLeftItem.SendMessage("Drop", hit.point);
 			}
@@ -530,7 +518,7 @@ public class DadItemTargeting : MonoBehaviour
 
 	public virtual void DropItem2()
 	{
-		if (PhotonNetwork.connected && (bool) (UnityEngine.Object) heldItem2)
+		if (PhotonNetwork.connected && heldItem2)
 		{
 			netView.RPC("RPCDropItem2", PhotonTargets.All);
 		}
