@@ -131,12 +131,10 @@ public class DadItemTargeting : MonoBehaviour
 							{
 								if (GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>().curGameMode != 4)
 								{
-									string[] args = null;
-									string[] array = new string[2];
-									array[0] = "Dad hands";
-									array[1] = gameObject.name;
-									args = array;
-									hit.transform.gameObject.SendMessage("UseInteract", (object) args);
+									string[] args = new string[2];
+									args[0] = "Dad hands";
+									args[1] = gameObject.name;
+									hit.transform.gameObject.SendMessage("UseInteract", args);
 								}
 							}
 						}
@@ -147,13 +145,11 @@ public class DadItemTargeting : MonoBehaviour
 								if (GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>().curGameMode != 4)
 								{
 									Debug.Log("here");
-									string[] args2 = null;
-									string[] array2 = new string[2];
+									string[] args = new string[2];
 									DropItem();
-									array2[0] = "Dad hands";
-									array2[1] = gameObject.name;
-									args2 = array2;
-									hit.transform.gameObject.SendMessage("UseInteract", (object) args2);
+									args[0] = "Dad hands";
+									args[1] = gameObject.name;
+									hit.transform.gameObject.SendMessage("UseInteract", args);
 								}
 							}
 						}
@@ -254,12 +250,10 @@ public class DadItemTargeting : MonoBehaviour
 								}
 								if (interactButton)
 								{
-									string[] args3 = null;
-									string[] array3 = new string[2];
-									array3[0] = heldItem.gameObject.name;
-									array3[1] = gameObject.name;
-									args3 = array3;
-									hit.transform.gameObject.SendMessage("UseInteract", (object) args3);
+									string[] args = new string[2];
+									args[0] = heldItem.gameObject.name;
+									args[1] = gameObject.name;
+									hit.transform.gameObject.SendMessage("UseInteract", args);
 								}
 							}
 						}
@@ -284,28 +278,28 @@ public class DadItemTargeting : MonoBehaviour
 							}
 							if (curTarget.tag == "Grab" || curTarget.tag == "Food" || curTarget.tag == "LeftGrab" || curTarget.tag == "Floaty")
 							{
-								string text = null;
+								string verb = null;
 								if (curTarget.tag == "Food" || curTarget.tag == "LeftGrab")
 								{
-									text = "Grab";
+									verb = "Grab";
 								}
 								else
 								{
-									text = curTarget.tag;
+									verb = curTarget.tag;
 								}
-								textComp.text = text + " " + curTarget.name.Substring(0, curTarget.gameObject.name.Length - 5);
+								textComp.text = verb + " " + curTarget.name.Substring(0, curTarget.gameObject.name.Length - 5);
 								if (interactButton)
 								{
-									actionText.SendMessage("ActionDone", "You " + text + " the " + curTarget.name.Substring(0, curTarget.gameObject.name.Length - 5));
+									actionText.SendMessage("ActionDone", "You " + verb + " the " + curTarget.name.Substring(0, curTarget.gameObject.name.Length - 5));
 									if (heldItem && curTarget.tag != "LeftGrab")
 									{
 										DropItem();
-										actionText.SendMessage("ActionDone", "You " + text + " the " + curTarget.name.Substring(0, curTarget.gameObject.name.Length - 5));
+										actionText.SendMessage("ActionDone", "You " + verb + " the " + curTarget.name.Substring(0, curTarget.gameObject.name.Length - 5));
 									}
 									else if (heldLeftItem && curTarget.tag == "LeftGrab")
 									{
 										DropLeftItem();
-										actionText.SendMessage("ActionDone", "You " + text + " the " + curTarget.name.Substring(0, curTarget.gameObject.name.Length - 5));
+										actionText.SendMessage("ActionDone", "You " + verb + " the " + curTarget.name.Substring(0, curTarget.gameObject.name.Length - 5));
 									}
 									hit.transform.gameObject.SendMessage("Interact", this.transform);
 								}
@@ -347,12 +341,10 @@ public class DadItemTargeting : MonoBehaviour
 							textComp.text = "Use " + heldItem.gameObject.name + " on " + curTarget.name.Substring(0, curTarget.gameObject.name.Length - 5);
 							if (interactButton)
 							{
-								string[] args4 = null;
-								string[] array4 = new string[2];
-								array4[0] = heldItem.gameObject.name;
-								array4[1] = gameObject.name;
-								args4 = array4;
-								hit.transform.gameObject.SendMessage("UseInteract", (object) args4);
+								string[] args = new string[2];
+								args[0] = heldItem.gameObject.name;
+								args[1] = gameObject.name;
+								hit.transform.gameObject.SendMessage("UseInteract", args);
 							}
 						}
 					}
@@ -406,10 +398,10 @@ public class DadItemTargeting : MonoBehaviour
 	{
 		if (heldItem == null && !butteredUp)
 		{
-			GameObject gameObject = GameObject.Find(inputName);
-			heldItem = gameObject.transform;
+			GameObject item = GameObject.Find(inputName);
+			heldItem = item.transform;
 			heldItem.gameObject.SendMessage("Grab");
-			gameObject.layer = 2;
+			item.layer = 2;
 		}
 		else if (butteredUp && inputName != null)
 		{
@@ -425,18 +417,18 @@ public class DadItemTargeting : MonoBehaviour
 			{
 				if (!heldItem.gameObject.GetComponent<Fork>().isGasCan)
 				{
-					GameObject gameObject = GameObject.Find(inputName);
-					heldLeftItem = gameObject.transform;
+					GameObject item = GameObject.Find(inputName);
+					heldLeftItem = item.transform;
 					heldLeftItem.gameObject.SendMessage("Grab");
-					gameObject.layer = 2;
+					item.layer = 2;
 				}
 			}
 			else
 			{
-				GameObject gameObject = GameObject.Find(inputName);
-				heldLeftItem = gameObject.transform;
+				GameObject item = GameObject.Find(inputName);
+				heldLeftItem = item.transform;
 				heldLeftItem.gameObject.SendMessage("Grab");
-				gameObject.layer = 2;
+				item.layer = 2;
 			}
 		}
 		else if (butteredUp && inputName != null)
@@ -449,8 +441,8 @@ public class DadItemTargeting : MonoBehaviour
 	{
 		if (heldItem2 == null)
 		{
-			GameObject gameObject = GameObject.Find(inputName);
-			heldItem2 = gameObject.transform;
+			GameObject item = GameObject.Find(inputName);
+			heldItem2 = item.transform;
 			fpsController.heldRb = heldItem2.gameObject.GetComponent<Rigidbody>();
 		}
 	}
