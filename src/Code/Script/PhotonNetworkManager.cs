@@ -704,7 +704,6 @@ public class PhotonNetworkManager : MonoBehaviour
 		newRoomOptions.isVisible = true;
 		newRoomOptions.maxPlayers = 2 ; 
 
-		string[] lobbyNames = new string[] {"Private", "Main"} ; 
 		string pw = privatePass ;
 		for (int i = privatePass.Length ; i < 12 ; i++) 
 		{
@@ -869,7 +868,6 @@ public class PhotonNetworkManager : MonoBehaviour
 		}
 		
 		int count = 0 ;
-		int count2 = 0 ; 
 		if (roomsList != null)
 		{
 			
@@ -884,7 +882,6 @@ public class PhotonNetworkManager : MonoBehaviour
 					tempObj.SendMessage ("SetName", i.name, SendMessageOptions.DontRequireReceiver) ; 
 					count++; 
 				}
-				count2++; 
 			}
 		}
 
@@ -910,7 +907,6 @@ public class PhotonNetworkManager : MonoBehaviour
 		}
 		
 		int count = 0 ;
-		int count2 = 0 ; 
 		if (roomsList != null)
 		{
 			
@@ -948,7 +944,6 @@ public class PhotonNetworkManager : MonoBehaviour
 					count++; 
 					}
 				}
-				count2++; 
 			}
 		}
 				
@@ -1200,8 +1195,7 @@ public class PhotonNetworkManager : MonoBehaviour
 		player1Input.deathCam = tempObj.transform.GetChild(2).GetComponent<DeathCam>();
 		tempObj.transform.GetChild(0).GetComponent<AudioListener>().enabled = true;
 
-		FirstPersonController tempComp = tempObj.GetComponent<FirstPersonController> () ;
-		tempComp.allowTurning = true ; 
+		tempObj.GetComponent<FirstPersonController> ().allowTurning = true ; 
 		hgCountdown.SendMessage ("Countdown") ; 
 
 		yield return new WaitForSeconds (0.05f) ; 
@@ -1470,8 +1464,7 @@ public class PhotonNetworkManager : MonoBehaviour
 			GameObject.Find ("CenterBig").SendMessage ("ActionDone", challengeName) ; 
 			GameObject.Find ("CenterSmall").SendMessage ("ActionDone", challengeTime) ;
 		}
-		GameObject babyObj = null ; 
-		babyObj = PhotonNetwork.Instantiate("babyObj 1", new Vector3 (99999999, 0, 0), babySpawnPos.rotation, 0) ; 
+		PhotonNetwork.Instantiate("babyObj 1", new Vector3 (99999999, 0, 0), babySpawnPos.rotation, 0) ; 
 	}
 
 	[PunRPC]
@@ -1519,8 +1512,7 @@ public class PhotonNetworkManager : MonoBehaviour
 		{
 			GameObject.Find ("CenterBig").SendMessage ("ActionDone", challengeName) ; 
 		}
-		GameObject dadObj = null ; 
-		dadObj = PhotonNetwork.Instantiate("dadObj 1", new Vector3 (99999999, 0, 0), babySpawnPos.rotation, 0) ; 
+		PhotonNetwork.Instantiate("dadObj 1", new Vector3 (99999999, 0, 0), babySpawnPos.rotation, 0) ; 
 	}
 
 	//End Private Functions
