@@ -624,23 +624,23 @@ public class PhotonNetworkManager : MonoBehaviour
 		tempObj.transform.GetChild(0).GetComponent<AudioListener>().enabled = true;
 		
 		isDad = true ; 
-		GameObject babyObj = null ; 
-		babyObj = PhotonNetwork.Instantiate("dadObj", dadSpawnPos.position, dadSpawnPos.rotation, 0) ; 
-		playerObj = babyObj ; 
-		babyObj.BroadcastMessage ("SetOwned") ; 
-		gameStateController.GetComponent<PhotonView>().RPC ("AddDad", PhotonTargets.AllBuffered, babyObj) ; 
-		babyObj.transform.GetChild(0).GetComponent<InGameMenuHelper>().DeactivateMenuControl() ; //make it so the P2 object doens't have menu controls
-		tempObj.transform.GetChild(0).GetComponent<InGameMenuHelper>().otherCam = babyObj.transform.GetChild(0).gameObject ; 
-		player2Input.myPlayer = babyObj.GetComponent<FirstPersonController>(); 
-		player2Input.dadItem = babyObj.GetComponent<DadItemTargeting>();
-		player2Input.dadCrouch = babyObj.GetComponent<Crouch>();
-		player2Input.dadAnim = babyObj.transform.GetChild(1).GetComponent<DadAnimator>();
-		player1Input.igmh2 = babyObj.transform.GetChild(0).GetComponent<InGameMenuHelper>();
+		GameObject dadObj = null ; 
+		dadObj = PhotonNetwork.Instantiate("dadObj", dadSpawnPos.position, dadSpawnPos.rotation, 0) ; 
+		playerObj = dadObj ; 
+		dadObj.BroadcastMessage ("SetOwned") ; 
+		gameStateController.GetComponent<PhotonView>().RPC ("AddDad", PhotonTargets.AllBuffered, dadObj) ; 
+		dadObj.transform.GetChild(0).GetComponent<InGameMenuHelper>().DeactivateMenuControl() ; //make it so the P2 object doens't have menu controls
+		tempObj.transform.GetChild(0).GetComponent<InGameMenuHelper>().otherCam = dadObj.transform.GetChild(0).gameObject ; 
+		player2Input.myPlayer = dadObj.GetComponent<FirstPersonController>(); 
+		player2Input.dadItem = dadObj.GetComponent<DadItemTargeting>();
+		player2Input.dadCrouch = dadObj.GetComponent<Crouch>();
+		player2Input.dadAnim = dadObj.transform.GetChild(1).GetComponent<DadAnimator>();
+		player1Input.igmh2 = dadObj.transform.GetChild(0).GetComponent<InGameMenuHelper>();
 		player2UI.SetActive(true) ; 
 		player2UI.SendMessage("UseSplitUI");
-		player2UI.SendMessage("UpdateCanvas", babyObj.transform.GetChild(0).GetComponent<Camera>());
-		babyObj.SendMessage ("UseSplitUI", "2") ;
-		babyObj.transform.GetChild(0).SendMessage ("UseSplitScreen", 1) ; 
+		player2UI.SendMessage("UpdateCanvas", dadObj.transform.GetChild(0).GetComponent<Camera>());
+		dadObj.SendMessage ("UseSplitUI", "2") ;
+		dadObj.transform.GetChild(0).SendMessage ("UseSplitScreen", 1) ; 
 		
 		gameStateController.SendMessage("StartClocks");
 		itemSpawner.SendMessage ("NetworkSpawnObjects") ; 
@@ -650,9 +650,9 @@ public class PhotonNetworkManager : MonoBehaviour
 			player2Input.joystickNum = "2" ; 
 
 		splitMenu.p1 = tempObj.transform.GetChild(0).gameObject ; 
-		splitMenu.p2 = babyObj.transform.GetChild(0).gameObject ; 
+		splitMenu.p2 = dadObj.transform.GetChild(0).gameObject ; 
 		splitMenu2.p1 = tempObj.transform.GetChild(0).gameObject ; 
-		splitMenu2.p2 = babyObj.transform.GetChild(0).gameObject ; 
+		splitMenu2.p2 = dadObj.transform.GetChild(0).gameObject ; 
 
 		for (int i = 0 ; i < inGameObjsToHide.Length ; i++)
 		{
@@ -1265,16 +1265,16 @@ public class PhotonNetworkManager : MonoBehaviour
 	}
 
 	[PunRPC]
-	public void SpawnPlayerInLobby (string input, PhotonPlayer input2)
+	public void SpawnPlayerInLobby (string playerName, PhotonPlayer player)
 	{
 		if (curGameMode == 1)
-			lobbyList.AddBaby (input, input2);
+			lobbyList.AddBaby (playerName, player);
 		if (curGameMode == 2)
-			lobbyList2.AddBaby (input, input2);
+			lobbyList2.AddBaby (playerName, player);
 		if (curGameMode == 3)
-			lobbyList3.AddDaddy (input, input2);
+			lobbyList3.AddDaddy (playerName, player);
 		if (curGameMode == 4)
-			lobbyList4.AddBaby (input, input2);
+			lobbyList4.AddBaby (playerName, player);
 	}
 
     [PunRPC]
