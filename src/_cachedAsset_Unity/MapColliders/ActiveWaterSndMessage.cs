@@ -27,12 +27,12 @@ public class ActiveWaterSndMessage : MonoBehaviour
   
   public virtual void OnTriggerEnter (Collider other)
   {
-    if (((Component) other).gameObject.layer == 4 && ((Component) other).gameObject.GetComponent<SendObjMessage>()) curWater = ((Component) other).gameObject.GetComponent<SendObjMessage>();
+    if (other.gameObject.layer == 4 && other.gameObject.GetComponent<SendObjMessage>()) curWater = other.gameObject.GetComponent<SendObjMessage>();
   }
   
   public virtual void OnTriggerExit (Collider other)
   {
-    if (((Component) other).gameObject.layer == 4 && ((Component) other).gameObject.GetComponent<SendObjMessage>()) curWater = null;
+    if (other.gameObject.layer == 4 && other.gameObject.GetComponent<SendObjMessage>()) curWater = null;
   }
   
   public virtual void Main ()

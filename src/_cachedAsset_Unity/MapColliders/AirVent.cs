@@ -19,19 +19,19 @@ public class AirVent : MonoBehaviour
   
   public virtual void Start ()
   {
-    netView = ((Component) this).GetComponent<PhotonView>();
+    netView = GetComponent<PhotonView>();
   }
   
   public virtual void Interact (GameObject inputObj)
   {
-    netView.RPC("RPCInteract", PhotonTargets.All, new object[]{((UnityEngine.Object) inputObj).name});
+    netView.RPC("RPCInteract", PhotonTargets.All, new object[]{inputObj.name});
   }
   
   [PunRPC]
   public virtual void RPCInteract (string inputName)
   {
     GameObject obj = GameObject.Find(inputName);
-    if (exitPos != (UnityEngine.Object) null) {
+    if (exitPos != null) {
       if (inputName.Substring(0, 3) == "Bab" && !broken && !correspondingVent.broken) {
         obj.transform.position = exitPos.position;
         if (GameObject.Find("BabyChallengeManager")) GameObject.Find("BabyChallengeManager").GetComponent<BabyChallengeManager>().FinishChallenge(challengeId);
@@ -40,17 +40,17 @@ public class AirVent : MonoBehaviour
       if (inputName.Substring(0, 3) == "Bab" && correspondingVent.broken) GameObject.Find("ActionText").SendMessage("ActionDone", "The exit vent is broken");
     }
     if (obj.GetComponent<DadItemTargeting>() && !broken) if (obj.GetComponent<DadItemTargeting>().heldItem) {
-      GameObject obj2 = ((Component) obj.GetComponent<DadItemTargeting>().heldItem).gameObject;
-      if (((UnityEngine.Object) obj2).name.Substring(0, Mathf.Clamp(((UnityEngine.Object) obj2).name.Length, 0, 6)) == "Hammer") {
+      GameObject heldObj = obj.GetComponent<DadItemTargeting>().heldItem.gameObject;
+      if (heldObj.name.Substring(0, Mathf.Clamp(heldObj.name.Length, 0, 6)) == "Hammer") {
         broken = true;
-        ((UnityEngine.Object) ((Component) this).gameObject).name = "Broken Air Vent";
-        ((Component) this).GetComponent<MeshRenderer>().enabled = false;
+        gameObject.name = "Broken Air Vent";
+        GetComponent<MeshRenderer>().enabled = false;
         brokenVent.SetActive(true);
         GameObject.Find("ActionText").SendMessage("ActionDone", "You Break The Air Vent");
       }
       else GameObject.Find("ActionText").SendMessage("ActionDone", String.Empty);
     }
-    else GameObject.Find("ActionText").SendMessage("ActionDone", String.Empty); else if (exitPos == (UnityEngine.Object) null) GameObject.Find("ActionText").SendMessage("ActionDone", String.Empty);
+    else GameObject.Find("ActionText").SendMessage("ActionDone", String.Empty); else if (exitPos == null) GameObject.Find("ActionText").SendMessage("ActionDone", String.Empty);
   }
   
   public virtual void Main ()

@@ -46,7 +46,7 @@ public class BathWater : MonoBehaviour
   
   public virtual void Start ()
   {
-    startHeight = ((Component) this).transform.localPosition.y;
+    startHeight = transform.localPosition.y;
     curHeight = startHeight;
     if (toilet) StartCoroutine(Interact ());
   }
@@ -54,14 +54,13 @@ public class BathWater : MonoBehaviour
   public virtual void Update ()
   {
     for (int i = 0; i < babys.Count; i++) {
-      if (!(curHeight < drownHeight) && (bool) babys[i].GetComponent<BabyStats>()) {
-        BabyStats component = babys[i].GetComponent<BabyStats>();
-        component.SendMessage(component.hasFloaty ? "DrowningOff" : "DrowningOn");
-        if (!component.hasFloaty) component.drownness += 25f * Time.deltaTime; else {
-          float y = babyHeight[i];
-          Vector3 position = ((Component) component).gameObject.transform.position;
-          position.y = y;
-          ((Component) component).gameObject.transform.position = position;
+      if (!(curHeight < drownHeight) && babys[i].GetComponent<BabyStats>()) {
+        BabyStats babyStats = babys[i].GetComponent<BabyStats>();
+        babyStats.SendMessage(babyStats.hasFloaty ? "DrowningOff" : "DrowningOn");
+        if (!babyStats.hasFloaty) babyStats.drownness += 25f * Time.deltaTime; else {
+          Vector3 position = babyStats.gameObject.transform.position;
+          position.y = babyHeight[i];
+          babyStats.gameObject.transform.position = position;
         }
       }
       else babys[i].SendMessage("DrowningOff", SendMessageOptions.DontRequireReceiver);
@@ -83,17 +82,15 @@ public class BathWater : MonoBehaviour
   
   public virtual void MoveWater (float speed)
   {
-    float num = ((Component) this).transform.position.y + speed * Time.deltaTime;
-    Vector3 position = ((Component) this).transform.position;
+    Vector3 position = transform.position;
     Vector3 localPosition;
-    position.y = num;
-    ((Component) this).transform.position = position;
-    float num2 = Mathf.Clamp(((Component) this).transform.localPosition.y, startHeight + 0.01f, fullHeight - 0.01f);
-    localPosition = ((Component) this).transform.localPosition;
-    localPosition.y = num2;
-    ((Component) this).transform.localPosition = localPosition;
-    curHeight = ((Component) this).transform.localPosition.y;
-    if (useZ) curHeight = ((Component) this).transform.localPosition.z;
+    position.y = transform.position.y + speed * Time.deltaTime;
+    transform.position = position;
+    localPosition = transform.localPosition;
+    localPosition.y = Mathf.Clamp(transform.localPosition.y, startHeight + 0.01f, fullHeight - 0.01f);
+    transform.localPosition = localPosition;
+    curHeight = transform.localPosition.y;
+    if (useZ) curHeight = transform.localPosition.z;
   }
   
   public virtual void AddBaby (string input)
@@ -105,7 +102,7 @@ public class BathWater : MonoBehaviour
   public virtual void RemoveBaby (string input)
   {
     for (int i = 0; i < babys.Count; i++) {
-      if (((UnityEngine.Object) babys[i]).name == input) {
+      if (babys[i].name == input) {
         babys[i].SendMessage("DrowningOff", SendMessageOptions.DontRequireReceiver);
         babys.RemoveAt(i);
         babyHeight.RemoveAt(i--);

@@ -14,20 +14,20 @@ public class MirrorCam : MonoBehaviour
   
   public virtual IEnumerator Start ()
   {
-    thisCam = ((Component) this).GetComponent<Camera>();
+    thisCam = GetComponent<Camera>();
     netManager = GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>();
     yield return new WaitForSeconds(1f);
-    ((Behaviour) thisCam).enabled = false;
+    thisCam.enabled = false;
   }
   
   public virtual void OnTriggerEnter (Collider other)
   {
-    if ((UnityEngine.Object) ((Component) other).gameObject == (UnityEngine.Object) netManager.playerObj) ((Behaviour) thisCam).enabled = true;
+    if (other.gameObject == netManager.playerObj) thisCam.enabled = true;
   }
   
   public virtual void OnTriggerExit (Collider other)
   {
-    if ((UnityEngine.Object) ((Component) other).gameObject == (UnityEngine.Object) netManager.playerObj) ((Behaviour) thisCam).enabled = false;
+    if (other.gameObject == netManager.playerObj) thisCam.enabled = false;
   }
   
   public virtual void Main ()

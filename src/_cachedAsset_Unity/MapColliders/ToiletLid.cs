@@ -16,7 +16,7 @@ public class ToiletLid : MonoBehaviour
   
   public virtual void Start ()
   {
-    netView = ((Component) this).GetComponent<PhotonView>();
+    netView = GetComponent<PhotonView>();
   }
   
   public virtual IEnumerator Interact (GameObject inputObj)
@@ -24,17 +24,17 @@ public class ToiletLid : MonoBehaviour
     if (PhotonNetwork.connected) netView.RPC("RPCInteract", PhotonTargets.All, new object[0]); else {
       state = !state;
       if (state) {
-        ((Component) this).gameObject.tag = "Open";
+        gameObject.tag = "Open";
         while (!(timer >= 1f) && state) {
-          ((Component) this).transform.RotateAround(((Component) this).transform.position, rotAxis, Time.deltaTime * -85f);
+          transform.RotateAround(transform.position, rotAxis, Time.deltaTime * -85f);
           timer += Time.deltaTime;
           yield return null;
         }
       }
       if (!state) {
-        ((Component) this).gameObject.tag = "Close";
+        gameObject.tag = "Close";
         while (!(timer <= 0) && !state) {
-          ((Component) this).transform.RotateAround(((Component) this).transform.position, rotAxis, Time.deltaTime * 85f);
+          transform.RotateAround(transform.position, rotAxis, Time.deltaTime * 85f);
           timer -= Time.deltaTime;
           yield return null;
         }
@@ -47,17 +47,17 @@ public class ToiletLid : MonoBehaviour
   {
     state = !state;
     if (state) {
-      ((Component) this).gameObject.tag = "Open";
+      gameObject.tag = "Open";
       while (!(timer >= 1f) && state) {
-        ((Component) this).transform.RotateAround(((Component) this).transform.position, rotAxis, Time.deltaTime * -83f);
+        transform.RotateAround(transform.position, rotAxis, Time.deltaTime * -83f);
         timer += Time.deltaTime;
         yield return null;
       }
     }
     if (!state) {
-      ((Component) this).gameObject.tag = "Close";
+      gameObject.tag = "Close";
       while (!(timer <= 0) && !state) {
-        ((Component) this).transform.RotateAround(((Component) this).transform.position, rotAxis, Time.deltaTime * 83f);
+        transform.RotateAround(transform.position, rotAxis, Time.deltaTime * 83f);
         timer -= Time.deltaTime;
         yield return null;
       }

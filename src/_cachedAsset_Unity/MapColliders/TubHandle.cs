@@ -21,7 +21,7 @@ public class TubHandle : MonoBehaviour
   public virtual void Start ()
   {
     particleSys.GetComponent<ParticleSystem>().enableEmission = false;
-    netView = ((Component) this).GetComponent<PhotonView>();
+    netView = GetComponent<PhotonView>();
   }
   
   public virtual void Interact (GameObject inputObj)
@@ -37,17 +37,17 @@ public class TubHandle : MonoBehaviour
     sinkSound.SetActive(state);
     particleSys.GetComponent<ParticleSystem>().enableEmission = state;
     if (state) {
-      ((Component) this).gameObject.tag = "Turn Off";
+      gameObject.tag = "Turn Off";
       while (!(timer >= 0.5f) && state) {
-        ((Component) this).transform.RotateAround(((Component) this).transform.position, ((Component) this).transform.right, Time.deltaTime * -90f);
+        transform.RotateAround(transform.position, transform.right, Time.deltaTime * -90f);
         timer += Time.deltaTime;
         yield return null;
       }
     }
     if (!state) {
-      ((Component) this).gameObject.tag = "Turn On";
+      gameObject.tag = "Turn On";
       while (!(timer <= 0) && !state) {
-        ((Component) this).transform.RotateAround(((Component) this).transform.position, ((Component) this).transform.right, Time.deltaTime * 90f);
+        transform.RotateAround(transform.position, transform.right, Time.deltaTime * 90f);
         timer -= Time.deltaTime;
         yield return null;
       }
