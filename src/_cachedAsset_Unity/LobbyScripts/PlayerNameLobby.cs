@@ -16,7 +16,7 @@ public class PlayerNameLobby : MonoBehaviour
   
   public virtual void Start ()
   {
-    txt = ((Component) this).GetComponent<Text>();
+    txt = GetComponent<Text>();
   }
   
   public virtual void Update ()

@@ -41,7 +41,7 @@ public class PlayerNames : MonoBehaviour
   
   public virtual void Start ()
   {
-    netView = ((Component) this).GetComponent<PhotonView>();
+    netView = GetComponent<PhotonView>();
     netManager = GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>();
   }
   
@@ -51,7 +51,7 @@ public class PlayerNames : MonoBehaviour
     if (PhotonNetwork.isMasterClient) netView.RPC("MoveDaddy", PhotonTargets.Others, new object[]{oldSpot});
     babyPlayerNames.Add(daddyPlayerNames[oldSpot]);
     babyPlayerIds.Add(daddyPlayerIds[oldSpot]);
-    ((Component) netManager).GetComponent<PhotonView>().RPC("SetIsDad", daddyPlayerIds[oldSpot], new object[]{false});
+    netManager.GetComponent<PhotonView>().RPC("SetIsDad", daddyPlayerIds[oldSpot], new object[]{false});
     daddyPlayerNames.RemoveAt(oldSpot);
     daddyPlayerIds.RemoveAt(oldSpot);
     RefreshNameList();
@@ -63,27 +63,27 @@ public class PlayerNames : MonoBehaviour
     if (PhotonNetwork.isMasterClient) netView.RPC("MoveBaby", PhotonTargets.Others, new object[]{oldSpot});
     daddyPlayerNames.Add(babyPlayerNames[oldSpot]);
     daddyPlayerIds.Add(babyPlayerIds[oldSpot]);
-    ((Component) netManager).GetComponent<PhotonView>().RPC("SetIsDad", babyPlayerIds[oldSpot], new object[]{true});
+    netManager.GetComponent<PhotonView>().RPC("SetIsDad", babyPlayerIds[oldSpot], new object[]{true});
     babyPlayerNames.RemoveAt(oldSpot);
     babyPlayerIds.RemoveAt(oldSpot);
     RefreshNameList();
   }
   
-  public virtual void AddBaby (string input, PhotonPlayer input2)
+  public virtual void AddBaby (string playerName, PhotonPlayer player)
   {
-    babyPlayerNames.Add(input);
-    babyPlayerIds.Add(input2);
+    babyPlayerNames.Add(playerName);
+    babyPlayerIds.Add(player);
     RefreshNameList();
-    ((Component) netManager).GetComponent<PhotonView>().RPC("SetIsDad", input2, new object[]{false});
+    netManager.GetComponent<PhotonView>().RPC("SetIsDad", player, new object[]{false});
     netView.RPC("SendPlayerLists", PhotonTargets.All, new object[]{daddyPlayerNames.ToArray(), daddyPlayerIds.ToArray(), babyPlayerNames.ToArray(), babyPlayerIds.ToArray()});
   }
   
-  public virtual void AddDaddy (string input, PhotonPlayer input2)
+  public virtual void AddDaddy (string playerName, PhotonPlayer player)
   {
-    daddyPlayerNames.Add(input);
-    daddyPlayerIds.Add(input2);
+    daddyPlayerNames.Add(playerName);
+    daddyPlayerIds.Add(player);
     RefreshNameList();
-    ((Component) netManager).GetComponent<PhotonView>().RPC("SetIsDad", input2, new object[]{true});
+    netManager.GetComponent<PhotonView>().RPC("SetIsDad", player, new object[]{true});
     netView.RPC("SendPlayerLists", PhotonTargets.All, new object[]{daddyPlayerNames.ToArray(), daddyPlayerIds.ToArray(), babyPlayerNames.ToArray(), babyPlayerIds.ToArray()});
   }
   
@@ -104,12 +104,12 @@ public class PlayerNames : MonoBehaviour
   }
   
   [PunRPC]
-  public virtual void SendPlayerLists (string[] input, PhotonPlayer[] input2, string[] input3, PhotonPlayer[] input4)
+  public virtual void SendPlayerLists (string[] newDaddyNames, PhotonPlayer[] newDaddyIds, string[] newBabyNames, PhotonPlayer[] newBabyIds)
   {
-    daddyPlayerNames = input.ToList();
-    daddyPlayerIds = input2.ToList();
-    babyPlayerNames = input3.ToList();
-    babyPlayerIds = input4.ToList();
+    daddyPlayerNames = newDaddyNames.ToList();
+    daddyPlayerIds = newDaddyIds.ToList();
+    babyPlayerNames = newBabyNames.ToList();
+    babyPlayerIds = newBabyIds.ToList();
     RefreshNameList();
   }
   

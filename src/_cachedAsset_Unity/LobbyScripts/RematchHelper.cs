@@ -23,7 +23,7 @@ public class RematchHelper : MonoBehaviour
   
   public virtual void Awake ()
   {
-    DontDestroyOnLoad(((Component) ((Component) this).transform).gameObject);
+    DontDestroyOnLoad(gameObject);
   }
   
   public virtual void Start ()
@@ -36,7 +36,7 @@ public class RematchHelper : MonoBehaviour
       isDadStart = netManager.isDad;
       curGameMode = netManager.curGameMode;
       if (PhotonNetwork.isMasterClient) allMustDie = gsc.allMustDie;
-      if (PhotonNetwork.offlineMode) p1isDad = (UnityEngine.Object) GameObject.Find("Player1Input").GetComponent<ActionInput>().dadItem != (UnityEngine.Object) null;
+      if (PhotonNetwork.offlineMode) p1isDad = GameObject.Find("Player1Input").GetComponent<ActionInput>().dadItem != null;
     }
   }
   
@@ -44,7 +44,7 @@ public class RematchHelper : MonoBehaviour
   {
     if (PhotonNetwork.offlineMode) {
       if (!p1isDad) GameObject.Find("NetworkManager").SendMessage("CreateOfflineGame"); else GameObject.Find("NetworkManager").SendMessage("CreateOfflineGame2");
-      UnityEngine.Object.Destroy(((Component) this).gameObject);
+      UnityEngine.Object.Destroy(gameObject);
     }
     else {
       netManager = GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>();
@@ -54,7 +54,7 @@ public class RematchHelper : MonoBehaviour
       netManager.alternateCharacters = alternateChars;
       netManager.allowSpectate = allowSpec;
       if (PhotonNetwork.isMasterClient || curGameMode == 1 || curGameMode == 4) {
-        if (PhotonNetwork.isMasterClient) ((Component) gsc).GetComponent<PhotonView>().RPC("SetAllMustDie", PhotonTargets.Others, new object[]{allMustDie});
+        if (PhotonNetwork.isMasterClient) gsc.GetComponent<PhotonView>().RPC("SetAllMustDie", PhotonTargets.Others, new object[]{allMustDie});
         netManager = GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>();
         if (PlayerPrefs.GetInt("FG_Alternate", 0) == 1 && curGameMode == 1 || curGameMode == 4) {
           netManager.isDad = isDadStart;
@@ -63,7 +63,7 @@ public class RematchHelper : MonoBehaviour
         else if (PhotonNetwork.lobby.Name != "StandardMatchmaking" && netManager.alternateCharacters && curGameMode != 2) netManager.isDad = !isDadStart; else netManager.isDad = isDadStart;
       }
       GameObject.Find("NetworkManager").SendMessage("RematchReady");
-      UnityEngine.Object.Destroy(((Component) this).gameObject);
+      UnityEngine.Object.Destroy(gameObject);
     }
   }
   

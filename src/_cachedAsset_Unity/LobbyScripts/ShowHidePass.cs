@@ -13,7 +13,7 @@ public class ShowHidePass : MonoBehaviour
   
   public virtual void Start ()
   {
-    iField = ((Component) this).GetComponent<InputField>();
+    iField = GetComponent<InputField>();
   }
   
   public virtual void Switch (bool input)

@@ -23,9 +23,9 @@ public class VoteCounter : MonoBehaviour
   
   public virtual void Start ()
   {
-    txt = ((Component) this).GetComponent<Text>();
+    txt = GetComponent<Text>();
     netManager = GameObject.Find("NetworkManager");
-    netView = ((Component) this).GetComponent<PhotonView>();
+    netView = GetComponent<PhotonView>();
   }
   
   [PunRPC]
@@ -34,7 +34,7 @@ public class VoteCounter : MonoBehaviour
     voteCount++;
     txt.text = voteCount.ToString();
     if (voteCount == 1 && PhotonNetwork.offlineMode) netManager.SendMessage("OfflineRematch");
-    if (voteCount >= ((System.Array) PhotonNetwork.playerList).Length / 2 && ((System.Array)PhotonNetwork.playerList).Length >= 2 && voteCount >= 2 && PhotonNetwork.isMasterClient) netManager.GetComponent<PhotonView>().RPC("Rematch", PhotonTargets.All, new object[0]);
+    if (voteCount >= PhotonNetwork.playerList.Length / 2 && PhotonNetwork.playerList.Length >= 2 && voteCount >= 2 && PhotonNetwork.isMasterClient) netManager.GetComponent<PhotonView>().RPC("Rematch", PhotonTargets.All, new object[0]);
   }
   
   public virtual void btnPress ()
