@@ -18,10 +18,10 @@ public class Candle : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (((bool)curWater) && curWater.hasWater && (! putOut))
+		if (curWater && curWater.hasWater && (! putOut))
 		{
 			putOut = true;
-			if ((bool)GameObject.Find("ChallengeManager"))
+			if (GameObject.Find("ChallengeManager"))
 			{
 				GameObject.Find("CandleCounter").SendMessage("RemoveObj", gameObject);
 			}
@@ -33,7 +33,7 @@ public class Candle : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		if ((other.gameObject.layer == 4) && (bool)other.gameObject.GetComponent<SendObjMessage>())
+		if ((other.gameObject.layer == 4) && other.gameObject.GetComponent<SendObjMessage>())
 		{
 			curWater = other.gameObject.GetComponent<SendObjMessage>();
 		}
@@ -41,7 +41,7 @@ public class Candle : MonoBehaviour
 
 	public virtual void OnTriggerExit(Collider other)
 	{
-		if ((other.gameObject.layer == 4) && (bool)other.gameObject.GetComponent<SendObjMessage>())
+		if ((other.gameObject.layer == 4) && other.gameObject.GetComponent<SendObjMessage>())
 		{
 			curWater = null;
 		}

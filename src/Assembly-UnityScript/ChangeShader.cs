@@ -17,12 +17,12 @@ public class ChangeShader : MonoBehaviour
 
 	public virtual void UpdateShaders()
 	{
-		if ((bool)rend)
+		if (rend)
 		{
 			Material[] newMats = rend.materials;
-			if ((PlayerPrefs.GetInt("UseLowQualityShaders", (int)0) == 1 ? 1 : 0) != 0)
+			if (PlayerPrefs.GetInt("UseLowQualityShaders", 0) == 1)
 			{
-				for (int i = 0; i < ((System.Array)rend.materials).Length; i++)
+				for (int i = 0; i < rend.materials.Length; i++)
 				{
 					if (newMats[i].HasProperty("_Color"))
 					{

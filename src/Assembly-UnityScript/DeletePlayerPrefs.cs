@@ -12,11 +12,11 @@ public class DeletePlayerPrefs : MonoBehaviour
 
 	public virtual void SetToDefault()
 	{
-		for (int i = 0; i < ((System.Array)playerPrefNames).Length; i++)
+		for (int i = 0; i < playerPrefNames.Length; i++)
 		{
 			PlayerPrefs.DeleteKey(playerPrefNames[i]);
 		}
-		for (int i = 0; i < ((System.Array)buttons).Length; i++)
+		for (int i = 0; i < buttons.Length; i++)
 		{
 			buttons[i].SendMessage("Reset");
 		}
@@ -24,11 +24,11 @@ public class DeletePlayerPrefs : MonoBehaviour
 
 	public virtual void SetToValue()
 	{
-		for (int i = 0; i < ((System.Array)playerPrefNames).Length; i++)
+		for (int i = 0; i < playerPrefNames.Length; i++)
 		{
 			PlayerPrefs.SetInt(playerPrefNames[i], newIntValues[i]);
 		}
-		for (int i = 0; i < ((System.Array)buttons).Length; i++)
+		for (int i = 0; i < buttons.Length; i++)
 		{
 			buttons[i].SendMessage("Reset");
 		}

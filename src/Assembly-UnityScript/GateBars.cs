@@ -31,7 +31,7 @@ public class GateBars : MonoBehaviour
 		}
 		if (randomHp && PhotonNetwork.isMasterClient)
 		{
-			netView.RPC("SetInitialHP", PhotonTargets.All, (int)UnityEngine.Random.Range(18, 19) * 5);
+			netView.RPC("SetInitialHP", PhotonTargets.All, UnityEngine.Random.Range(18, 19) * 5);
 		}
 	}
 

@@ -56,17 +56,17 @@ public class IgnitionScript : MonoBehaviour
 	}
 
 	[PunRPC]
-	public virtual IEnumerator RPCUseInteract(string input1, string input2)
+	public virtual IEnumerator RPCUseInteract(string itemName, string userName)
 	{
 
-		if (input1.Substring(0, input1.Length - 5) == "Car Key")
+		if (itemName.Substring(0, itemName.Length - 5) == "Car Key")
 		{
-			GameObject key = GameObject.Find(input1);
+			GameObject key = GameObject.Find(itemName);
 			keyIn = true;
 
 			Instantiate(startSound, transform.position, Quaternion.identity);
 
-			GameObject.Find(input2).SendMessage("DropItem");
+			GameObject.Find(userName).SendMessage("DropItem");
 
 			key.transform.parent = transform;
 			key.transform.localPosition = Vector3.zero;
@@ -87,7 +87,7 @@ public class IgnitionScript : MonoBehaviour
 		{
 			car.position = Vector3.Lerp(car.position, targetPos.position, gas);
 		}
-		if ((bool)engineSource)
+		if (engineSource)
 		{
 			engineSource.pitch = 1f + gas / 2f;
 		}

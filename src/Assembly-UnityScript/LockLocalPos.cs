@@ -10,7 +10,7 @@ public class LockLocalPos : MonoBehaviour
 
 	public Rigidbody rb;
 
-	private object startPos2;
+	private Vector3 startWorldPos;
 
 	public bool lockWorldPos;
 
@@ -18,7 +18,7 @@ public class LockLocalPos : MonoBehaviour
 	{
 		rb = GetComponent<Rigidbody>();
 		startPos = transform.localPosition;
-		startPos2 = transform.position;
+		startWorldPos = transform.position;
 		GetComponent<Rigidbody>().maxAngularVelocity = maxTorque;
 	}
 
@@ -30,7 +30,7 @@ public class LockLocalPos : MonoBehaviour
 		}
 		else
 		{
-			transform.position = (Vector3) startPos2;
+			transform.position = startWorldPos;
 		}
 	}
 

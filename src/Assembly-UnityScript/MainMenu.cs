@@ -17,7 +17,7 @@ public class ActivateIfPP : MonoBehaviour
 
 	public virtual void OnEnable()
 	{
-		obj.SetActive((PlayerPrefs.GetInt(playerPref, (int)1) == 0 ? 1 : 0) != 0);
+		obj.SetActive(PlayerPrefs.GetInt(playerPref, 1) == 0);
 	}
 
 	public virtual void Main()
@@ -34,7 +34,7 @@ public class CheckDisclaimer : MonoBehaviour
 
 	public virtual void Start()
 	{
-		int didSee = PlayerPrefs.GetInt("PADisclaimer", (int)0);
+		int didSee = PlayerPrefs.GetInt("PADisclaimer", 0);
 		if ((didSee == 1 && skip))
 		{
 			StartCoroutine(SkipDisclaimer());
@@ -43,7 +43,7 @@ public class CheckDisclaimer : MonoBehaviour
 
 	public virtual void SawDisclaimer()
 	{
-		PlayerPrefs.SetInt("PADisclaimer", (int)1);
+		PlayerPrefs.SetInt("PADisclaimer", 1);
 	}
 
 	public virtual IEnumerator SkipDisclaimer()
@@ -86,17 +86,17 @@ public partial class Console : MonoBehaviour
 		if (Input.GetKeyDown(KeyCode.BackQuote))
 		{
 			Destroy(GameObject.Find("ConsoleLine Input Caret"));
-			obj.SetActive((obj.activeSelf != true ? 1 : 0) != 0);
+			obj.SetActive(!obj.activeSelf);
 			obj.GetComponent<InputField>().text = string.Empty;
 			if (obj.activeSelf)
 			{
-				(obj.GetComponent<InputField>()).ActivateInputField();
+				obj.GetComponent<InputField>().ActivateInputField();
 			}
 		}
 		if (Input.GetKeyDown(KeyCode.Return) && obj.activeSelf)
 		{
 			Destroy(GameObject.Find("ConsoleLine Input Caret"));
-			obj.SetActive((obj.activeSelf != true ? 1 : 0) != 0);
+			obj.SetActive(!obj.activeSelf);
 			StartCoroutine(CheckCommand(txt.text));
 			obj.GetComponent<InputField>().text = string.Empty;
 		}
@@ -108,11 +108,11 @@ public partial class Console : MonoBehaviour
 		// Console Commands
 		if (cmd == "-noArrows")
 		{
-			PlayerPrefs.SetInt("HideArrows", (int)1);
+			PlayerPrefs.SetInt("HideArrows", 1);
 		}
 		if (cmd == "-arrows")
 		{
-			PlayerPrefs.SetInt("HideArrows", (int)0);
+			PlayerPrefs.SetInt("HideArrows", 0);
 		}
 
 		if (cmd == "-seealperfectzoom")
@@ -135,16 +135,16 @@ public partial class Console : MonoBehaviour
 		}
 		if (cmd == "-showui" && objNames.Length > 0)
 		{
-			if (PlayerPrefs.GetInt("ShowFPS", (int)0) == 1)
+			if (PlayerPrefs.GetInt("ShowFPS", 0) == 1)
 			{
 				objNames[2].SetActive(true);
 			}
-			if (PlayerPrefs.GetInt("StatusBar", (int)0) == 1)
+			if (PlayerPrefs.GetInt("StatusBar", 0) == 1)
 			{
 				objNames[0].SetActive(true);
 				objNames[1].SetActive(true);
 			}
-			if (PlayerPrefs.GetInt("HideArrows", (int)0) == 0)
+			if (PlayerPrefs.GetInt("HideArrows", 0) == 0)
 			{
 				objNames[3].SetActive(true);
 			}
@@ -237,7 +237,7 @@ public class FpsDisplay : MonoBehaviour
 		frames++;
 		if (! (timeleft > 0))
 		{
-			textComp.text = RuntimeServices.op_Addition(string.Empty, ((float)(accum / frames)).ToString("f0"));
+			textComp.text = RuntimeServices.op_Addition(string.Empty, (accum / frames).ToString("f0"));
 			timeleft = updateInterval;
 			accum = 0;
 			frames = 0;
