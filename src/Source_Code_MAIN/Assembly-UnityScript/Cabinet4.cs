@@ -21,7 +21,7 @@ public class Cabinet4 : MonoBehaviour
 	public Quaternion startRot;
 	public Quaternion targetRot;
 	public int dir;
-	public int dir2 = (int)1.0f;
+	public int dir2 = 1;
 	public bool useX;
 	public bool useY;
 	public float turnAng = 92;
@@ -56,17 +56,17 @@ public class Cabinet4 : MonoBehaviour
 			Vector3 point = transform.InverseTransformPoint(Camera.main.transform.position);
 			
 			if (PhotonNetwork.offlineMode) {
-				Vector3 temp = new Vector3();
-				Vector3 t1 = GameObject.Find("DadCam").transform.position;
-				Vector3 t2 = GameObject.Find("BabyCam").transform.position;
-				if (Vector3.Distance(t1, transform.position) < Vector3.Distance(t2, transform.position)) {
-					temp = t1;
+				Vector3 inputCamWorld = new Vector3();
+				Vector3 dadPos = GameObject.Find("DadCam").transform.position;
+				Vector3 babyPos = GameObject.Find("BabyCam").transform.position;
+				if (Vector3.Distance(dadPos, transform.position) < Vector3.Distance(babyPos, transform.position)) {
+					inputCamWorld = dadPos;
 				}
 				else {
-					temp = t2;
+					inputCamWorld = babyPos;
 				}
 				
-				point = transform.InverseTransformPoint(temp);
+				point = transform.InverseTransformPoint(inputCamWorld);
 			}
 			if (dependentC) {
 				if (!dependentC.state || state) {

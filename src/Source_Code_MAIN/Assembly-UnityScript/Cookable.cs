@@ -59,11 +59,10 @@ public class Cookable : MonoBehaviour
 		//drop it from your hand if your dropping food
 		if (gameObject.GetComponent<Grab>().holding != string.Empty)
 			GameObject.Find(gameObject.GetComponent<Grab>().holding).SendMessage("DropItem2");
-		var last = gameObject.GetComponent<Grab>().lastHolder;
-		var meatHolder = GameObject.Find(last);
+		var meatHolder = GameObject.Find(gameObject.GetComponent<Grab>().lastHolder);
 		
-		if (((PhotonView)meatHolder.GetComponent(typeof (PhotonView))).owner.ID == PhotonNetwork.player.ID) {
-			((DadPowerUps)meatHolder.GetComponent(typeof (DadPowerUps))).ChangeScore(1);
+		if (meatHolder.GetComponent<PhotonView>().owner.ID == PhotonNetwork.player.ID) {
+			meatHolder.GetComponent<DadPowerUps>().ChangeScore(1);
 		}
 		
 		Destroy(GetComponent<Grab>());

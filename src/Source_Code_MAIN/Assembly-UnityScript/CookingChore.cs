@@ -28,7 +28,7 @@ public class CookingChore : MonoBehaviour
 	
 	public void  ChoreCompleted ( GameObject chorePerson  ){
 		if (netManager.isDad && !choreCompleted) {
-			if (((PhotonView)chorePerson.GetComponent(typeof (PhotonView))).owner.ID == PhotonNetwork.player.ID) {
+			if (chorePerson.GetComponent<PhotonView>().owner.ID == PhotonNetwork.player.ID) {
 				chorePerson.SendMessage("RandomPowerUp");
 			}
 			bigAction.SendMessage("ActionDone", "Chore Completed");

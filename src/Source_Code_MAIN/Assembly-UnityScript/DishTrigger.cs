@@ -11,17 +11,17 @@ public class DishTrigger : MonoBehaviour //this is used for dad's chores
 		}
 	
 	public void  OnTriggerEnter ( Collider other  ){
-		var b = false;
+		var isDish = false;
 		if (other.gameObject.layer == layerNum || other.gameObject.layer == layerNum2) {
-			b = true;
+			isDish = true;
 		}
 		if (stringUsage != null && other.gameObject.name.Length > 5) {
 			var nameSub = other.gameObject.name.Substring(0, other.gameObject.name.Length - 5);
 			if (nameSub == stringUsage)
-				b = true;
+				isDish = true;
 		}
 		
-		var netManager = (PhotonNetworkManager)GameObject.Find("NetworkManager").GetComponent(typeof (PhotonNetworkManager));
+		var netManager = GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>();
 		
 		//if this is co op then send a message to the player using these items
 		if (netManager.curGameMode == 3) {
@@ -32,59 +32,59 @@ public class DishTrigger : MonoBehaviour //this is used for dad's chores
 			//send the message to the triggerholder only if the dish is held by someone
 			//also it checks to make sure its not empty
 			if (holder != null && holder != string.Empty) {
-				if (((PhotonView)GameObject.Find(holder).GetComponent(typeof (PhotonView))).owner.ID == PhotonNetwork.player.ID) {
-					if (b) {
-						((DadPowerUps)GameObject.Find(holder).GetComponent(typeof (DadPowerUps))).ChangeScore(1);
+				if (GameObject.Find(holder).GetComponent<PhotonView>().owner.ID == PhotonNetwork.player.ID) {
+					if (isDish) {
+						GameObject.Find(holder).GetComponent<DadPowerUps>().ChangeScore(1);
 					}
 				}
 				
 				//gets called for other users along with the powerup score add
-				if (b) {
+				if (isDish) {
 					triggerHolder.SendMessage("AddDish", holder);
-					//for the sink, adding a dirty or clean dish is added to the whoeverdoesthestuff variable
+					//for the sink, adding a dirty or clean dish is added to the choreDoer variable
 					other.gameObject.GetComponent<Grab>().SetChoreDoer(holder);
 				}
 			}
 		}
 		else {
-			if (b) {
+			if (isDish) {
 				triggerHolder.SendMessage("AddDish", string.Empty);
 			}
 		}
 		}
 	
 	public void  OnTriggerExit ( Collider other  ){
-		var b = false;
+		var isDish = false;
 		if (other.gameObject.layer == layerNum || other.gameObject.layer == layerNum2) {
-			b = true;
+			isDish = true;
 		}
 		
 		if (stringUsage != null && other.gameObject.name.Length > 5) {
 			var nameSub = other.gameObject.name.Substring(0, other.gameObject.name.Length - 5);
 			if (nameSub == stringUsage)
-				b = true;
+				isDish = true;
 		}
 		
-		var netManager = (PhotonNetworkManager)GameObject.Find("NetworkManager").GetComponent(typeof (PhotonNetworkManager));
+		var netManager = GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>();
 		
 		//if this is co op then send a message to the player using these items
 		if (netManager.curGameMode == 3) {
-			var whoeverdoesthestuff = other.GetComponent<Grab>() ? other.gameObject.GetComponent<Grab>().choreDoer : string.Empty;
+			var choreDoer = other.GetComponent<Grab>() ? other.gameObject.GetComponent<Grab>().choreDoer : string.Empty;
 			
 			//subtract the count on all players
-			if (b) {
+			if (isDish) {
 				triggerHolder.SendMessage("SubtractDish");
 			}
 			
 			//only subtract power up on the chore doer
-			if (whoeverdoesthestuff != string.Empty && ((PhotonView)GameObject.Find(whoeverdoesthestuff).GetComponent(typeof (PhotonView))).owner.ID == PhotonNetwork.player.ID) {
-				if (b) {
-					GameObject.Find(whoeverdoesthestuff).SendMessage("ChangeScore", -1);
+			if (choreDoer != string.Empty && GameObject.Find(choreDoer).GetComponent<PhotonView>().owner.ID == PhotonNetwork.player.ID) {
+				if (isDish) {
+					GameObject.Find(choreDoer).SendMessage("ChangeScore", -1);
 				}
 			}
 		}
 		else {
-			if (b) {
+			if (isDish) {
 				triggerHolder.SendMessage("SubtractDish");
 			}
 		}

@@ -60,7 +60,7 @@ public class DishwareCount : MonoBehaviour
 				if (!GameObject.Find("ChallengeManager")) {
 					if (netManager.curGameMode == 3) {
 						var holder = GameObject.Find((string) choreDoer);
-						if (((PhotonView)holder.GetComponent(typeof (PhotonView))).owner.ID == PhotonNetwork.player.ID) {
+						if (holder.GetComponent<PhotonView>().owner.ID == PhotonNetwork.player.ID) {
 							if (!GameObject.Find("ChallengeManager")) {
 								GameObject.Find((string)choreDoer).SendMessage("RandomPowerUp");
 								GameObject.Find((string)choreDoer).SendMessage("DisplayComplete");
