@@ -108,7 +108,6 @@ public class BabyRestrainy : MonoBehaviour {
 	[PunRPC]
 	public IEnumerator RPCClawDrop(Vector3 input)
 	{
-		GameObject tempObj = babyHeld;
 		if(grabbing)
 		{
 			float timer = 1;

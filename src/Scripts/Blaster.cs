@@ -43,10 +43,10 @@ public class Ball : MonoBehaviour {
 	}
 
 	[PunRPC]
-	public void Fire(Vector3 dir, string name, string name2)
+	public void Fire(Vector3 dir, string shooterInitial, string blasterName)
 	{
-		if(name == "D") GetComponent<Rigidbody>().AddForce(Vector3.up * 5, ForceMode.Impulse);
-		blaster = GameObject.Find(name2).GetComponent<Blaster>();
+		if(shooterInitial == "D") GetComponent<Rigidbody>().AddForce(Vector3.up * 5, ForceMode.Impulse);
+		blaster = GameObject.Find(blasterName).GetComponent<Blaster>();
 		GetComponent<Rigidbody>().AddForce(dir * 20, ForceMode.Impulse);
 	}
 
@@ -105,20 +105,20 @@ public class Blaster : MonoBehaviour {
 			ball.GetComponent<PhotonView>().RPC("Fire", PhotonTargets.All, Camera.main.transform.forward, Camera.main.name[0].ToString(), gameObject.name);
 			else
 			{
-				GameObject tempCam = null;
+				GameObject nearerCam = null;
 				
 				GameObject dadCam = GameObject.Find("DadCam");
 				GameObject babyCam = GameObject.Find("BabyCam");
 				
 				if(Vector3.Distance(dadCam.transform.position, transform.position) < Vector3.Distance(babyCam.transform.position, transform.position))
 				{
-					tempCam = dadCam;
+					nearerCam = dadCam;
 				}
 				else
 				{
-					tempCam = babyCam;
+					nearerCam = babyCam;
 				}
-				ball.GetComponent<PhotonView>().RPC("Fire", PhotonTargets.All, tempCam.transform.forward, tempCam.name[0].ToString(), gameObject.name);
+				ball.GetComponent<PhotonView>().RPC("Fire", PhotonTargets.All, nearerCam.transform.forward, nearerCam.name[0].ToString(), gameObject.name);
 			}
 		}
 	}

@@ -67,9 +67,7 @@ public class LeftHand : MonoBehaviour {
 				{
 					RaycastHit hit = new RaycastHit();	
 					if (Physics.Raycast (lookCam.position, lookCam.forward, out hit, 1000, 85199873)) {
-						Vector3 temp = hit.point - transform.position;
-						Quaternion temprot = Quaternion.LookRotation (temp);
-						transform.rotation = temprot;
+						transform.rotation = Quaternion.LookRotation (hit.point - transform.position);
 					}
 				}
 

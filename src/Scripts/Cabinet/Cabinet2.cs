@@ -8,8 +8,7 @@ public class Cabinet2 : MonoBehaviour
 {
 	public Cabinet2()
 	{
-		int number = 1;
-		dir2 = (int) number;
+		dir2 = 1;
 		turnAng = 92;
 	}
 	

@@ -8,8 +8,7 @@ public class Cabinet3 : MonoBehaviour
 {
 	public Cabinet3()
 	{
-		int number = 1;
-		dir2 = (int) number;
+		dir2 = 1;
 		turnAng = 92;
 	}
 	

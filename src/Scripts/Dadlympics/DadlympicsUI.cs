@@ -11,7 +11,7 @@ public class DadlympicsUI : MonoBehaviour
 	{
 		allScores.SetActive (false);
 
-		if (((PhotonNetworkManager)GameObject.Find ("NetworkManager").GetComponent (typeof(PhotonNetworkManager))).curGameMode != 3) {
+		if (GameObject.Find ("NetworkManager").GetComponent<PhotonNetworkManager> ().curGameMode != 3) {
 			gameObject.SetActive (false);
 		}
 	}

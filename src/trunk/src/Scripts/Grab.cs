@@ -127,15 +127,15 @@ public class Grab : MonoBehaviour {
         held = false;
     }
 
-    public virtual void SetChoreDoer(string temp)
+    public virtual void SetChoreDoer(string doer)
     {
         if(PhotonNetwork.connected)
-            netView.RPC("SetChoreDoerRPC", PhotonTargets.All, temp);
+            netView.RPC("SetChoreDoerRPC", PhotonTargets.All, doer);
     }
 
     [PunRPC]
-    public virtual void SetChoreDoerRPC(string temp)
+    public virtual void SetChoreDoerRPC(string doer)
     {
-        choreDoer = temp;
+        choreDoer = doer;
     }
 }
