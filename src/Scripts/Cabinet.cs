@@ -121,14 +121,9 @@ public class Cabinet : MonoBehaviour
 				if (cabOpen)
 					UnityEngine.Object.Instantiate(cabOpen, transform.position, transform.rotation);
 				rb.constraints = (RigidbodyConstraints) RigidbodyConstraints.None;
-				float target = default(float);
-				float number = target = (float) open;
-				JointSpring spring = default(JointSpring);
-				JointSpring number2 = spring = (JointSpring) hinge.spring;
-				float target2 = default(float);
-				number2.targetPosition = target2 = number;
-				JointSpring spring2 = default(JointSpring);
-				hinge.spring = spring2 = number2;
+				JointSpring spring = hinge.spring;
+				spring.targetPosition = open;
+				hinge.spring = spring;
 				gameObject.tag = "Close";
 			}
 			else
@@ -144,14 +139,9 @@ public class Cabinet : MonoBehaviour
 			{
 				if (cabClose)
 					UnityEngine.Object.Instantiate(cabClose, transform.position, transform.rotation);
-				float target = default(float);
-				float number = target = (float) closed;
-				JointSpring spring = default(JointSpring);
-				JointSpring number2 = spring = (JointSpring) hinge.spring;
-				float target2 = default(float);
-				number2.targetPosition = target2 = number;
-				JointSpring spring2 = default(JointSpring);
-				hinge.spring = spring2 = number2;
+				JointSpring spring = hinge.spring;
+				spring.targetPosition = closed;
+				hinge.spring = spring;
 				gameObject.tag = "Open";
 				while (gameObject.tag == "Open")
 				{
