@@ -37,17 +37,17 @@ public class Cabinet : MonoBehaviour
 
 	public virtual void Start()
 	{
-		netView = (PhotonView) GetComponent<PhotonView>();
+		netView = GetComponent<PhotonView>();
 		if (hinge == null)
 			hinge = (HingeJoint) GetComponent<HingeJoint>();
-		actionText = (GameObject) GameObject.Find("ActionText");
-		netManager = (PhotonNetworkManager) GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>();
+		actionText = GameObject.Find("ActionText");
+		netManager = GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>();
 		if (rb == null)
 			rb = (Rigidbody) GetComponent<Rigidbody>();
 		if (!stayUnlocked)
 			rb.constraints = (RigidbodyConstraints) RigidbodyConstraints.FreezeAll;
-		startRot = (Quaternion) rb.rotation;
-		startPos = (Vector3) rb.position;
+		startRot = rb.rotation;
+		startPos = rb.position;
 	}
 
 	public Rigidbody rb;
@@ -59,17 +59,17 @@ public class Cabinet : MonoBehaviour
 		Vector3 inputCamLocal = default(Vector3);
 		if (PhotonNetwork.connected)
 		{
-			inputCamLocal = (Vector3) transform.InverseTransformPoint(((Component) Camera.main).transform.position);
+			inputCamLocal = transform.InverseTransformPoint(Camera.main.transform.position);
 			if (PhotonNetwork.offlineMode)
 			{
 				Vector3 inputCamWorld = default(Vector3);
-				Vector3 dadPos = (Vector3) GameObject.Find("DadCam").transform.position;
-				Vector3 babyPos = (Vector3) GameObject.Find("BabyCam").transform.position;
+				Vector3 dadPos = GameObject.Find("DadCam").transform.position;
+				Vector3 babyPos = GameObject.Find("BabyCam").transform.position;
 				if (Vector3.Distance(dadPos, transform.position) < Vector3.Distance(babyPos, transform.position))
 					inputCamWorld = dadPos;
 				else
 					inputCamWorld = babyPos;
-				inputCamLocal = (Vector3) transform.InverseTransformPoint(inputCamWorld);
+				inputCamLocal = transform.InverseTransformPoint(inputCamWorld);
 			}
 		}
 		if (PhotonNetwork.connected)
@@ -91,7 +91,7 @@ public class Cabinet : MonoBehaviour
 				if (cabOpen)
 					UnityEngine.Object.Instantiate(cabOpen, transform.position, transform.rotation);
 				rb.constraints = (RigidbodyConstraints) RigidbodyConstraints.None;
-				target = (float) open;
+				target = open;
 				spring = hinge.spring;
 				spring.targetPosition = target;
 				hinge.spring = spring;
@@ -101,7 +101,7 @@ public class Cabinet : MonoBehaviour
 			{
 				if (cabClose)
 					UnityEngine.Object.Instantiate(cabClose, transform.position, transform.rotation);
-				target2 = (float) closed;
+				target2 = closed;
 				spring2 = hinge.spring;
 				spring2.targetPosition = target2;
 				hinge.spring = spring2;
@@ -145,10 +145,10 @@ public class Cabinet : MonoBehaviour
 				gameObject.tag = "Open";
 				while (gameObject.tag == "Open")
 				{
-					if (Quaternion.Angle((Quaternion) startRot, (Quaternion) transform.rotation) < 0.250f)
+					if (Quaternion.Angle(startRot, transform.rotation) < 0.250f)
 					{
-						rb.rotation = (Quaternion) startRot;
-						rb.position = (Vector3) startPos;
+						rb.rotation = startRot;
+						rb.position = startPos;
 						if (!stayUnlocked)
 							rb.constraints = (RigidbodyConstraints) RigidbodyConstraints.FreezeAll;
 						yield break;
@@ -176,7 +176,7 @@ public class Cabinet : MonoBehaviour
 				netView.RPC("RPCLockCabinet", PhotonTargets.All);
 			if (state)
 			{
-				Vector3 camPos = (Vector3) transform.InverseTransformPoint(((Component) Camera.main).transform.position);
+				Vector3 camPos = transform.InverseTransformPoint(Camera.main.transform.position);
 				netView.RPC("RPCInteract", PhotonTargets.All, new object[] {camPos, netManager.isDad});
 			}
 		}

@@ -36,11 +36,11 @@ public class Cabinet1 : MonoBehaviour
 
 	public virtual void Start()
 	{
-		netView = (PhotonView) GetComponent<PhotonView>();
+		netView = GetComponent<PhotonView>();
 		if (hinge == null)
 			hinge = (HingeJoint) GetComponent<HingeJoint>();
-		actionText = (GameObject) GameObject.Find("ActionText");
-		netManager = (PhotonNetworkManager) GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>();
+		actionText = GameObject.Find("ActionText");
+		netManager = GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>();
 	}
 
 	public Rigidbody rb;
@@ -52,17 +52,17 @@ public class Cabinet1 : MonoBehaviour
 		Vector3 inputCamLocal = default(Vector3);
 		if (PhotonNetwork.connected)
 		{
-			inputCamLocal = (Vector3) transform.InverseTransformPoint(((Component) Camera.main).transform.position);
+			inputCamLocal = transform.InverseTransformPoint(Camera.main.transform.position);
 			if (PhotonNetwork.offlineMode)
 			{
 				Vector3 inputCamWorld = default(Vector3);
-				Vector3 dadPos = (Vector3) GameObject.Find("DadCam").transform.position;
-				Vector3 babyPos = (Vector3) GameObject.Find("BabyCam").transform.position;
+				Vector3 dadPos = GameObject.Find("DadCam").transform.position;
+				Vector3 babyPos = GameObject.Find("BabyCam").transform.position;
 				if (Vector3.Distance(dadPos, transform.position) < Vector3.Distance(babyPos, transform.position))
 					inputCamWorld = dadPos;
 				else
 					inputCamWorld = babyPos;
-				inputCamLocal = (Vector3) transform.InverseTransformPoint(inputCamWorld);
+				inputCamLocal = transform.InverseTransformPoint(inputCamWorld);
 			}
 		}
 		if (PhotonNetwork.connected)
@@ -83,7 +83,7 @@ public class Cabinet1 : MonoBehaviour
 			{
 				if (cabOpen)
 					UnityEngine.Object.Instantiate(cabOpen, transform.position, transform.rotation);
-				target = (float) open;
+				target = open;
 				spring = hinge.spring;
 				spring.targetPosition = target;
 				hinge.spring = spring;
@@ -93,7 +93,7 @@ public class Cabinet1 : MonoBehaviour
 			{
 				if (cabClose)
 					UnityEngine.Object.Instantiate(cabClose, transform.position, transform.rotation);
-				target2 = (float) closed;
+				target2 = closed;
 				spring2 = hinge.spring;
 				spring2.targetPosition = target2;
 				hinge.spring = spring2;
@@ -116,7 +116,7 @@ public class Cabinet1 : MonoBehaviour
 			{
 				if (cabOpen)
 					UnityEngine.Object.Instantiate(cabOpen, transform.position, transform.rotation);
-				target = (float) open;
+				target = open;
 				spring = hinge.spring;
 				spring.targetPosition = target;
 				hinge.spring = spring;
@@ -135,7 +135,7 @@ public class Cabinet1 : MonoBehaviour
 			{
 				if (cabClose)
 					UnityEngine.Object.Instantiate(cabClose, transform.position, transform.rotation);
-				target2 = (float) closed;
+				target2 = closed;
 				spring2 = hinge.spring;
 				spring2.targetPosition = target2;
 				hinge.spring = spring2;
@@ -158,7 +158,7 @@ public class Cabinet1 : MonoBehaviour
 				netView.RPC("RPCLockCabinet", PhotonTargets.All);
 			if (state)
 			{
-				Vector3 camPos = (Vector3) transform.InverseTransformPoint(((Component) Camera.main).transform.position);
+				Vector3 camPos = transform.InverseTransformPoint(Camera.main.transform.position);
 				netView.RPC("RPCInteract", PhotonTargets.All, new object[] {camPos, netManager.isDad});
 			}
 		}

@@ -58,33 +58,33 @@ public class Cabinet2 : MonoBehaviour
 
 	public virtual void Start()
 	{
-		netView = (PhotonView) GetComponent<PhotonView>();
-		actionText = (GameObject) GameObject.Find("ActionText");
-		netManager = (PhotonNetworkManager) GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>();
-		rotPoint = (Vector3) transform.position;
+		netView = GetComponent<PhotonView>();
+		actionText = GameObject.Find("ActionText");
+		netManager = GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>();
+		rotPoint = transform.position;
 		if (useY)
 			rotPoint.y = rotPoint.y - dir2;
 		if (useX)
 			rotPoint.x = rotPoint.x - dir2;
-		startRot = (Quaternion) transform.rotation;
-		startDir = (int) dir;
+		startRot = transform.rotation;
+		startDir = dir;
 	}
 
 	public virtual void Interact(GameObject inputObj)
 	{
 		if (PhotonNetwork.connected)
 		{
-			Vector3 inputCamLocal = (Vector3) transform.InverseTransformPoint(((Component) Camera.main).transform.position);
+			Vector3 inputCamLocal = transform.InverseTransformPoint(Camera.main.transform.position);
 			if (PhotonNetwork.offlineMode)
 			{
 				Vector3 inputCamWorld = default(Vector3);
-				Vector3 dadPos = (Vector3) GameObject.Find("DadCam").transform.position;
-				Vector3 babyPos = (Vector3) GameObject.Find("BabyCam").transform.position;
+				Vector3 dadPos = GameObject.Find("DadCam").transform.position;
+				Vector3 babyPos = GameObject.Find("BabyCam").transform.position;
 				if (Vector3.Distance(dadPos, transform.position) < Vector3.Distance(babyPos, transform.position))
 					inputCamWorld = dadPos;
 				else
 					inputCamWorld = babyPos;
-				inputCamLocal = (Vector3) transform.InverseTransformPoint(inputCamWorld);
+				inputCamLocal = transform.InverseTransformPoint(inputCamWorld);
 			}
 			if (dependentC)
 			{
@@ -120,10 +120,10 @@ public class Cabinet2 : MonoBehaviour
 					UnityEngine.Object.Instantiate(cabOpen, transform.position, transform.rotation);
 				gameObject.tag = "Close";
 				dir = -startDir;
-				targetRot = (Quaternion) ((Quaternion) startRot * Quaternion.Euler((float) 0, (float) 0, turnAng * dir));
+				targetRot = startRot * Quaternion.Euler(0, 0, turnAng * dir);
 				while (!(timer > 0.550f) && state)
 				{
-					transform.rotation = (Quaternion) Quaternion.Lerp((Quaternion) startRot, (Quaternion) targetRot, timer * 3f);
+					transform.rotation = Quaternion.Lerp(startRot, targetRot, timer * 3f);
 					timer += Time.deltaTime;
 					yield return null;
 				}
@@ -142,7 +142,7 @@ public class Cabinet2 : MonoBehaviour
 				bool snd = default(bool);
 				while (!(timer < -0.1f) && !state)
 				{
-					transform.rotation = (Quaternion) Quaternion.Lerp((Quaternion) startRot, (Quaternion) targetRot, timer * 3f);
+					transform.rotation = Quaternion.Lerp(startRot, targetRot, timer * 3f);
 					timer -= Time.deltaTime;
 					if (!(timer >= 0.150f) && !snd)
 					{
@@ -176,10 +176,10 @@ public class Cabinet2 : MonoBehaviour
 				UnityEngine.Object.Instantiate(cabOpen, transform.position, transform.rotation);
 			gameObject.tag = "Close";
 			dir = -startDir;
-			targetRot = (Quaternion) ((Quaternion) startRot * Quaternion.Euler((float) 0, (float) 0, turnAng * dir));
+			targetRot = startRot * Quaternion.Euler(0, 0, turnAng * dir);
 			while (!(timer > 0.550f) && state)
 			{
-				transform.rotation = (Quaternion) Quaternion.Lerp((Quaternion) startRot, (Quaternion) targetRot, timer * 3f);
+				transform.rotation = Quaternion.Lerp(startRot, targetRot, timer * 3f);
 				timer += Time.deltaTime;
 				yield return null;
 			}
@@ -190,7 +190,7 @@ public class Cabinet2 : MonoBehaviour
 			bool snd = default(bool);
 			while (!(timer < -0.1f) && !state)
 			{
-				transform.rotation = (Quaternion) Quaternion.Lerp((Quaternion) startRot, (Quaternion) targetRot, timer * 3f);
+				transform.rotation = Quaternion.Lerp(startRot, targetRot, timer * 3f);
 				timer -= Time.deltaTime;
 				if (!(timer >= 0.150f) && !snd)
 				{
@@ -209,7 +209,7 @@ public class Cabinet2 : MonoBehaviour
 		{
 			if (state)
 			{
-				Vector3 camPos = (Vector3) transform.InverseTransformPoint(((Component) Camera.main).transform.position);
+				Vector3 camPos = transform.InverseTransformPoint(Camera.main.transform.position);
 				netView.RPC("RPCInteract", PhotonTargets.All, new object[] {camPos});
 			}
 			netView.RPC("RPCLockCabinet", PhotonTargets.All);
@@ -223,7 +223,7 @@ public class Cabinet2 : MonoBehaviour
 			netView.RPC("RPCUnlockCabinet", PhotonTargets.All);
 			if (!state)
 			{
-				Vector3 camPos = (Vector3) transform.InverseTransformPoint(((Component) Camera.main).transform.position);
+				Vector3 camPos = transform.InverseTransformPoint(Camera.main.transform.position);
 				netView.RPC("RPCInteract", PhotonTargets.All, new object[] {camPos});
 			}
 		}
@@ -236,7 +236,7 @@ public class Cabinet2 : MonoBehaviour
 		{
 			locked = false;
 			dadLocked = false;
-			gameObject.name = (string) gameObject.name.Substring(0, gameObject.name.Length - 9);
+			gameObject.name = gameObject.name.Substring(0, gameObject.name.Length - 9);
 		}
 	}
 
