@@ -48,7 +48,7 @@ public class BabyChallengeManager : MonoBehaviour
 	{
 		currentChallenges = c;
 		selectedChallenge = s;
-		if(currentChallenges == 8 || currentChallenges == 7) GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>().curGameMode = 2;
+		if(currentChallenges == 8 || currentChallenges == 7) GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>().curGameMode = GameMode.Singleplayer;
 
 		if(currentChallenges == 9)
 		{
@@ -106,7 +106,7 @@ public class BabyChallengeManager : MonoBehaviour
 
 	public virtual void Retry()
 	{
-		GameObject csr = (GameObject)Instantiate(challengeRetryObj);
+		GameObject csr = Instantiate(challengeRetryObj);
 		csr.GetComponent<ChallengeRetry>().SetValues(currentChallenges, selectedChallenge);
 		csr.GetComponent<ChallengeRetry>().baby = true;
 		PhotonNetwork.LoadLevel("Game");		

@@ -81,7 +81,7 @@ public class ChallengeManager : MonoBehaviour
 
 	public virtual void Retry()
 	{
-		GameObject csr = (GameObject)Instantiate(challengeRetryObj);
+		GameObject csr = Instantiate(challengeRetryObj);
 		csr.GetComponent<ChallengeRetry>().SetValues(currentChallenges, selectedChallenge);
 		PhotonNetwork.LoadLevel("Game");
 	}
