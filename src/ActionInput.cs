@@ -249,13 +249,12 @@ public class ActionInput : MonoBehaviour
 
     public virtual void SaveControls()
     {
-        bool d = true;
         for(int i = 0; i < btn.Length; i++)
         {
             for(int j = 0; j < btn[i].keycodes.Length; j++)
             {
                 PlayerPrefs.SetString("Player" + player + "Button" + i.ToString() + "KeyCode" + j.ToString(), btn[i].keycodes[j]);
-                PlayerPrefs.SetInt("Player" + player + "Button" + i.ToString() + "Toggleable" + j.ToString(), btn[i].useToggle[j] != d ? 0 : 1);
+                PlayerPrefs.SetInt("Player" + player + "Button" + i.ToString() + "Toggleable" + j.ToString(), btn[i].useToggle[j] ? 1 : 0);
                 if(j == 2)
                 {
                     PlayerPrefs.SetString("Player" + player + "Button" + i.ToString() + "Axis" + j.ToString(), btn[i].axis[2]);
@@ -268,13 +267,12 @@ public class ActionInput : MonoBehaviour
 
 	public virtual void SaveDefaultControls()
     {
-		bool d = true;
         for(int i = 0; i < btn.Length; i++)
         {
             for(int j = 0; j < btn[i].keycodes.Length; j++)
             {
                 PlayerPrefs.SetString("D_Player" + player + "Button" + i.ToString() + "KeyCode" + j.ToString(), btn[i].keycodes[j]);
-                PlayerPrefs.SetInt("D_Player" + player + "Button" + i.ToString() + "Toggleable" + j.ToString(), btn[i].useToggle[j] != d ? 0 : 1);
+                PlayerPrefs.SetInt("D_Player" + player + "Button" + i.ToString() + "Toggleable" + j.ToString(), btn[i].useToggle[j] ? 1 : 0);
 
                 if(j == 2)
                 {
