@@ -32,19 +32,19 @@ public class DadPowerUps : MonoBehaviour
 
 	public virtual void Start()
 	{
-		netView = (PhotonView)gameObject.GetComponent(typeof(PhotonView));
+		netView = gameObject.GetComponent<PhotonView>();
 		bigAction = GameObject.Find("CenterBig");
 		smallAction = GameObject.Find("CenterSmall");
 		smallerAction = GameObject.Find("CenterSmaller");
 		unlockedPowers = new bool[powerUpRewards.Length];
-		if ((bool)GameObject.Find("ScoreText"))
+		if (GameObject.Find("ScoreText"))
 		{
-			scoreText = (Text)GameObject.Find("ScoreText").GetComponent(typeof(Text));
+			scoreText = GameObject.Find("ScoreText").GetComponent<Text>();
 		}
-		netManager = (PhotonNetworkManager)(GameObject.Find("NetworkManager").GetComponent(typeof(PhotonNetworkManager)));
-		if (gameObject.GetComponent<PhotonView>().isMine && healthObj == null && ((PhotonNetworkManager)(GameObject.Find("NetworkManager").GetComponent(typeof(PhotonNetworkManager)))).curGameMode == 4)
+		netManager = GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>();
+		if (gameObject.GetComponent<PhotonView>().isMine && healthObj == null && GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>().curGameMode == 4)
 		{
-			healthObj = (Image)GameObject.Find("HealthObj").GetComponent(typeof(Image));
+			healthObj = GameObject.Find("HealthObj").GetComponent<Image>();
 			healthObj.enabled = true;
 		}
 	}
@@ -55,7 +55,7 @@ public class DadPowerUps : MonoBehaviour
 		{
 			Dead();
 		}
-		if ((bool)healthObj)
+		if (healthObj)
 		{
 			healthObj.color = Color.Lerp(healthyCol, dyingCol, health / 100f);
 			healthObj.fillAmount = 1 - health / 100f;
@@ -77,10 +77,8 @@ public class DadPowerUps : MonoBehaviour
 	
 	public virtual void  BatDad()
 	{
-		var baby = new List<GameObject>();
-		baby = ((GameObject)GameObject.Find("GameStateController")).GetComponent<GameStateController>().babyObjs;
-		GameObject[] batDadBaby = null;
-		batDadBaby = new GameObject[baby.Count];
+		var baby = GameObject.Find("GameStateController").GetComponent<GameStateController>().babyObjs;
+		GameObject[] batDadBaby = new GameObject[baby.Count];
 		int i = 0;
 		while (i < baby.Count)
 		{
@@ -127,8 +125,7 @@ public class DadPowerUps : MonoBehaviour
 	{
 		smallAction.SendMessage("ActionDone", RuntimeServices.op_Addition("Power up earned: ", "Master Cook"));
 		smallerAction.SendMessage("ActionDone", "All food heals double!");
-		var baby = new List<GameObject>();
-		baby = ((GameObject)GameObject.Find("GameStateController")).GetComponent<GameStateController>().babyObjs;
+		var baby = GameObject.Find("GameStateController").GetComponent<GameStateController>().babyObjs;
 		var i = 0;
 		while (i < baby.Count)
 		{
@@ -275,7 +272,7 @@ public class DadPowerUps : MonoBehaviour
 	[PunRPC]
 	public virtual void PunchBabyRPC(Vector3 dir)
 	{
-		((ImpactReceiver)GetComponent(typeof(ImpactReceiver))).AddImpact(new Vector3(dir.x, transform.position.y, dir.z), 15f);
+		GetComponent<ImpactReceiver>().AddImpact(new Vector3(dir.x, transform.position.y, dir.z), 15f);
 		health += 5f;
 	}
 
