@@ -18,7 +18,7 @@ public class DOFHelper : MonoBehaviour
 	{
 		var hit = new RaycastHit();
 		cam = Camera.main;
-		if ((bool)cam)
+		if (cam)
 		{
 			Vector3 dir = cam.transform.forward;
 			if (Physics.Raycast(cam.transform.position, dir, out hit, 1000.0f, 85199873))

@@ -25,9 +25,9 @@ public class DeathCam : MonoBehaviour
 
 	public virtual void Start()
 	{
-		netManager = (PhotonNetworkManager)GameObject.Find("NetworkManager").GetComponent(typeof(PhotonNetworkManager));
-		inGameMenu = (MenuController)GameObject.Find("InGameMenu").GetComponent(typeof(MenuController));
-		gsc = (GameStateController)GameObject.Find("GameStateController").GetComponent(typeof(GameStateController));
+		netManager = GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>();
+		inGameMenu = GameObject.Find("InGameMenu").GetComponent<MenuController>();
+		gsc = GameObject.Find("GameStateController").GetComponent<GameStateController>();
 		btnText = GameObject.Find("PressSpaceToSpectate");
 	}
 
@@ -44,7 +44,7 @@ public class DeathCam : MonoBehaviour
 		}
 		if (!(spectateMode) || inGameMenu.curMenu != 0)
 		{
-			if (inGameMenu.curMenu != 0 || (bool)GameObject.Find("ChallengeManager"))
+			if (inGameMenu.curMenu != 0 || GameObject.Find("ChallengeManager"))
 			{
 				btnText.GetComponent<Text>().enabled = false;
 			}
@@ -61,10 +61,8 @@ public class DeathCam : MonoBehaviour
 			{
 				var y = transform.position.y - Time.deltaTime * 0.05f;
 				var pos = transform.position;
-				float move = y;
-				Vector3 temp = pos;
-				temp.y = move;
-				Vector3 aux = transform.position = temp;
+				pos.y = y;
+				transform.position = pos;
 			}
 			transform.RotateAround(target.position, Vector3.up, 2 * Time.deltaTime);
 		}
@@ -75,7 +73,7 @@ public class DeathCam : MonoBehaviour
 			speed = !(boost) ? normSpeed : boostSpeed;
 			transform.position = transform.position + (transform.forward * speed * yAxis * Time.deltaTime + transform.right * speed * xAxis * Time.deltaTime);
 		}
-		if (Input.GetKeyDown(KeyCode.Space) && !((GameStateController)GameObject.Find("GameStateController").GetComponent(typeof(GameStateController))).gameOver && netManager.allowSpectate && netManager.curGameMode != 0)
+		if (Input.GetKeyDown(KeyCode.Space) && !GameObject.Find("GameStateController").GetComponent<GameStateController>().gameOver && netManager.allowSpectate && netManager.curGameMode != 0)
 		{
 			spectateMode = true;
 		}
