@@ -253,8 +253,8 @@ public class BabyStats : MonoBehaviour {
 	
 		public void LaserCook()
 		{
-			((PhotonView)GetComponent(typeof(PhotonView))).RPC("ToggleGasoline",PhotonTargets.All , new object[]{true});
-			((PhotonView)GetComponent(typeof(PhotonView))).RPC("CookingOn",PhotonTargets.All , new object[]{} );
+			GetComponent<PhotonView>().RPC("ToggleGasoline",PhotonTargets.All , new object[]{true});
+			GetComponent<PhotonView>().RPC("CookingOn",PhotonTargets.All , new object[]{} );
 		}
 		
 		[PunRPC]
@@ -273,7 +273,7 @@ public class BabyStats : MonoBehaviour {
 					Destroy(fireStuff.transform.GetChild(8).gameObject);
 				if(tempSiz != null)
 					Destroy(tempSiz);
-			tempSiz = (GameObject)Instantiate(sizzleSound, transform.position, transform.rotation);
+			tempSiz = Instantiate(sizzleSound, transform.position, transform.rotation);
 			}
 		}
 	
@@ -428,7 +428,7 @@ public class BabyStats : MonoBehaviour {
 	
 	[PunRPC]
 	public void PunchBabyRPC(Vector3 dir){
-		((ImpactReceiver)GetComponent(typeof(ImpactReceiver))).AddImpact(dir, 25);
+		GetComponent<ImpactReceiver>().AddImpact(dir, 25);
 		sickness += 2.5f;
 	}
 	

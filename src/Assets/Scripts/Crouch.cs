@@ -96,9 +96,8 @@ public class Crouch : MonoBehaviour {
        public void  LateUpdate()
        {
 		   if (btnDown){
-			float test = crouchHeight;
                Vector3 newPosition = crouchBone.localPosition; 
-               newPosition.z = test;
+               newPosition.z = crouchHeight;
                crouchBone.localPosition = newPosition;
            }
         }

@@ -20,7 +20,7 @@ public class DadInteract : MonoBehaviour {
 		if(input1.Substring(0, input1.Length-5)== "Knife"){
 		aud.Play();
 		gameObject.SendMessage("Stabbed");
-			PhotonNetworkManager netManager = (PhotonNetworkManager)GameObject.Find("NetworkManager").GetComponent(typeof(PhotonNetworkManager));
+			PhotonNetworkManager netManager = GameObject.Find("NetworkManager").GetComponent<PhotonNetworkManager>();
 			if(netManager.curGameMode == 4)
 			{
 				//new zombie mode
