@@ -179,14 +179,14 @@ public class GivePills : MonoBehaviour
 			if(input2.Substring(0, 3) == "Dad" ||
 			   input2.Substring(0, 3) == "Ove")
 			{
-				GameObject baby = GameObject.Find(input2);
+				GameObject dad = GameObject.Find(input2);
 
 				if(!(gameObject.GetComponent<FirstPersonController>().energy >= 1 ))
 				{
-					gameObject.GetComponent<FirstPersonController>().restrainer = baby;
+					gameObject.GetComponent<FirstPersonController>().restrainer = dad;
 					gameObject.GetComponent<FirstPersonController>().RestrainHeld(input2);
-					baby.GetComponent<DadItemTargeting>().heldBaby = gameObject;
-					baby.GetComponent<DadItemTargeting>().heldItem = gameObject.transform;
+					dad.GetComponent<DadItemTargeting>().heldBaby = gameObject;
+					dad.GetComponent<DadItemTargeting>().heldItem = gameObject.transform;
 				}
 			}
 
