@@ -45,7 +45,7 @@ public class Cabinet : MonoBehaviour
 		if (rb == null)
 			rb = (Rigidbody) GetComponent<Rigidbody>();
 		if (!stayUnlocked)
-			rb.constraints = (RigidbodyConstraints) RigidbodyConstraints.FreezeAll;
+			rb.constraints = RigidbodyConstraints.FreezeAll;
 		startRot = rb.rotation;
 		startPos = rb.position;
 	}
@@ -82,18 +82,13 @@ public class Cabinet : MonoBehaviour
 		else if (!locked || inputCamLocal.y * dir < 0 || netManager.isDad)
 		{
 			state = !state;
-			float target = default(float);
-			JointSpring spring = default(JointSpring);
-			float target2 = default(float);
-			JointSpring spring2 = default(JointSpring);
 			if (state)
 			{
 				if (cabOpen)
 					UnityEngine.Object.Instantiate(cabOpen, transform.position, transform.rotation);
-				rb.constraints = (RigidbodyConstraints) RigidbodyConstraints.None;
-				target = open;
-				spring = hinge.spring;
-				spring.targetPosition = target;
+				rb.constraints = RigidbodyConstraints.None;
+				JointSpring spring = hinge.spring;
+				spring.targetPosition = open;
 				hinge.spring = spring;
 				gameObject.tag = "Close";
 			}
@@ -101,10 +96,9 @@ public class Cabinet : MonoBehaviour
 			{
 				if (cabClose)
 					UnityEngine.Object.Instantiate(cabClose, transform.position, transform.rotation);
-				target2 = closed;
-				spring2 = hinge.spring;
-				spring2.targetPosition = target2;
-				hinge.spring = spring2;
+				JointSpring spring = hinge.spring;
+				spring.targetPosition = closed;
+				hinge.spring = spring;
 				gameObject.tag = "Open";
 			}
 		}
@@ -120,7 +114,7 @@ public class Cabinet : MonoBehaviour
 			{
 				if (cabOpen)
 					UnityEngine.Object.Instantiate(cabOpen, transform.position, transform.rotation);
-				rb.constraints = (RigidbodyConstraints) RigidbodyConstraints.None;
+				rb.constraints = RigidbodyConstraints.None;
 				JointSpring spring = hinge.spring;
 				spring.targetPosition = open;
 				hinge.spring = spring;
@@ -150,7 +144,7 @@ public class Cabinet : MonoBehaviour
 						rb.rotation = startRot;
 						rb.position = startPos;
 						if (!stayUnlocked)
-							rb.constraints = (RigidbodyConstraints) RigidbodyConstraints.FreezeAll;
+							rb.constraints = RigidbodyConstraints.FreezeAll;
 						yield break;
 					}
 					yield return null;

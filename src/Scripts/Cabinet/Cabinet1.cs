@@ -75,17 +75,12 @@ public class Cabinet1 : MonoBehaviour
 		else if (!locked || inputCamLocal.x * dir < 0 || netManager.isDad)
 		{
 			state = !state;
-			float target = default(float);
-			JointSpring spring = default(JointSpring);
-			float target2 = default(float);
-			JointSpring spring2 = default(JointSpring);
 			if (state)
 			{
 				if (cabOpen)
 					UnityEngine.Object.Instantiate(cabOpen, transform.position, transform.rotation);
-				target = open;
-				spring = hinge.spring;
-				spring.targetPosition = target;
+				JointSpring spring = hinge.spring;
+				spring.targetPosition = open;
 				hinge.spring = spring;
 				gameObject.tag = "Close";
 			}
@@ -93,10 +88,9 @@ public class Cabinet1 : MonoBehaviour
 			{
 				if (cabClose)
 					UnityEngine.Object.Instantiate(cabClose, transform.position, transform.rotation);
-				target2 = closed;
-				spring2 = hinge.spring;
-				spring2.targetPosition = target2;
-				hinge.spring = spring2;
+				JointSpring spring = hinge.spring;
+				spring.targetPosition = closed;
+				hinge.spring = spring;
 				gameObject.tag = "Open";
 			}
 		}
@@ -106,19 +100,14 @@ public class Cabinet1 : MonoBehaviour
 	public virtual void RPCInteract(Vector3 input, bool input2)
 	{
 		state = !state;
-		float target = default(float);
-		JointSpring spring = default(JointSpring);
-		float target2 = default(float);
-		JointSpring spring2 = default(JointSpring);
 		if (state)
 		{
 			if (!locked || input.x * dir < 0 || input2)
 			{
 				if (cabOpen)
 					UnityEngine.Object.Instantiate(cabOpen, transform.position, transform.rotation);
-				target = open;
-				spring = hinge.spring;
-				spring.targetPosition = target;
+				JointSpring spring = hinge.spring;
+				spring.targetPosition = open;
 				hinge.spring = spring;
 				gameObject.tag = "Close";
 			}
@@ -135,10 +124,9 @@ public class Cabinet1 : MonoBehaviour
 			{
 				if (cabClose)
 					UnityEngine.Object.Instantiate(cabClose, transform.position, transform.rotation);
-				target2 = closed;
-				spring2 = hinge.spring;
-				spring2.targetPosition = target2;
-				hinge.spring = spring2;
+				JointSpring spring = hinge.spring;
+				spring.targetPosition = closed;
+				hinge.spring = spring;
 				gameObject.tag = "Open";
 			}
 			else
